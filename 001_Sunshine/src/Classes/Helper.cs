@@ -1,0 +1,962 @@
+namespace Sunshine.Classes {
+    using System;
+    using System.Collections.Generic;
+    using System.Data;
+    using System.Data.SqlClient;
+    using System.IO;
+    
+    public class Helper
+    {
+        internal System.Collections.Generic.Stack<Sunshine.Classes.MENU> Navigator { get; set; }
+        public System.Windows.Controls.Frame Frame { get; set; }
+        public int SelectedMenu { get; set; }
+        public Sunshine.Classes.Paper Paper { get; set; }
+        public Sunshine.Classes.Menu Menu { get; set; }
+        public int SelectedPaper { get; set; }
+        public Sunshine.Classes.Barcode Barcode { get; set; }
+        public Sunshine.Classes.Country Country { get; set; }
+        public string SelectedCountry { get; set; }
+        public string SelectedDocument { get; set; }
+        public Sunshine.Classes.Document Document { get; set; }
+        public Sunshine.Classes.NumericKeyboard Numeric { get; set; }
+        public Sunshine.Classes.Wait Wait { get; set; }
+        public Sunshine.Classes.Payment Payment { get; set; }
+        public Sunshine.Classes.PAYMENT SelectedPayment { get; set; }
+        public Sunshine.Classes.Gateway Gateway { get; set; }
+        public Sunshine.Classes.CreditCard CreditCard { get; set; }
+        public Sunshine.Classes.Error Error { get; set; }
+        public int Price { get; set; }
+        public Sunshine.Classes.Preview Preview { get; set; }
+        public int SelectedPreview { get; set; }
+        public Sunshine.Classes.AlphaKeyboard AlphaKeyboard { get; set; }
+        public string LastMail { get; set; }
+        public Sunshine.Classes.Rule Rule { get; set; }
+        public string BioInfoText { get; set; }
+        public Sunshine.Classes.Invalid Invalid { get; set; }
+        public Sunshine.Classes.Mail Mail { get; set; }
+        public string LastPrinted { get; set; }
+        public string LastXML { get; set; }
+        public Sunshine.Classes.Quit Quit { get; set; }
+        public Sunshine.QR Qr { get; set; }
+        public bool IsQrWaiting { get; set; }
+        public Sunshine.Classes.PopcornPopUp PopcornPop { get; set; }
+        public Sunshine.Classes.PopcornPopUpCash PopcornPopCash { get; set; }
+        public Sunshine.Classes.LanguageSelection LanguageSelection { get; set; }
+        #region Constructore
+        public Helper(System.Windows.Controls.Frame frame)
+        {
+            this.Navigator = new System.Collections.Generic.Stack<Sunshine.Classes.MENU>();
+            this.Frame = frame;
+        }
+        #endregion
+        #region Methods
+        #region CheckInternet
+        public bool CheckInternet()
+        {
+            try
+            {
+                System.Net.NetworkInformation.Ping myPing = new System.Net.NetworkInformation.Ping();
+                String host = "google.com";
+                byte[] buffer = new byte[32];
+                int timeout = 1000;
+                System.Net.NetworkInformation.PingOptions pingOptions = new System.Net.NetworkInformation.PingOptions();
+                System.Net.NetworkInformation.PingReply reply = myPing.Send(host, timeout, buffer, pingOptions);
+                return (reply.Status == System.Net.NetworkInformation.IPStatus.Success);
+            }
+            catch (System.Exception ex)
+            {
+                return false;
+            }
+        }
+        #endregion
+        #region GetLastQRImage
+        public string GetLastQRImage(int iDeviceID)
+        {
+            try
+            {
+                using (System.Data.SqlClient.SqlConnection connection = new System.Data.SqlClient.SqlConnection(Sunshine.Classes.Connection.sConnection))
+                {
+                    System.Data.DataTable dataTable = new System.Data.DataTable();
+                    using (System.Data.SqlClient.SqlDataAdapter adapter = new System.Data.SqlClient.SqlDataAdapter())
+                    {
+                        connection.Open();
+                        adapter.SelectCommand = new System.Data.SqlClient.SqlCommand("GET_LAST_IMAGE", connection);
+                        adapter.SelectCommand.Parameters.Add("@iDeviceID", System.Data.SqlDbType.Int).Value = iDeviceID;
+                        adapter.SelectCommand.CommandType = System.Data.CommandType.StoredProcedure;
+                        adapter.Fill(dataTable);
+                    }
+                    if (dataTable.Rows.Count > 0)
+                        return dataTable.Rows[0]["iPicture"].ToString();
+                    else
+                        return String.Empty;
+                }
+            }
+            catch (System.Exception ex)
+            {
+                Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:GetDeviceID, Hata: " + ex.Message);
+                return String.Empty;
+            }
+        }
+        #endregion
+        #region Current
+        public Sunshine.Classes.MENU Current()
+        {
+            if (this.Navigator.Count > 0)
+            {
+                MENU menu = this.Navigator.Pop();
+                this.Navigator.Push(menu);
+                return menu;
+            }
+            return MENU.MENU;
+        }
+        #endregion
+        #region Back
+        public void Back()
+        {
+            if (this.Navigator.Count <= 0)
+                this.Navigator.Push(MENU.MENU);
+            this.Navigator.Pop();
+            if (this.Navigator.Count <= 0)
+                this.Navigator.Push(MENU.MENU);
+            MENU menu = this.Navigator.Pop();
+            bool logo = false;
+            switch(menu)
+            {
+                case MENU.CAMERA:
+                case MENU.MENU:
+                case MENU.RULE:
+                case MENU.QR:
+                case MENU.MAIL: logo = true; break;
+                default: break;
+            }
+            if (MainWindow._cash != null && menu == MENU.MENU && MainWindow._cash.IsCashAccepted)
+            {
+                this.Open(menu, logo, true);
+            }
+            else if (MainWindow._cash != null && menu == MENU.MENU && !MainWindow._cash.IsCashAccepted)
+            {                
+                this.Open(menu, logo, false);
+            }
+            else
+            {
+                this.Open(menu, logo, true);
+            }
+        }
+        #endregion
+        #region Logo
+        private void Logo(bool status)
+        {
+            if (status)
+            {                
+                MainWindow._logo.IsEnabled = false;
+                MainWindow._logo.Source = MainWindow._fileControl.Logo;
+            }
+            else
+            {
+                MainWindow._logo.IsEnabled = true;
+                MainWindow._logo.Source = MainWindow._fileControl.Back;
+            }
+        }
+        #endregion
+        #region ValidatorLogo
+        public void ValidatorLogo(bool status)
+        {
+            if (status)
+                MainWindow._validatorIcon.Source = MainWindow._fileControl.GreenValidator;
+            else
+                MainWindow._validatorIcon.Source = MainWindow._fileControl.RedValidator;
+        }
+        #endregion
+        #region Clear Cache
+        public void ClearCache()
+        {
+            MainWindow._fileControl.RemainingPage = MainWindow._fileControl.Remaining;
+            if (MainWindow._camera != null)
+            {
+                MainWindow._camera.CapturedPhotoPathList.Clear();
+            }
+            if (MainWindow._cash != null)
+            {
+                if (!MainWindow._cash.IsCashAccepted)
+                    MainWindow._cash.PaidVal = 0;
+            }
+            this.SelectedCountry = "";
+            this.SelectedDocument = "";
+            this.SelectedMenu = 0;
+            this.SelectedPayment = (Sunshine.Classes.PAYMENT)0;
+            this.SelectedPaper = 0;
+            this.SelectedPreview = 0;
+            this.LastMail = "";
+            this.LastPrinted = "";
+            this.LastXML = "";
+            this.BioInfoText = "";
+            this.IsQrWaiting = false;
+            this.Navigator.Clear();
+        }
+        #endregion
+        #region OpenLanguageSelection
+        public void OpenPopCornPopUp()
+        {
+            this.PopcornPop = new Sunshine.Classes.PopcornPopUp();
+            this.PopcornPop.ShowDialog();
+        }
+
+        public void OpenPopCornPopUpCash()
+        {
+            this.PopcornPopCash = new Sunshine.Classes.PopcornPopUpCash();
+            this.PopcornPopCash.ShowDialog();
+        }
+
+        public void OpenLanguageSelection()
+        {
+            this.LanguageSelection = new Sunshine.Classes.LanguageSelection();
+            this.LanguageSelection.ShowDialog();
+        }
+        #endregion
+        #region Open
+        public void Open(Sunshine.Classes.MENU menu, bool logo, bool counter, string text = "", bool gatewayFree = false)
+        {
+            try
+            {
+                MainWindow._hello.Visibility = System.Windows.Visibility.Hidden;
+                MainWindow._fileControl.RemainingTime = MainWindow._fileControl.WaitingTime;
+                MainWindow._fileControl.CounterActive = counter;
+                if(menu == MENU.MENU && MainWindow._selectedLanguageCode != MainWindow._fileControl.DefaultLanguage && !(Current() == MENU.WAIT))
+                {
+                    MainWindow._fileControl.CounterActive = true;
+                    MainWindow._fileControl.RemainingTime = 15;
+                }
+
+                if (PopcornPop != null && PopcornPop.IsActive)
+                    PopcornPop.Close();
+
+                if (LanguageSelection != null && LanguageSelection.IsActive)
+                    LanguageSelection.Close();
+
+                if (PopcornPopCash != null && PopcornPopCash.IsActive)
+                    PopcornPopCash.Close();
+
+                this.Barcode = null;
+                this.Document = null;
+                this.Numeric = null;
+                this.Wait = null;
+                this.Gateway = null;
+                this.Error = null;
+                this.Preview = null;
+                this.AlphaKeyboard = null;
+                this.Rule = null;
+                this.Invalid = null;
+                this.Mail = null;
+                this.Quit = null;
+                Logo(logo);                
+                if (menu == MENU.WAIT)
+                    MainWindow._fileControl.RemainingPage = MainWindow._fileControl.RemainingPage - 1;
+                if (MainWindow._camera != null)
+                {
+                    if (MainWindow._camera.MainCamera.IsLiveViewOn)
+                        MainWindow._camera.Stop();
+                }
+                if (MainWindow._cash != null)
+                {
+                    if (MainWindow._cash.Running)
+                        MainWindow._cash.Stop();
+                }
+                switch (menu)
+                {
+                    case MENU.MENU:
+                        if (this.Menu == null)
+                            this.Menu = new Sunshine.Classes.Menu();
+                        this.Menu.LoadMenu();
+                        this.Frame.Content = this.Menu;
+                        this.ClearCache();
+                        this.Navigator.Push(MENU.MENU);
+                        MainWindow._hello.Visibility = System.Windows.Visibility.Visible;
+                        if (MainWindow._fileControl.BioActive && !Sunshine.Classes.ExeHelper.IsProcessRunning("socketter"))
+                            Sunshine.Classes.ExeHelper.RunProcess("socketter", "socketter.exe", System.IO.Path.Combine(System.IO.Directory.GetCurrentDirectory(),"socketter"), true);
+                        if (!Sunshine.Classes.ExeHelper.IsProcessRunning("Log") && !MainWindow._fileControl.IsFuar)
+                            Sunshine.Classes.ExeHelper.RunProcess("Log", "Log.exe", System.IO.Directory.GetCurrentDirectory(), true);
+                        break;
+                    case MENU.PAPER:
+                        if (this.Paper == null)
+                            this.Paper = new Sunshine.Classes.Paper();
+                        this.Paper.LoadPaper();
+                        if (this.SelectedMenu == 2 && MainWindow._fileControl.IsSinglePrint)
+                        {
+                            SelectedPaper = 1;
+                            this.BiometricPriceCalculate();
+                            this.Paper.Update();
+                            this.Open(Sunshine.Classes.MENU.PAYMENT, false, true);
+                            break;
+                        }
+                        this.Frame.Content = this.Paper;
+                        this.Navigator.Push(MENU.PAPER);
+                        if (MainWindow._helper.SelectedMenu == 4 && MainWindow._camera.FunnyList.SelectedIndex == 0)
+                            OpenPopCornPopUp();
+                        if (MainWindow._helper.SelectedMenu == 4 && MainWindow._camera.FunnyList.SelectedIndex > 0)
+                            OpenPopCornPopUpCash();
+                        break;
+                    case MENU.CASH:
+                        MainWindow._cash.Run();
+                        this.Frame.Content = MainWindow._cash;
+                        this.Navigator.Push(MENU.CASH);
+                        break;
+                    case MENU.BARCODE:
+                        if (this.Barcode == null)
+                        {
+                            if (gatewayFree)
+                                this.Barcode = new Sunshine.Classes.Barcode("Free Pass kodunuzu girin.");
+                            else
+                                this.Barcode = new Sunshine.Classes.Barcode();
+                        }
+                        this.Frame.Content = this.Barcode;
+                        this.Navigator.Push(MENU.BARCODE);
+                        break;
+                    case MENU.COUNTRY:
+                        if (this.Country == null)
+                            this.Country = new Sunshine.Classes.Country();
+                        this.Country.LoadCountry();
+                        if (this.Country.IsCountrySingle)
+                        {
+                            this.Country.CountryList.SelectedIndex = 0;
+                            break;
+                        }
+                        this.Frame.Content = this.Country;
+                        this.Navigator.Push(MENU.COUNTRY);
+                        break;
+                    case MENU.DOCUMENT:
+                        if (this.Document == null)
+                            this.Document = new Sunshine.Classes.Document();
+                        this.Document.LoadDocuments();
+                        if(this.Document.IsDocumentSingle)
+                        {
+                            this.Document.DocumentList.SelectedIndex = 0;
+                            break;
+                        }
+                        this.Frame.Content = this.Document;
+                        this.Navigator.Push(MENU.DOCUMENT);
+                        break;
+                    case MENU.NUMERIC:
+                        if (this.Numeric == null)
+                            this.Numeric = new Sunshine.Classes.NumericKeyboard();
+                        this.Frame.Content = this.Numeric;
+                        break;
+                    case MENU.WAIT:
+                        if (this.Wait == null)
+                            this.Wait = new Sunshine.Classes.Wait();
+                        this.Frame.Content = this.Wait;
+                        this.Navigator.Push(MENU.WAIT);
+                        MainWindow._fileControl.RemainingTime = MainWindow._fileControl.AdditionalWaitingTime;
+                        break;
+                    case MENU.CAMERA:
+                        if (!(MainWindow._camera.CapturedPhotoPathList.Count > 0))
+                            MainWindow._camera.Load();
+                        this.Frame.Content = MainWindow._camera;
+                        MainWindow._camera.Start();
+                        this.Navigator.Push(MENU.CAMERA);
+                        break;
+                    case MENU.PAYMENT:
+                        if (this.Payment == null)
+                            this.Payment = new Sunshine.Classes.Payment();
+                        this.Frame.Content = this.Payment;
+                        this.Navigator.Push(MENU.PAYMENT);
+                        this.Payment.LoadPayments();
+                        break;
+                    case MENU.GATEWAY:
+                        if (this.Gateway == null)
+                            this.Gateway = new Sunshine.Classes.Gateway();
+                        this.Frame.Content = this.Gateway;
+                        this.Navigator.Push(MENU.GATEWAY);
+                        break;
+                    case MENU.CREDIT_CARD:
+                        if (this.CreditCard == null)
+                            this.CreditCard = new Sunshine.Classes.CreditCard();
+                        this.CreditCard.Load();
+                        this.Frame.Content = this.CreditCard;
+                        this.Navigator.Push(MENU.CREDIT_CARD);
+                        break;
+                    case MENU.ERROR:
+                        if (this.Error == null)
+                            this.Error = new Sunshine.Classes.Error(text);
+                        this.Frame.Content = this.Error;
+                        this.Navigator.Push(MENU.ERROR);
+                        break;
+                    case MENU.PRINTER:
+                        if (MainWindow._printer == null)
+                            MainWindow._printer = new Sunshine.Classes.Printer();
+                        if (MainWindow._printer.CheckPrinter())
+                        {
+                            this.Frame.Content = MainWindow._printer;
+                            MainWindow._printer.Print();
+                            this.Navigator.Push(MENU.PRINTER);
+                        }
+                        break;
+                    case MENU.PREVIEW:
+                        if (this.Preview == null)
+                            this.Preview = new Sunshine.Classes.Preview();
+                        this.Preview.Load();
+                        this.Frame.Content = this.Preview;
+                        this.Navigator.Push(MENU.PREVIEW);
+                        break;
+                    case MENU.ALPHA:
+                        if (this.AlphaKeyboard == null)
+                            this.AlphaKeyboard = new Sunshine.Classes.AlphaKeyboard();
+                        this.Frame.Content = this.AlphaKeyboard;
+                        this.Navigator.Push(MENU.ALPHA);
+                        break;
+                    case MENU.RULE:
+                        if (this.Rule == null)
+                            this.Rule = new Sunshine.Classes.Rule();
+                        this.Frame.Content = this.Rule;
+                        this.Navigator.Push(MENU.RULE);
+                        break;
+                    case MENU.INVALID:
+                        if (this.Invalid == null)
+                            this.Invalid = new Sunshine.Classes.Invalid();
+                        this.Frame.Content = this.Invalid;
+                        this.Navigator.Push(MENU.INVALID);
+                        break;
+                    case MENU.MAIL:
+                        if (this.Mail == null)
+                            this.Mail = new Sunshine.Classes.Mail();
+                        this.Frame.Content = this.Mail;
+                        this.Navigator.Push(MENU.MAIL);
+                        break;
+                    case MENU.QUIT:
+                        if (this.Quit == null)
+                            this.Quit = new Sunshine.Classes.Quit();
+                        this.Frame.Content = this.Quit;
+                        this.Navigator.Push(MENU.QUIT);
+                        break;
+                    case MENU.QR:
+                        if (this.Qr == null)
+                            this.Qr = new Sunshine.QR();
+                        this.Frame.Content = this.Qr;
+                        this.Qr.Load();
+                        this.Navigator.Push(MENU.QR);
+                        break;
+                    case MENU.FREEPASS:
+                        UseFreePass();
+                        break;
+                    default: break;
+                }
+            }
+            catch(Exception ex)
+            {
+                Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:Open, Hata: " + ex.Message);
+            }            
+        }
+        #endregion
+        #region UseFreePass
+        private void UseFreePass()
+        {
+            if (MainWindow._helper.SelectedMenu == 1)
+            {
+                MainWindow._helper.Open(Sunshine.Classes.MENU.CAMERA, true, true);
+            }
+            if (MainWindow._helper.SelectedMenu == 2)
+            {
+                MainWindow._helper.Open(Sunshine.Classes.MENU.RULE, true, true);
+            }
+            if (MainWindow._helper.SelectedMenu == 3)
+            {
+                MainWindow._helper.Open(Sunshine.Classes.MENU.QR, true, true);
+            }
+            if (MainWindow._helper.SelectedMenu == 4)
+            {
+                MainWindow._helper.Open(Sunshine.Classes.MENU.CAMERA, true, true);
+            }
+            if (MainWindow._helper.SelectedMenu == 5)
+            {
+                MainWindow._helper.Open(Sunshine.Classes.MENU.CAMERA, true, true);
+            }
+        }
+        #endregion
+        #region BiometricPriceCalculate
+        public void BiometricPriceCalculate()
+        {
+            int iAdditionalPrice = 0;
+            int iIdentiyPrice = 0;
+
+            if (MainWindow._helper.SelectedDocument == "Kimlik" || MainWindow._helper.SelectedDocument == "ID")
+                iIdentiyPrice = MainWindow._fileControl.Bio_AddIdentiyPrice;
+            if (MainWindow._helper.SelectedDocument == "Vize" || MainWindow._helper.SelectedDocument == "Visa")
+                iIdentiyPrice = MainWindow._fileControl.Bio_AddVisaPrice;
+            if (MainWindow._helper.SelectedDocument == "Pasaport" || MainWindow._helper.SelectedDocument == "Passport")
+                iIdentiyPrice = MainWindow._fileControl.Bio_AddPasaportPrice;
+
+
+            MainWindow._fileControl.Biometric_1_Paper_Price_Real = MainWindow._fileControl.Biometric_1_Paper_Price + iAdditionalPrice + iIdentiyPrice;
+            MainWindow._fileControl.Biometric_2_Paper_Price_Real = MainWindow._fileControl.Biometric_2_Paper_Price + ((iAdditionalPrice + iIdentiyPrice) * 2);
+            MainWindow._fileControl.Biometric_3_Paper_Price_Real = MainWindow._fileControl.Biometric_3_Paper_Price + ((iAdditionalPrice + iIdentiyPrice) * 3);
+            MainWindow._fileControl.Biometric_Additional_Price_Real = MainWindow._fileControl.Biometric_Additional_Price + iAdditionalPrice + iIdentiyPrice;
+
+        }
+        #endregion
+        #region CheckBarcode
+        public async System.Threading.Tasks.Task<System.Tuple<bool, string>> CheckBarcode(string code)
+        {
+            if(MainWindow._fileControl.IsFuar && code.Equals("55555"))
+            {
+                if (MainWindow._helper.SelectedMenu == 1)
+                {              
+                    MainWindow._helper.Open(Sunshine.Classes.MENU.CAMERA, true, true);
+                }
+                if (MainWindow._helper.SelectedMenu == 2)
+                {
+                     MainWindow._helper.Open(Sunshine.Classes.MENU.RULE, true, true);
+                }
+                if (MainWindow._helper.SelectedMenu == 3)
+                {
+                    if(CheckInternet())
+                        MainWindow._helper.Open(Sunshine.Classes.MENU.QR, true, true);
+                    else
+                        MainWindow._helper.Open(Sunshine.Classes.MENU.ERROR, false, true, MainWindow._language.PhoneNotConnected);
+                }
+                if (MainWindow._helper.SelectedMenu == 4)
+                {
+                      MainWindow._helper.Open(Sunshine.Classes.MENU.CAMERA, true, true);
+                }
+                if (MainWindow._helper.SelectedMenu == 5)
+                {
+                    MainWindow._helper.Open(Sunshine.Classes.MENU.CAMERA, true, true);
+                }
+                return new Tuple<bool, string>(true, "");                
+            }
+            //INTERNET CONTROL FOR BARCODE
+            if (!MainWindow._helper.CheckInternet()) // İNTERNET CONTROL
+            {
+                if (MainWindow._helper.SelectedMenu == 1)
+                    MainWindow._helper.Open(Sunshine.Classes.MENU.ERROR, false, true, MainWindow._language.FunnyNotConnected);
+                if (MainWindow._helper.SelectedMenu == 2)
+                    MainWindow._helper.Open(Sunshine.Classes.MENU.ERROR, false, true, MainWindow._language.BiometricNotConnected);
+                if (MainWindow._helper.SelectedMenu == 3)
+                    MainWindow._helper.Open(Sunshine.Classes.MENU.ERROR, false, true, MainWindow._language.PhoneNotConnected);
+                if (MainWindow._helper.SelectedMenu == 4)
+                    MainWindow._helper.Open(Sunshine.Classes.MENU.ERROR, false, true, MainWindow._language.PopcornNotConnected);
+                if (MainWindow._helper.SelectedMenu == 5)
+                    MainWindow._helper.Open(Sunshine.Classes.MENU.ERROR, false, true, MainWindow._language.FotorollNotConnected);
+                MainWindow._fileControl.RemainingTime = 5;
+                MainWindow._fileControl.RemainingPage = -1;
+                return new Tuple<bool, string>(false, "");
+            }
+            //INTERNET CONTROL FOR BARCODE
+            //BARCODE
+            if (MainWindow._helper.SelectedPayment == Sunshine.Classes.PAYMENT.BARCODE)
+            {
+                //FUNNY
+                if (MainWindow._helper.SelectedMenu == 1)
+                {
+                    if (MainWindow._helper.CheckFunnyBarcode(code, MainWindow._helper.Price))
+                    {                      
+                        MainWindow._helper.Open(Sunshine.Classes.MENU.CAMERA, true, true);
+                        return new Tuple<bool, string>(true, "");
+                    }
+                    else
+                        return new Tuple<bool, string>(false, MainWindow._language.InvalidBarcode);
+                }
+                //BIOMETRIC
+                if (MainWindow._helper.SelectedMenu == 2)
+                {
+                    if (MainWindow._helper.CheckBiometricBarcode(code, MainWindow._helper.Price))
+                    {
+                        MainWindow._helper.Open(Sunshine.Classes.MENU.RULE, true, true);
+                        return new Tuple<bool, string>(true, "");
+                    }
+                    else
+                        return new Tuple<bool, string>(false, MainWindow._language.InvalidBarcode);
+                }
+                //PHONE
+                if (MainWindow._helper.SelectedMenu == 3)
+                {
+                    if (MainWindow._helper.CheckPhoneBarcode(code, MainWindow._helper.Price))
+                    {
+                        MainWindow._helper.Open(Sunshine.Classes.MENU.QR, true, true);
+                        return new Tuple<bool, string>(true, "");
+                    }
+                    else
+                        return new Tuple<bool, string>(false, MainWindow._language.InvalidBarcode);
+                }
+                //POPCORN
+                if (MainWindow._helper.SelectedMenu == 4)
+                {
+                    if (MainWindow._helper.CheckPopcornBarcode(code))
+                    {                       
+                        MainWindow._helper.Open(Sunshine.Classes.MENU.CAMERA, true, true);
+                        return new Tuple<bool, string>(true, "");
+                    }
+                    else
+                        return new Tuple<bool, string>(false, MainWindow._language.InvalidBarcode);
+                }
+                //FOTOROLL
+                if (MainWindow._helper.SelectedMenu == 5)
+                {
+                    if (MainWindow._helper.CheckFotorollBarcode(code, MainWindow._helper.Price))
+                    {
+                        MainWindow._helper.Open(Sunshine.Classes.MENU.CAMERA, true, true);
+                        return new Tuple<bool, string>(true, "");
+                    }
+                    else
+                        return new Tuple<bool, string>(false, MainWindow._language.InvalidBarcode);
+                }
+            }
+            //BARCODE
+            //GATEWAY
+            if (MainWindow._helper.SelectedPayment == Sunshine.Classes.PAYMENT.GATEWAY)
+            {
+                if (code.Length < 13)
+                    return new Tuple<bool, string>(false, MainWindow._language.ShortBarcode);
+                //FUNNY
+                if (MainWindow._helper.SelectedMenu == 1)
+                {
+                    if (await MainWindow._helper.CheckGatewayBarcode(code))
+                    {
+                        MainWindow._helper.Open(Sunshine.Classes.MENU.CAMERA, true, true);
+                        return new Tuple<bool, string>(true, "");
+                    }
+                    else
+                        return new Tuple<bool, string>(false, MainWindow._language.InvalidBarcode);
+                }
+                //BIOMETRIC
+                if (MainWindow._helper.SelectedMenu == 2)
+                {
+                    if (await MainWindow._helper.CheckGatewayBarcode(code))
+                    {
+                        MainWindow._helper.Open(Sunshine.Classes.MENU.RULE, true, true);
+                        return new Tuple<bool, string>(true, "");
+                    }
+                    else
+                        return new Tuple<bool, string>(false, MainWindow._language.InvalidBarcode);
+                }
+                //PHONE
+                if (MainWindow._helper.SelectedMenu == 3)
+                {
+                    if (await MainWindow._helper.CheckGatewayBarcode(code))
+                    {
+                        MainWindow._helper.Open(Sunshine.Classes.MENU.QR, true, true);
+                        return new Tuple<bool, string>(true, "");
+                    }
+                    else
+                        return new Tuple<bool, string>(false, MainWindow._language.InvalidBarcode);
+                }
+                //POPCORN
+                if (MainWindow._helper.SelectedMenu == 4)
+                {
+                    if (await MainWindow._helper.CheckGatewayBarcode(code))
+                    {
+                        MainWindow._helper.Open(Sunshine.Classes.MENU.CAMERA, true, true);
+                        return new Tuple<bool, string>(true, "");
+                    }
+                    else
+                        return new Tuple<bool, string>(false, MainWindow._language.InvalidBarcode);
+                }
+                //FOTOROLL
+                if (MainWindow._helper.SelectedMenu == 5)
+                {
+                    if (await MainWindow._helper.CheckGatewayBarcode(code))
+                    {
+                        MainWindow._helper.Open(Sunshine.Classes.MENU.CAMERA, true, true);
+                        return new Tuple<bool, string>(true, "");
+                    }
+                    else
+                        return new Tuple<bool, string>(false, MainWindow._language.InvalidBarcode);
+                }
+            }
+            //GATEWAY
+            return new Tuple<bool, string>(false, "");
+        }
+        #endregion
+        #region CheckFunnyBarcode
+        private bool CheckFunnyBarcode(string code, int iPrice)
+        {
+            try
+            {
+                using (System.Data.SqlClient.SqlConnection connection = new System.Data.SqlClient.SqlConnection(Sunshine.Classes.Connection.sConnection))
+                {
+                    connection.Open();
+                    using (System.Data.SqlClient.SqlCommand command = new System.Data.SqlClient.SqlCommand("CHECK_FUNNY_BARCODE", connection))
+                    {
+                        command.CommandType = System.Data.CommandType.StoredProcedure;
+                        command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@iDeviceID", System.Data.SqlDbType.Int) { Value = MainWindow._fileControl.DeviceId });
+                        command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@sBarcode", System.Data.SqlDbType.NVarChar, 50) { Value = code });
+                        command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@iPrice", System.Data.SqlDbType.Int) { Value = iPrice });
+                        command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@iResult", System.Data.SqlDbType.Int) { Direction = System.Data.ParameterDirection.Output });
+                        command.ExecuteNonQuery();
+                        if (Convert.ToInt32(command.Parameters["@iResult"].Value) > 0)
+                        {
+                            Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.BARCODE, code + ";" + MainWindow._helper.SelectedMenu.ToString());
+                            return true;
+                        }
+                        else
+                            return false;
+                    }
+                }
+            }
+            catch (System.Exception ex)
+            {
+                Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckFunnyBarcode, Hata: " + ex.Message);
+                return false;
+            }
+        }
+        #endregion
+        #region CheckBiometricBarcode
+        private bool CheckBiometricBarcode(string code, int iPrice)
+        {
+            try
+            {
+                using (System.Data.SqlClient.SqlConnection connection = new System.Data.SqlClient.SqlConnection(Sunshine.Classes.Connection.sConnection))
+                {
+                    connection.Open();
+                    using (System.Data.SqlClient.SqlCommand command = new System.Data.SqlClient.SqlCommand("CHECK_BIOMETRIC_BARCODE", connection))
+                    {
+                        command.CommandType = System.Data.CommandType.StoredProcedure;
+                        command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@iDeviceID", System.Data.SqlDbType.Int) { Value = MainWindow._fileControl.DeviceId });
+                        command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@sBarcode", System.Data.SqlDbType.NVarChar, 50) { Value = code });
+                        command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@iPrice", System.Data.SqlDbType.Int) { Value = iPrice });
+                        command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@iResult", System.Data.SqlDbType.Int) { Direction = System.Data.ParameterDirection.Output });
+                        command.ExecuteNonQuery();
+                        if (Convert.ToInt32(command.Parameters["@iResult"].Value) > 0)
+                        {
+                            Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.BARCODE, code + ";" + MainWindow._helper.SelectedMenu.ToString());
+                            return true;
+                        }
+                        else
+                            return false;
+                    }
+                }
+            }
+            catch (System.Exception ex)
+            {
+                Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckBiometricBarcode, Hata: " + ex.Message);
+                return false;
+            }
+        }
+        #endregion
+        #region CheckGatewayBarcode
+        private async System.Threading.Tasks.Task<bool> CheckGatewayBarcode(string barcode)
+        {
+            try
+            {
+                if (MainWindow._fileControl.Group == "Iraq Visa" || MainWindow._fileControl.Group == "Middle East Visa" || MainWindow._fileControl.Group == "Türkmenistan" || MainWindow._fileControl.Group == "Cezayir" || MainWindow._fileControl.Group == "Kuveyt")
+                {
+                    var timeoutPerTry = Polly.Policy.TimeoutAsync(10);
+                    var waitAndRetryPolicy = Polly.AsyncRetrySyntax
+                    .WaitAndRetryAsync(Polly.Policy
+                    .Handle<System.Net.Http.HttpRequestException>(), 3, attempt => TimeSpan.FromSeconds(2));
+
+                    var combinedPolicy = Polly.Policy.WrapAsync(waitAndRetryPolicy, timeoutPerTry);
+                    System.Net.Http.HttpClient httpClient = new System.Net.Http.HttpClient();
+                    httpClient.DefaultRequestHeaders.Add("Accept", "application/json");
+                    httpClient.DefaultRequestHeaders.Add("xtoken", "YOUR_XTOKEN");
+                    httpClient.DefaultRequestHeaders.Add("correlationId", Guid.NewGuid().ToString());
+
+                    var response = await combinedPolicy.ExecuteAndCaptureAsync(async ct => await httpClient.GetAsync("https://" + MainWindow._fileControl.GatewayURL_1 + "/api/Public/ValidatePhotoBooth/" + barcode, ct), System.Threading.CancellationToken.None);
+                    if (response.Outcome == Polly.OutcomeType.Failure && response.FinalException is Polly.Timeout.TimeoutRejectedException)
+                    {
+                        Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckGatewayBarcode, Response: 10.31.61.249 Timeout");
+                        timeoutPerTry = Polly.Policy.TimeoutAsync(10);
+                        waitAndRetryPolicy = Polly.AsyncRetrySyntax
+                        .WaitAndRetryAsync(Polly.Policy
+                        .Handle<System.Net.Http.HttpRequestException>(), 3, attempt => TimeSpan.FromSeconds(2));
+
+                        combinedPolicy = Polly.Policy.WrapAsync(waitAndRetryPolicy, timeoutPerTry);
+                        response = await combinedPolicy.ExecuteAndCaptureAsync(async ct => await httpClient.GetAsync("https://" + MainWindow._fileControl.GatewayURL_2 + "/api/Public/ValidatePhotoBooth/" + barcode, ct), System.Threading.CancellationToken.None);
+                        if(response.Outcome == Polly.OutcomeType.Failure && response.FinalException is Polly.Timeout.TimeoutRejectedException)
+                            Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckGatewayBarcode, Response: 203.0.113.10 Timeout");
+                    }
+                    if (response == null || response.Result == null)
+                    {
+                        Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckGatewayBarcode, Response: Api bağlantıları kurulamadı, otomatik geçiş verildi");
+                        MainWindow._helper.SelectedPayment = Sunshine.Classes.PAYMENT.BARCODE;
+                        MainWindow._helper.Price = 100;
+                        var resultFree = await CheckBarcode("111222");
+                        if (resultFree.Item1)
+                            return true;
+                        else
+                            return false;
+                    }
+                    Sunshine.Classes.Response result = Newtonsoft.Json.JsonConvert.DeserializeObject<Sunshine.Classes.Response>(await response.Result.Content.ReadAsStringAsync());
+                    if (result != null)
+                    {
+                        if (result.IsSuccess)
+                        {
+                            if (result.Data.Result)
+                            {
+                                Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.GATEWAY, barcode + ";" + MainWindow._helper.SelectedMenu.ToString());
+                                return true;
+                            }
+                            else
+                            {
+                                Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckGatewayBarcode, result.data success degildi. Gecise izin verilmedi, Code:" + barcode);
+                                return false;
+                            }
+                        }
+                        else
+                        {
+                            Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckGatewayBarcode, result success degildi. Gecise izin verilmedi, Code:" + barcode);
+                            return false;
+                        }
+                    }
+                    else
+                    {
+                        Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckGatewayBarcode, Bilgi: Result null döndü ve geçişe izin verilmedi, Code:" + barcode);
+                        return false;
+                    }
+                }
+                if(MainWindow._fileControl.Group == "TR Visa")
+                {
+                    var timeoutPerTry = Polly.Policy.TimeoutAsync(10);
+                    var waitAndRetryPolicy = Polly.AsyncRetrySyntax
+                    .WaitAndRetryAsync(Polly.Policy
+                    .Handle<System.Net.Http.HttpRequestException>(), 3, attempt => TimeSpan.FromSeconds(2));
+
+                    var combinedPolicy = Polly.Policy.WrapAsync(waitAndRetryPolicy, timeoutPerTry);
+                    System.Net.Http.HttpClient httpClient = new System.Net.Http.HttpClient();
+                    httpClient.DefaultRequestHeaders.Add("Accept", "application/json");
+
+                    var response = await combinedPolicy.ExecuteAndCaptureAsync(async ct => await httpClient.GetAsync($"https://visa-gateway.example:44300/zselfmetric/selfmetric?sap-client=400&ID={barcode}", ct), System.Threading.CancellationToken.None);
+                    if (response == null || response.Result == null)
+                    {
+                        Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckGatewayBarcode, Response: Api bağlantıları kurulamadı");
+                        return false;
+                    }
+                    Sunshine.Classes.Response result = Newtonsoft.Json.JsonConvert.DeserializeObject<Sunshine.Classes.Response>(await response.Result.Content.ReadAsStringAsync());
+                    if (result != null)
+                    {
+                        if (result.IsSuccess)
+                        {
+                            if (result.Data.Result)
+                            {
+                                Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.GATEWAY, barcode + ";" + MainWindow._helper.SelectedMenu.ToString());
+                                return true;
+                            }
+                            else
+                            {
+                                Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckGatewayBarcode, result.data success degildi. Gecise izin verilmedi, Code:" + barcode);
+                                return false;
+                            }
+                        }
+                        else
+                        {
+                            Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckGatewayBarcode, result success degildi. Gecise izin verilmedi, Code:" + barcode);
+                            return false;
+                        }
+                    }
+                    else
+                    {
+                        Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckGatewayBarcode, Bilgi: Result null döndü ve geçişe izin verilmedi, Code:" + barcode);
+                        return false;
+                    }
+                }
+                else
+                {
+                    return false;
+                }
+            }
+            catch (System.Exception ex)
+            {
+                Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckGatewayBarcode, Hata: " + ex.Message);
+                return false;
+            }
+        }
+        #endregion
+        #region CheckPhoneBarcode
+        private bool CheckPhoneBarcode(string code, int iPrice)
+        {
+            try
+            {
+                using (System.Data.SqlClient.SqlConnection connection = new System.Data.SqlClient.SqlConnection(Sunshine.Classes.Connection.sConnection))
+                {
+                    connection.Open();
+                    using (System.Data.SqlClient.SqlCommand command = new System.Data.SqlClient.SqlCommand("CHECK_PHONE_BARCODE", connection))
+                    {
+                        command.CommandType = System.Data.CommandType.StoredProcedure;
+                        command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@iDeviceID", System.Data.SqlDbType.Int) { Value = MainWindow._fileControl.DeviceId });
+                        command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@sBarcode", System.Data.SqlDbType.NVarChar, 50) { Value = code });
+                        command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@iPrice", System.Data.SqlDbType.Int) { Value = iPrice });
+                        command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@iResult", System.Data.SqlDbType.Int) { Direction = System.Data.ParameterDirection.Output });
+                        command.ExecuteNonQuery();
+                        if (Convert.ToInt32(command.Parameters["@iResult"].Value) > 0)
+                        {
+                            Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.BARCODE, code + ";" + MainWindow._helper.SelectedMenu.ToString());
+                            return true;
+                        }
+                        else
+                            return false;
+                    }
+                }
+            }
+            catch (System.Exception ex)
+            {
+                Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckPhoneBarcode, Hata: " + ex.Message);
+                return false;
+            }
+        }
+        #endregion
+        #region CheckPopcornBarcode
+        private bool CheckPopcornBarcode(string code)
+        {
+            try
+            {
+                using (System.Data.SqlClient.SqlConnection connection = new System.Data.SqlClient.SqlConnection(Sunshine.Classes.Connection.sConnection))
+                {
+                    connection.Open();
+                    using (System.Data.SqlClient.SqlCommand command = new System.Data.SqlClient.SqlCommand("CHECK_POPCORN_BARCODE", connection))
+                    {
+                        command.CommandType = System.Data.CommandType.StoredProcedure;
+                        command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@iDeviceID", System.Data.SqlDbType.Int) { Value = MainWindow._fileControl.DeviceId });
+                        command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@sBarcode", System.Data.SqlDbType.NVarChar, 50) { Value = code });
+                        command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@iResult", System.Data.SqlDbType.Int) { Direction = System.Data.ParameterDirection.Output });
+                        command.ExecuteNonQuery();
+                        if (Convert.ToInt32(command.Parameters["@iResult"].Value) > 0)
+                        {
+                            Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.BARCODE, code + ";" + MainWindow._helper.SelectedMenu.ToString());
+                            return true;
+                        }
+                        else
+                            return false;
+                    }
+                }
+            }
+            catch (System.Exception ex)
+            {
+                Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckPopcornBarcode, Hata: " + ex.Message);
+                return false;
+            }
+        }
+        #endregion
+        #region CheckFotorollBarcode
+        private bool CheckFotorollBarcode(string code, int iPrice)
+        {
+            try
+            {
+                using (System.Data.SqlClient.SqlConnection connection = new System.Data.SqlClient.SqlConnection(Sunshine.Classes.Connection.sConnection))
+                {
+                    connection.Open();
+                    using (System.Data.SqlClient.SqlCommand command = new System.Data.SqlClient.SqlCommand("CHECK_FOTOROLL_BARCODE", connection))
+                    {
+                        command.CommandType = System.Data.CommandType.StoredProcedure;
+                        command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@iDeviceID", System.Data.SqlDbType.Int) { Value = MainWindow._fileControl.DeviceId });
+                        command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@sBarcode", System.Data.SqlDbType.NVarChar, 50) { Value = code });
+                        command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@iPrice", System.Data.SqlDbType.Int) { Value = iPrice });
+                        command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@iResult", System.Data.SqlDbType.Int) { Direction = System.Data.ParameterDirection.Output });
+                        command.ExecuteNonQuery();
+                        if (Convert.ToInt32(command.Parameters["@iResult"].Value) > 0)
+                        {
+                            Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.BARCODE, code + ";" + MainWindow._helper.SelectedMenu.ToString());
+                            return true;
+                        }
+                        else
+                            return false;
+                    }
+                }
+            }
+            catch (System.Exception ex)
+            {
+                Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckFotorollBarcode, Hata: " + ex.Message);
+                return false;
+            }
+        }
+        #endregion
+        #endregion
+    }
+}
