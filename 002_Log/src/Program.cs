@@ -95,6 +95,8 @@ namespace Log
             IniData data = parser.ReadFile(_iniPath);
             _sDevicename = data["AYARLAR"]["sDevice"].ToString();
             _iDeviceId = Convert.ToInt32(data["AYARLAR"]["iID"]);
+            // An optional sConnection key replaces the built-in connection string.
+            if (data["AYARLAR"]["sConnection"] != null) Connection.sConnection = data["AYARLAR"]["sConnection"];
 
             #region LogDataTables
             dt_Accounting_Barcode = new DataTable();
