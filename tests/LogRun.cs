@@ -3,8 +3,11 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 // Log.exe and the tests look at every process on the machine; one test at a time.
@@ -23,13 +26,15 @@ namespace Tests
 
         public readonly string Home = Path.Combine(Path.GetTempPath(), "kiosk-" + Guid.NewGuid().ToString("N"));
         public string Data => Path.Combine(Home, ".config", "Jalrafen");
+        public string TablesPath => Path.Combine(Home, "tables.json");
+        /// <summary>Nothing listens on port 1: the database is down.</summary>
+        public string Connection = "Data Source=127.0.0.1,1;Connect Timeout=1;User ID=sa;Password=x";
         readonly List<Process> _processes = new List<Process>();
         readonly List<string> _output = new List<string>();
 
-        public LogRun(string connection)
+        public LogRun()
         {
             Directory.CreateDirectory(Data);
-            File.WriteAllText(Path.Combine(Data, "settings.ini"), "[AYARLAR]\nsDevice=TEST\niID=7\nsConnection=" + connection + "\n");
             foreach (var folder in new[] { "Accounting/Barcode", "Accounting/Gateway", "Accounting/Money", "Accounting/PopcornMoney", "Accounting/CreditCard",
                 "Error/Printer", "Error/Validator", "Error/Arduino", "Error/Camera", "Error/System", "Info" })
                 Directory.CreateDirectory(Path.Combine(Data, "Log", folder));
@@ -48,8 +53,32 @@ namespace Tests
             return Start(new ProcessStartInfo(sunshine, "600") { UseShellExecute = false });
         }
 
+        /// <summary>The SQL Server stand-in on a free port, as the README starts it, with its tables in HOME.</summary>
+        public void StartSqlServer()
+        {
+            var free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            var port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            Capture(Start(new ProcessStartInfo("mono", Path.Combine(Root, "stubs", "SqlServer", "bin", "SqlServer.exe") + " " + port + " " + TablesPath)
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+            }));
+            Assert.True(WaitForOutput("SQL Server stand-in on", 20), Output);
+            Connection = "Data Source=127.0.0.1," + port + ";Connect Timeout=5;User ID=sa;Password=x";
+        }
+
+        public JObject Tables
+        {
+            get { return File.Exists(TablesPath) ? JObject.Parse(File.ReadAllText(TablesPath)) : new JObject(); }
+            set { File.WriteAllText(TablesPath, value.ToString()); }
+        }
+
         public void StartLog()
         {
+            File.WriteAllText(Path.Combine(Data, "settings.ini"), "[AYARLAR]\nsDevice=TEST\niID=7\nsConnection=" + Connection + "\n");
             var info = new ProcessStartInfo("mono", "Log.exe")
             {
                 WorkingDirectory = Bin,
@@ -61,11 +90,15 @@ namespace Tests
             info.EnvironmentVariables["HOME"] = Home;
             info.EnvironmentVariables.Remove("XDG_CONFIG_HOME");
             info.EnvironmentVariables["PATH"] = Path.Combine(Root, "stubs", "ShutDown") + ":" + Environment.GetEnvironmentVariable("PATH");
-            var log = Start(info);
-            log.OutputDataReceived += (s, e) => { if (e.Data != null) lock (_output) _output.Add(e.Data); };
-            log.ErrorDataReceived += (s, e) => { if (e.Data != null) lock (_output) _output.Add(e.Data); };
-            log.BeginOutputReadLine();
-            log.BeginErrorReadLine();
+            Capture(Start(info));
+        }
+
+        void Capture(Process process)
+        {
+            process.OutputDataReceived += (s, e) => { if (e.Data != null) lock (_output) _output.Add(e.Data); };
+            process.ErrorDataReceived += (s, e) => { if (e.Data != null) lock (_output) _output.Add(e.Data); };
+            process.BeginOutputReadLine();
+            process.BeginErrorReadLine();
         }
 
         public Process Start(ProcessStartInfo info)

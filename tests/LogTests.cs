@@ -1,16 +1,22 @@
+using System.IO;
+using System.Linq;
+using System.Text;
 using System.Text.RegularExpressions;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace Tests
 {
+    /// <summary>The jobs of Log.exe, each through Log.exe started as the README says.</summary>
     public class LogTests
     {
-        const string Down = "Data Source=127.0.0.1,1;Connect Timeout=1;User ID=sa;Password=x";
+        static string Rows(JObject tables, string table, params string[] fields) =>
+            string.Join(" ", ((JArray)tables[table] ?? new JArray()).Select(row => string.Join("/", fields.Select(f => row[f].Type == JTokenType.Date ? ((System.DateTime)row[f]).ToString("s") : (string)row[f]))));
 
         [Fact]
         public void FirstTickReadsTheAccountingFilesAndGoesOnWhenTheDatabaseIsDown()
         {
-            using (var run = new LogRun(Down))
+            using (var run = new LogRun())
             {
                 run.Write("Log/Accounting/Barcode/1.txt", "ABC;2;2023-01-01 10:00", "too;short");
                 run.StartSunshine();
@@ -19,6 +25,64 @@ namespace Tests
                 // One row was read (the short line is skipped); its upload failed and was only logged.
                 Assert.Single(Regex.Matches(run.Output, "AddAccountingLog Hata:"));
                 Assert.Contains("Update: Accounting_Barcode", run.Output);
+            }
+        }
+
+        [Fact]
+        public void AccountingLinesReachTheFourProceduresSplitAndOnlyWhenLaterThanTheCloud()
+        {
+            using (var run = new LogRun())
+            {
+                run.Tables = JObject.Parse("{ 'ACCOUNTING_BARCODE': [ { 'iDeviceID': 7, 'iSelectedMenu': 1, 'sCode': 'OLD', 'dUsedDate': '2023-01-01T12:00:00' } ] }");
+                run.Write("Log/Accounting/Barcode/1.txt", "EARLY;2;2023-01-01 11:00:00", "SAME;2;2023-01-01 12:00:00", "LATE;3;2023-01-01 13:00:00", "too;short");
+                run.Write("Log/Accounting/Gateway/1.txt", "GW;5;2023-01-02 10:00:00");
+                run.Write("Log/Accounting/Money/1.txt", "50₺;2;2023-01-03 10:00:00", "100DZD;4;2023-01-03 11:00:00", "20$;1;2023-01-03 12:00:00", "5€;5;2023-01-03 13:00:00");
+                run.Write("Log/Accounting/PopcornMoney/1.txt", "25$;2023-01-04 10:00:00", "30");
+                run.StartSunshine();
+                run.StartSqlServer();
+                run.StartLog();
+                Assert.True(run.WaitForOutput("Update: MediaPaper", 60), run.Output);
+
+                var tables = run.Tables;
+                Assert.Equal("7/1/OLD 7/3/LATE", Rows(tables, "ACCOUNTING_BARCODE", "iDeviceID", "iSelectedMenu", "sCode"));
+                Assert.Equal("7/5/GW/2023-01-02T10:00:00", Rows(tables, "ACCOUNTING_GATEWAY", "iDeviceID", "iSelectedMenu", "sCode", "dUsedDate"));
+                Assert.Equal("2/50/₺ 4/100/DZD 1/20/$ 5/5/€", Rows(tables, "ACCOUNTING_MONEY", "iSelectedMenu", "iPrice", "sCurrency"));
+                Assert.Equal("7/25/$", Rows(tables, "ACCOUNTING_POPCORNMONEY", "iDeviceID", "iPrice", "sCurrency"));
+            }
+        }
+
+        [Fact]
+        public void PaperCountsFromRemainPaperReachTheDevice()
+        {
+            using (var run = new LogRun())
+            {
+                // Written as the kiosk app's ini writer writes it: UTF-8 with a byte order mark.
+                File.WriteAllText(Path.Combine(run.Data, "remainpaper.ini"), "[YAZICI_AYARLARI]\nKALAN_KAĞIT = 120\nBASILAN_KAĞIT = 30\n", new UTF8Encoding(true));
+                run.StartSunshine();
+                run.StartSqlServer();
+                run.StartLog();
+                Assert.True(run.WaitForOutput("Update: MediaPaper", 60), run.Output);
+
+                var device = run.Tables["Devices"]["7"];
+                Assert.Equal(120, (int)device["iPaperCount"]);
+                Assert.Equal(30, (int)device["iMediaPaper"]);
+            }
+        }
+
+        [Fact]
+        public void RequestedMachineRestartIsAcceptedAndShutDownRuns()
+        {
+            using (var run = new LogRun())
+            {
+                run.Tables = JObject.Parse("{ 'Devices': { '7': { 'isRestart': 1 } } }");
+                run.StartSunshine();
+                run.StartSqlServer();
+                run.StartLog();
+                var log = Path.Combine(run.Home, "shutdown.log");
+                Assert.True(LogRun.WaitFor(() => File.Exists(log), 30), run.Output);
+
+                Assert.Contains("ShutDown /r", File.ReadAllText(log));
+                Assert.Equal(0, (int)run.Tables["Devices"]["7"]["isRestart"]);
             }
         }
     }
