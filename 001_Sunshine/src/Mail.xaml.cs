@@ -1,5 +1,3 @@
-using D10_IntegrationLib;
-
 using Newtonsoft.Json;
 
 using Rife.Keyboard;

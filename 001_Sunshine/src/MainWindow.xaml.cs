@@ -1,8 +1,6 @@
-using D10IntegrationLib;
 using Newtonsoft.Json;
 using Sunshine.Classes;
 using Sunshine.Classes.Language;
-using Sunshine.Classes.Printer;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -12,6 +12,15 @@ using System.Linq;
 
 namespace Sunshine.Classes
 {
+    // State object for receiving data from the remote device.
+    public class StateObject
+    {
+        public Socket workSocket = null;
+        public const int BufferSize = 256;
+        public byte[] buffer = new byte[BufferSize];
+        public StringBuilder sb = new StringBuilder();
+    }
+
     //=== Client  ---
     public class AsynchronousClient
     {

@@ -10,38 +10,38 @@ namespace Sunshine.Classes {
         internal System.Collections.Generic.Stack<Sunshine.Classes.MENU> Navigator { get; set; }
         public System.Windows.Controls.Frame Frame { get; set; }
         public int SelectedMenu { get; set; }
-        public Sunshine.Classes.Paper Paper { get; set; }
-        public Sunshine.Classes.Menu Menu { get; set; }
+        public Sunshine.Paper Paper { get; set; }
+        public Sunshine.Menu Menu { get; set; }
         public int SelectedPaper { get; set; }
-        public Sunshine.Classes.Barcode Barcode { get; set; }
-        public Sunshine.Classes.Country Country { get; set; }
+        public Sunshine.Barcode Barcode { get; set; }
+        public Sunshine.Country Country { get; set; }
         public string SelectedCountry { get; set; }
         public string SelectedDocument { get; set; }
-        public Sunshine.Classes.Document Document { get; set; }
-        public Sunshine.Classes.NumericKeyboard Numeric { get; set; }
-        public Sunshine.Classes.Wait Wait { get; set; }
-        public Sunshine.Classes.Payment Payment { get; set; }
+        public Sunshine.Document Document { get; set; }
+        public Sunshine.NumericKeyboard Numeric { get; set; }
+        public Sunshine.Wait Wait { get; set; }
+        public Sunshine.Payment Payment { get; set; }
         public Sunshine.Classes.PAYMENT SelectedPayment { get; set; }
-        public Sunshine.Classes.Gateway Gateway { get; set; }
-        public Sunshine.Classes.CreditCard CreditCard { get; set; }
-        public Sunshine.Classes.Error Error { get; set; }
+        public Sunshine.Gateway Gateway { get; set; }
+        public Sunshine.CreditCard CreditCard { get; set; }
+        public Sunshine.Error Error { get; set; }
         public int Price { get; set; }
-        public Sunshine.Classes.Preview Preview { get; set; }
+        public Sunshine.Preview Preview { get; set; }
         public int SelectedPreview { get; set; }
-        public Sunshine.Classes.AlphaKeyboard AlphaKeyboard { get; set; }
+        public Sunshine.AlphaKeyboard AlphaKeyboard { get; set; }
         public string LastMail { get; set; }
-        public Sunshine.Classes.Rule Rule { get; set; }
+        public Sunshine.Rule Rule { get; set; }
         public string BioInfoText { get; set; }
-        public Sunshine.Classes.Invalid Invalid { get; set; }
-        public Sunshine.Classes.Mail Mail { get; set; }
+        public Sunshine.Invalid Invalid { get; set; }
+        public Sunshine.Mail Mail { get; set; }
         public string LastPrinted { get; set; }
         public string LastXML { get; set; }
-        public Sunshine.Classes.Quit Quit { get; set; }
+        public Sunshine.Quit Quit { get; set; }
         public Sunshine.QR Qr { get; set; }
         public bool IsQrWaiting { get; set; }
-        public Sunshine.Classes.PopcornPopUp PopcornPop { get; set; }
-        public Sunshine.Classes.PopcornPopUpCash PopcornPopCash { get; set; }
-        public Sunshine.Classes.LanguageSelection LanguageSelection { get; set; }
+        public Sunshine.PopcornPopUp PopcornPop { get; set; }
+        public Sunshine.PopcornPopUpCash PopcornPopCash { get; set; }
+        public Sunshine.LanguageSelection LanguageSelection { get; set; }
         #region Constructore
         public Helper(System.Windows.Controls.Frame frame)
         {
@@ -197,27 +197,30 @@ namespace Sunshine.Classes {
         #region OpenLanguageSelection
         public void OpenPopCornPopUp()
         {
-            this.PopcornPop = new Sunshine.Classes.PopcornPopUp();
+            this.PopcornPop = new Sunshine.PopcornPopUp();
             this.PopcornPop.ShowDialog();
         }
 
         public void OpenPopCornPopUpCash()
         {
-            this.PopcornPopCash = new Sunshine.Classes.PopcornPopUpCash();
+            this.PopcornPopCash = new Sunshine.PopcornPopUpCash();
             this.PopcornPopCash.ShowDialog();
         }
 
         public void OpenLanguageSelection()
         {
-            this.LanguageSelection = new Sunshine.Classes.LanguageSelection();
+            this.LanguageSelection = new Sunshine.LanguageSelection();
             this.LanguageSelection.ShowDialog();
         }
         #endregion
         #region Open
-        public void Open(Sunshine.Classes.MENU menu, bool logo, bool counter, string text = "", bool gatewayFree = false)
+        public void Open(Sunshine.Classes.MENU menu, bool logo = false, bool counter = true, string text = "", bool gatewayFree = false, bool OSK = true)
         {
             try
             {
+                // OSK false closes the Windows on-screen keyboard, if it is open.
+                if (!OSK)
+                    Sunshine.Classes.ExeHelper.KillProcess("osk");
                 MainWindow._hello.Visibility = System.Windows.Visibility.Hidden;
                 MainWindow._fileControl.RemainingTime = MainWindow._fileControl.WaitingTime;
                 MainWindow._fileControl.CounterActive = counter;
@@ -265,7 +268,7 @@ namespace Sunshine.Classes {
                 {
                     case MENU.MENU:
                         if (this.Menu == null)
-                            this.Menu = new Sunshine.Classes.Menu();
+                            this.Menu = new Sunshine.Menu();
                         this.Menu.LoadMenu();
                         this.Frame.Content = this.Menu;
                         this.ClearCache();
@@ -278,7 +281,7 @@ namespace Sunshine.Classes {
                         break;
                     case MENU.PAPER:
                         if (this.Paper == null)
-                            this.Paper = new Sunshine.Classes.Paper();
+                            this.Paper = new Sunshine.Paper();
                         this.Paper.LoadPaper();
                         if (this.SelectedMenu == 2 && MainWindow._fileControl.IsSinglePrint)
                         {
@@ -304,16 +307,16 @@ namespace Sunshine.Classes {
                         if (this.Barcode == null)
                         {
                             if (gatewayFree)
-                                this.Barcode = new Sunshine.Classes.Barcode("Free Pass kodunuzu girin.");
+                                this.Barcode = new Sunshine.Barcode("Free Pass kodunuzu girin.");
                             else
-                                this.Barcode = new Sunshine.Classes.Barcode();
+                                this.Barcode = new Sunshine.Barcode();
                         }
                         this.Frame.Content = this.Barcode;
                         this.Navigator.Push(MENU.BARCODE);
                         break;
                     case MENU.COUNTRY:
                         if (this.Country == null)
-                            this.Country = new Sunshine.Classes.Country();
+                            this.Country = new Sunshine.Country();
                         this.Country.LoadCountry();
                         if (this.Country.IsCountrySingle)
                         {
@@ -325,7 +328,7 @@ namespace Sunshine.Classes {
                         break;
                     case MENU.DOCUMENT:
                         if (this.Document == null)
-                            this.Document = new Sunshine.Classes.Document();
+                            this.Document = new Sunshine.Document();
                         this.Document.LoadDocuments();
                         if(this.Document.IsDocumentSingle)
                         {
@@ -337,12 +340,12 @@ namespace Sunshine.Classes {
                         break;
                     case MENU.NUMERIC:
                         if (this.Numeric == null)
-                            this.Numeric = new Sunshine.Classes.NumericKeyboard();
+                            this.Numeric = new Sunshine.NumericKeyboard();
                         this.Frame.Content = this.Numeric;
                         break;
                     case MENU.WAIT:
                         if (this.Wait == null)
-                            this.Wait = new Sunshine.Classes.Wait();
+                            this.Wait = new Sunshine.Wait();
                         this.Frame.Content = this.Wait;
                         this.Navigator.Push(MENU.WAIT);
                         MainWindow._fileControl.RemainingTime = MainWindow._fileControl.AdditionalWaitingTime;
@@ -356,33 +359,33 @@ namespace Sunshine.Classes {
                         break;
                     case MENU.PAYMENT:
                         if (this.Payment == null)
-                            this.Payment = new Sunshine.Classes.Payment();
+                            this.Payment = new Sunshine.Payment();
                         this.Frame.Content = this.Payment;
                         this.Navigator.Push(MENU.PAYMENT);
                         this.Payment.LoadPayments();
                         break;
                     case MENU.GATEWAY:
                         if (this.Gateway == null)
-                            this.Gateway = new Sunshine.Classes.Gateway();
+                            this.Gateway = new Sunshine.Gateway();
                         this.Frame.Content = this.Gateway;
                         this.Navigator.Push(MENU.GATEWAY);
                         break;
                     case MENU.CREDIT_CARD:
                         if (this.CreditCard == null)
-                            this.CreditCard = new Sunshine.Classes.CreditCard();
+                            this.CreditCard = new Sunshine.CreditCard();
                         this.CreditCard.Load();
                         this.Frame.Content = this.CreditCard;
                         this.Navigator.Push(MENU.CREDIT_CARD);
                         break;
                     case MENU.ERROR:
                         if (this.Error == null)
-                            this.Error = new Sunshine.Classes.Error(text);
+                            this.Error = new Sunshine.Error(text);
                         this.Frame.Content = this.Error;
                         this.Navigator.Push(MENU.ERROR);
                         break;
                     case MENU.PRINTER:
                         if (MainWindow._printer == null)
-                            MainWindow._printer = new Sunshine.Classes.Printer();
+                            MainWindow._printer = new Sunshine.Printer();
                         if (MainWindow._printer.CheckPrinter())
                         {
                             this.Frame.Content = MainWindow._printer;
@@ -392,38 +395,38 @@ namespace Sunshine.Classes {
                         break;
                     case MENU.PREVIEW:
                         if (this.Preview == null)
-                            this.Preview = new Sunshine.Classes.Preview();
+                            this.Preview = new Sunshine.Preview();
                         this.Preview.Load();
                         this.Frame.Content = this.Preview;
                         this.Navigator.Push(MENU.PREVIEW);
                         break;
                     case MENU.ALPHA:
                         if (this.AlphaKeyboard == null)
-                            this.AlphaKeyboard = new Sunshine.Classes.AlphaKeyboard();
+                            this.AlphaKeyboard = new Sunshine.AlphaKeyboard();
                         this.Frame.Content = this.AlphaKeyboard;
                         this.Navigator.Push(MENU.ALPHA);
                         break;
                     case MENU.RULE:
                         if (this.Rule == null)
-                            this.Rule = new Sunshine.Classes.Rule();
+                            this.Rule = new Sunshine.Rule();
                         this.Frame.Content = this.Rule;
                         this.Navigator.Push(MENU.RULE);
                         break;
                     case MENU.INVALID:
                         if (this.Invalid == null)
-                            this.Invalid = new Sunshine.Classes.Invalid();
+                            this.Invalid = new Sunshine.Invalid();
                         this.Frame.Content = this.Invalid;
                         this.Navigator.Push(MENU.INVALID);
                         break;
                     case MENU.MAIL:
                         if (this.Mail == null)
-                            this.Mail = new Sunshine.Classes.Mail();
+                            this.Mail = new Sunshine.Mail();
                         this.Frame.Content = this.Mail;
                         this.Navigator.Push(MENU.MAIL);
                         break;
                     case MENU.QUIT:
                         if (this.Quit == null)
-                            this.Quit = new Sunshine.Classes.Quit();
+                            this.Quit = new Sunshine.Quit();
                         this.Frame.Content = this.Quit;
                         this.Navigator.Push(MENU.QUIT);
                         break;

@@ -3,7 +3,6 @@ using System.IO;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Shapes;
-using ITLlib;
 using System.Collections.Concurrent;
 using System.Windows.Threading;
 using System.Windows.Media.Effects;
@@ -11,7 +10,6 @@ using Telegram.Bot;
 using Telegram.Bot.Types;
 using Telegram.Bot.Types.ReplyMarkups;
 using Telegram.Bot.Types.InlineQueryResults;
-using Telegram.Bot.Types.InputFiles;
 using static System.Net.Mime.MediaTypeNames;
 using Sunshine.Classes;
 using File = System.IO.File;
@@ -265,7 +263,7 @@ namespace Sunshine.Classes
             }
         }
 
-        private static TelegramBotClient bot = new TelegramBotClient("<TELEGRAM_BOT_TOKEN>");
+        private static TelegramBotClient bot;
         /// <summary>
         /// This method is async void, so callers cannot await it or catch its errors. Failures
         /// inside the try block are written to the system error log instead.
@@ -277,6 +275,8 @@ namespace Sunshine.Classes
             if (isConnected)
                 try
                 {
+                    // The client is built here, where a token it refuses is caught and logged.
+                    if (bot == null) bot = new TelegramBotClient("<TELEGRAM_BOT_TOKEN>");
                     // The message is HTML, so any <, > or & in the device name or message text
                     // becomes part of the markup.
                     string Message = "<strong><strong>" +
@@ -290,17 +290,17 @@ namespace Sunshine.Classes
                     // Telegram Id bul
                     if (MainWindow._fileControl.Group == "Velvalin")
                     {
-                        Message message = await bot.SendTextMessageAsync(
+                        Message message = await bot.SendMessage(
                             chatId: "<TELEGRAM_CHAT_ID_1>", Message, Telegram.Bot.Types.Enums.ParseMode.Html);
                     }
                     else if (MainWindow._fileControl.Group == "Dranolin")
                     {
-                        Message message = await bot.SendTextMessageAsync(
+                        Message message = await bot.SendMessage(
                             chatId: "<TELEGRAM_CHAT_ID_2>", Message, Telegram.Bot.Types.Enums.ParseMode.Html);
                     }
                     else if (MainWindow._fileControl.Group == "Iraq Visa" || MainWindow._fileControl.Group == "Middle East Visa" || MainWindow._fileControl.Group == "TR Visa")
                     {
-                        Message message = await bot.SendTextMessageAsync(
+                        Message message = await bot.SendMessage(
                             chatId: "<TELEGRAM_CHAT_ID_3>", Message, Telegram.Bot.Types.Enums.ParseMode.Html);
                     }
                 }
@@ -320,6 +320,7 @@ namespace Sunshine.Classes
             if (isConnected)
                 try
                 {
+                    if (bot == null) bot = new TelegramBotClient("<TELEGRAM_BOT_TOKEN>");
                     string Message = "<strong><strong>" +
                                 " &#x1F4A5 &#x1F4A5 &#x1F4A5 BİLGİ &#x1F4A5 &#x1F4A5 &#x1F4A5 " +
                                 "</strong>\n" +
@@ -331,17 +332,17 @@ namespace Sunshine.Classes
                     // Telegram Id bul
                     if (MainWindow._fileControl.Group == "Velvalin")
                     {
-                        Message message = await bot.SendTextMessageAsync(
+                        Message message = await bot.SendMessage(
                             chatId: "<TELEGRAM_CHAT_ID_1>", Message, Telegram.Bot.Types.Enums.ParseMode.Html);
                     }
                     else if (MainWindow._fileControl.Group == "Dranolin")
                     {
-                        Message message = await bot.SendTextMessageAsync(
+                        Message message = await bot.SendMessage(
                             chatId: "<TELEGRAM_CHAT_ID_2>", Message, Telegram.Bot.Types.Enums.ParseMode.Html);
                     }
                     else if (MainWindow._fileControl.Group == "Iraq Visa" || MainWindow._fileControl.Group == "Middle East Visa" || MainWindow._fileControl.Group == "TR Visa")
                     {
-                        Message message = await bot.SendTextMessageAsync(
+                        Message message = await bot.SendMessage(
                             chatId: "<TELEGRAM_CHAT_ID_3>", Message, Telegram.Bot.Types.Enums.ParseMode.Html);
                     }
                 }

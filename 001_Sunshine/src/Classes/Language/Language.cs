@@ -1,5 +1,3 @@
-using Sunshine.Classes.PopcornManage;
-
 namespace Sunshine.Classes.Language
 {
     /// <summary>
@@ -97,99 +95,99 @@ namespace Sunshine.Classes.Language
         /// subclass passing 61 strings fails to compile, but one passing 62 in a shifted order does
         /// not.
         /// </summary>
-        public Language(string _barcodeInfo, string _popcornNotConnected, string _invalidBarcode, string _shortBarcode,
-            string _checkingBarcode, string _biometricNotConnected, string _funnyNotConnected, string _phoneNotConnected, string _fotorollNotConnected,
-            string _cameraTheme, string _cameraTakePrint, string _takePhoto, string _photoReady, string _cameraTryAgain,
-            string _themeLockTouch, string _lookCamera,
-            string _cashInfo1, string _cashInfo2, string _cashTotal, string _cashPaid, string _cashRemain, string _cashInfo3, string _cashInfo4,
-            string _selectionCountry, string _continueWithPos, string _cardContinue, string _selectionDocument,
-            string _gatewayInfo, string _gatewayErrorInfo, string _alphaInfo, string _alphaSendInfo, string _invalidInfo, string _invalidRepeat, string _mailInfo,
-            string _mailError1, string _mailError2, string _mailError3, string _mailError4,
-            string _menu1, string _menu2, string _menu3, string _menu4, string _menu5,
-            string _count, string _selectionCount,
-            string _paperReject, string _paperAccept, string _paperInfo, string _paperInfo2, string _paperSendMail, string _paperFree,
-            string _paymentInfo, string _payment1, string _payment2, string _payment3, string _payment4,
-            string _previewInfo, string _printerInfo, string _printerSendMail,
-            string _qrInfo, string _ruleInfo, string _waitInfo)
+        public Language(string scanYourBarcode, string popcornIsUnavailableTemporarily, string invalidBarcode, string shortBarcode,
+            string checkingBarcode, string biometricPhotoIsUnavailableTemporarily, string funnyPhotoIsUnavailableTemporarily, string photoPrintIsUnavailableTemporarily, string photorollIsUnavailableTemporarily,
+            string plotTemplateSample, string print, string takePhoto, string preparingYourPhoto, string tryAgain,
+            string touchToUnlock, string lookAtTheCamera,
+            string noRefundsWillBeGivenForLabel, string noExchangeWillBeProvidedForLabel, string totalLabel, string paidLabel, string remainingLabel, string pleaseMakePayments, string noteOnlyAcceptsPaperMoney,
+            string selectCountryToContinue, string continueWithYourTransactionFromThe, string continueButton, string selectDocumentType,
+            string enterBarcode, string unableToConnectToTheServerPleaseTryLater, string sentInformation, string digitalPhotoSentMessage, string pictureCouldNotBePrintedMessage, string takeAgainButton, string sendMailMessage,
+            string errorEmailCouldNotBeSended, string errorEmailCheckFormatMessage, string anErrorOccurredPleaseContactToMessage, string emailAddressEmptyErrorMessage,
+            string funnyPhotoTitle, string passportVisaAndIdPhotoTitle, string photoPrintTitle, string popcornTitle, string photoRollTitle,
+            string quantityLabel, string selectPrinterQuantity,
+            string notInterestedCancelButton, string acceptButton, string specialOfferForYou, string digitalPhotoColumn, string sendViaEmailButton, string freeButton,
+            string selectPaymentMethod, string cashButton, string barcodeButton, string cardButton, string barcodeApiButton,
+            string selectATemplateLabel, string preparingYourPhotoLabel, string toReceiveTheDigitalPhotoLabel,
+            string uploadImageQRCodeLabel, string biometricPhotoRuleTips, string inactivityMessageBox)
         {
             // Assignment order only mirrors the parameter list. No property depends on another, so
             // these lines can be reordered freely.
-            this.BarcodeInfo = _barcodeInfo;
-            this.PopcornNotConnected = _popcornNotConnected;
-            this.InvalidBarcode = _invalidBarcode;
-            this.ShortBarcode = _shortBarcode;
-            this.CheckingBarcode = _checkingBarcode;
-            this.BiometricNotConnected = _biometricNotConnected;
-            this.FunnyNotConnected = _funnyNotConnected;
-            this.PhoneNotConnected = _phoneNotConnected;
-                        this.FotorollNotConnected = _fotorollNotConnected;
+            this.BarcodeInfo = scanYourBarcode;
+            this.PopcornNotConnected = popcornIsUnavailableTemporarily;
+            this.InvalidBarcode = invalidBarcode;
+            this.ShortBarcode = shortBarcode;
+            this.CheckingBarcode = checkingBarcode;
+            this.BiometricNotConnected = biometricPhotoIsUnavailableTemporarily;
+            this.FunnyNotConnected = funnyPhotoIsUnavailableTemporarily;
+            this.PhoneNotConnected = photoPrintIsUnavailableTemporarily;
+                        this.FotorollNotConnected = photorollIsUnavailableTemporarily;
 
-            this.CameraTheme = _cameraTheme;
-            this.CameraTakePrint = _cameraTakePrint;
-            this.TakePhoto = _takePhoto;
-            this.PhotoReady = _photoReady;
-            this.CameraTryAgain = _cameraTryAgain;
-            this.ThemeLockTouch = _themeLockTouch;
-            this.LookCamera = _lookCamera;
+            this.CameraTheme = plotTemplateSample;
+            this.CameraTakePrint = print;
+            this.TakePhoto = takePhoto;
+            this.PhotoReady = preparingYourPhoto;
+            this.CameraTryAgain = tryAgain;
+            this.ThemeLockTouch = touchToUnlock;
+            this.LookCamera = lookAtTheCamera;
 
-            this.CashInfo1 = _cashInfo1;
-            this.CashInfo2 = _cashInfo2;
-            this.CashTotal = _cashTotal;
-            this.CashPaid = _cashPaid;
-            this.CashRemain = _cashRemain;
-            this.CashInfo3 = _cashInfo3;
-            this.CashInfo4 = _cashInfo4;
+            this.CashInfo1 = noRefundsWillBeGivenForLabel;
+            this.CashInfo2 = noExchangeWillBeProvidedForLabel;
+            this.CashTotal = totalLabel;
+            this.CashPaid = paidLabel;
+            this.CashRemain = remainingLabel;
+            this.CashInfo3 = pleaseMakePayments;
+            this.CashInfo4 = noteOnlyAcceptsPaperMoney;
 
-            this.SelectionCountry = _selectionCountry;
-            this.ContinueWithPos = _continueWithPos;
-            this.CardContinue = _cardContinue;
-            this.SelectionDocument = _selectionDocument;
+            this.SelectionCountry = selectCountryToContinue;
+            this.ContinueWithPos = continueWithYourTransactionFromThe;
+            this.CardContinue = continueButton;
+            this.SelectionDocument = selectDocumentType;
 
-            this.GatewayInfo = _gatewayInfo;
-            this.GatewayErrorInfo = _gatewayErrorInfo;
-            this.AlphaInfo = _alphaInfo;
-            this.AlphaSendInfo = _alphaSendInfo;
-            this.InvalidInfo = _invalidInfo;
-            this.InvalidRepeat = _invalidRepeat;
-            this.MailInfo = _mailInfo;
+            this.GatewayInfo = enterBarcode;
+            this.GatewayErrorInfo = unableToConnectToTheServerPleaseTryLater;
+            this.AlphaInfo = sentInformation;
+            this.AlphaSendInfo = digitalPhotoSentMessage;
+            this.InvalidInfo = pictureCouldNotBePrintedMessage;
+            this.InvalidRepeat = takeAgainButton;
+            this.MailInfo = sendMailMessage;
 
-            this.MailError1 = _mailError1;
-            this.MailError2 = _mailError2;
-            this.MailError3 = _mailError3;
-            this.MailError4 = _mailError4;
+            this.MailError1 = errorEmailCouldNotBeSended;
+            this.MailError2 = errorEmailCheckFormatMessage;
+            this.MailError3 = anErrorOccurredPleaseContactToMessage;
+            this.MailError4 = emailAddressEmptyErrorMessage;
 
-            this.Menu1 = _menu1;
-            this.Menu2 = _menu2;
-            this.Menu3 = _menu3;
-            this.Menu4 = _menu4;
-            this.Menu5 = _menu5;
+            this.Menu1 = funnyPhotoTitle;
+            this.Menu2 = passportVisaAndIdPhotoTitle;
+            this.Menu3 = photoPrintTitle;
+            this.Menu4 = popcornTitle;
+            this.Menu5 = photoRollTitle;
 
-            this.Count = _count;
-            this.SelectionCount = _selectionCount;
+            this.Count = quantityLabel;
+            this.SelectionCount = selectPrinterQuantity;
 
-            this.PaperReject = _paperReject;
-            this.PaperAccept = _paperAccept;
-            this.PaperInfo = _paperInfo;
-            this.PaperInfo2 = _paperInfo2;
-            this.PaperSendMail = _paperSendMail;
-            this.PaperFree = _paperFree;
+            this.PaperReject = notInterestedCancelButton;
+            this.PaperAccept = acceptButton;
+            this.PaperInfo = specialOfferForYou;
+            this.PaperInfo2 = digitalPhotoColumn;
+            this.PaperSendMail = sendViaEmailButton;
+            this.PaperFree = freeButton;
 
-            this.PaymentInfo = _paymentInfo;
-            this.Payment1 = _payment1;
-            this.Payment2 = _payment2;
-            this.Payment3 = _payment3;
-            this.Payment4 = _payment4;
+            this.PaymentInfo = selectPaymentMethod;
+            this.Payment1 = cashButton;
+            this.Payment2 = barcodeButton;
+            this.Payment3 = cardButton;
+            this.Payment4 = barcodeApiButton;
             // Payment5 is fixed to the same literal for every language and has no matching
             // parameter. A subclass cannot change it through the constructor, only by setting the
             // property afterwards.
             this.Payment5 = "FREEPASS";
 
-            this.PreviewInfo = _previewInfo;
-            this.PrinterInfo = _printerInfo;
-            this.PrinterSendMail = _printerSendMail;
-            this.QRInfo = _qrInfo;
-            this.RuleInfo = _ruleInfo;
-            this.WaitInfo = _waitInfo;
+            this.PreviewInfo = selectATemplateLabel;
+            this.PrinterInfo = preparingYourPhotoLabel;
+            this.PrinterSendMail = toReceiveTheDigitalPhotoLabel;
+            this.QRInfo = uploadImageQRCodeLabel;
+            this.RuleInfo = biometricPhotoRuleTips;
+            this.WaitInfo = inactivityMessageBox;
         }
     }
 }

@@ -1,5 +1,3 @@
-using Sunshine.Classes.PopcornManage;
-
 namespace Sunshine.Classes.Language
 {
     /// <summary>
