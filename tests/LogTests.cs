@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -83,6 +84,51 @@ namespace Tests
 
                 Assert.Contains("ShutDown /r", File.ReadAllText(log));
                 Assert.Equal(0, (int)run.Tables["Devices"]["7"]["isRestart"]);
+            }
+        }
+
+        [Fact]
+        public void HeartbeatWhileSunshineRunsAndVersionOfSunshineExe()
+        {
+            using (var run = new LogRun())
+            {
+                run.StartSunshine();
+                run.StartSqlServer();
+                run.StartLog();
+                Assert.True(LogRun.WaitFor(() => run.Tables["Devices"]?["7"]?["sVersion"] != null && run.Tables["Devices"]["7"]["dLastSeen"] != null, 30), run.Output);
+
+                var version = FileVersionInfo.GetVersionInfo(Path.Combine(LogRun.Bin, "Sunshine.exe")).FileVersion;
+                Assert.Equal(version, (string)run.Tables["Devices"]["7"]["sVersion"]);
+            }
+        }
+
+        // Under Mono, Sunshine.exe (WPF) stops at once, unable to load PresentationFramework: that
+        // message in Log.exe's output shows that Log.exe started it.
+        const string SunshineStarted = "PresentationFramework";
+
+        [Fact]
+        public void RequestedKioskRestartIsAcceptedAndSunshineIsStartedAgain()
+        {
+            using (var run = new LogRun())
+            {
+                run.Tables = JObject.Parse("{ 'Devices': { '7': { 'isExeRestart': 1 } } }");
+                var sunshine = run.StartSunshine();
+                run.StartSqlServer();
+                run.StartLog();
+                Assert.True(run.WaitForOutput(SunshineStarted, 30), run.Output);
+
+                Assert.True(sunshine.HasExited);
+                Assert.Equal(0, (int)run.Tables["Devices"]["7"]["isExeRestart"]);
+            }
+        }
+
+        [Fact]
+        public void SunshineIsStartedWhenNoSunshineProcessRuns()
+        {
+            using (var run = new LogRun())
+            {
+                run.StartLog();
+                Assert.True(run.WaitForOutput(SunshineStarted, 30), run.Output);
             }
         }
     }
