@@ -24,7 +24,7 @@ namespace Tests
         public static readonly string Root = typeof(LogRun).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().First(a => a.Key == "RepoRoot").Value;
         public static readonly string Bin = Path.Combine(Root, "bin");
 
-        public readonly string Home = Path.Combine(Path.GetTempPath(), "kiosk-" + Guid.NewGuid().ToString("N"));
+        public readonly string Home;
         public string Data => Path.Combine(Home, ".config", "Jalrafen");
         public string TablesPath => Path.Combine(Home, "tables.json");
         /// <summary>Nothing listens on port 1: the database is down.</summary>
@@ -32,13 +32,16 @@ namespace Tests
         readonly List<Process> _processes = new List<Process>();
         readonly List<string> _output = new List<string>();
 
-        public LogRun()
+        public LogRun(string home = null)
         {
+            Home = home ?? NewHome();
             Directory.CreateDirectory(Data);
             foreach (var folder in new[] { "Accounting/Barcode", "Accounting/Gateway", "Accounting/Money", "Accounting/PopcornMoney", "Accounting/CreditCard",
                 "Error/Printer", "Error/Validator", "Error/Arduino", "Error/Camera", "Error/System", "Info" })
                 Directory.CreateDirectory(Path.Combine(Data, "Log", folder));
         }
+
+        public static string NewHome() => Path.Combine(Path.GetTempPath(), "kiosk-" + Guid.NewGuid().ToString("N"));
 
         public void Write(string file, params string[] lines)
         {

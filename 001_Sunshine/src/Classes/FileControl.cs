@@ -1929,6 +1929,8 @@ namespace Sunshine.Classes
                 // property, then patched with missing keys. The later WriteFile calls save all of
                 // those changes together.
                 IniData data = parser.ReadFile(IniPath);
+                // An optional sConnection key replaces the built-in connection string.
+                if (data["AYARLAR"]["sConnection"] != null) Connection.sConnection = data["AYARLAR"]["sConnection"];
 
                 if (CheckInternet())
                 {

@@ -1,0 +1,109 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
+using Newtonsoft.Json.Linq;
+using Sunshine.Classes;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>The kiosk app's classes that load without WPF, run in this process under Mono.</summary>
+    public class SunshineTests
+    {
+        // Log's folders are fixed when the class is first used, under Mono's ApplicationData
+        // ($XDG_CONFIG_HOME), so every test here shares one HOME.
+        static readonly string Home = LogRun.NewHome();
+
+        static SunshineTests()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Home, ".config"));
+        }
+
+        [Fact]
+        public void KioskAccountingLinesReachTheCloudThroughLogExe()
+        {
+            using (var run = new LogRun(Home))
+            {
+                Log.Init();
+                // As cash.xaml.cs writes a note, and as Helper writes a used barcode.
+                Log.Write(LOG_TYPE.MONEY, 50.ToString() + "₺" + ";" + 2.ToString());
+                Log.Write(LOG_TYPE.BARCODE, "ABC123" + ";" + 1.ToString());
+                run.StartSunshine();
+                run.StartSqlServer();
+                run.StartLog();
+                Assert.True(run.WaitForOutput("Update: MediaPaper", 60), run.Output);
+
+                var money = (JArray)run.Tables["ACCOUNTING_MONEY"];
+                var barcode = (JArray)run.Tables["ACCOUNTING_BARCODE"];
+                Assert.Equal("7 2 50 ₺", string.Join(" ", money.Single()["iDeviceID"], money.Single()["iSelectedMenu"], money.Single()["iPrice"], money.Single()["sCurrency"]));
+                Assert.Equal("7 1 ABC123", string.Join(" ", barcode.Single()["iDeviceID"], barcode.Single()["iSelectedMenu"], barcode.Single()["sCode"]));
+            }
+        }
+
+        [Fact]
+        public void WritePutsEachTypeInItsFolderAndPaperChangesInOneFile()
+        {
+            var files = new Dictionary<LOG_TYPE, string>
+            {
+                [LOG_TYPE.MONEY] = "Accounting/Money",
+                [LOG_TYPE.POPCORNMONEY] = "Accounting/PopcornMoney",
+                [LOG_TYPE.BARCODE] = "Accounting/Barcode",
+                [LOG_TYPE.CREDIT_CARD] = "Accounting/CreditCard",
+                [LOG_TYPE.GATEWAY] = "Accounting/Gateway",
+                [LOG_TYPE.PRINTER_ERROR] = "Error/Printer",
+                [LOG_TYPE.VALIDATOR_ERROR] = "Error/Validator",
+                [LOG_TYPE.ARDUINO_ERROR] = "Error/Arduino",
+                [LOG_TYPE.CAMERA_ERROR] = "Error/Camera",
+                [LOG_TYPE.SYSTEM_ERROR] = "Error/System",
+                [LOG_TYPE.INFO] = "Info",
+                [LOG_TYPE.PAPER_INFO] = "Paper",
+            };
+            using (var run = new LogRun(Home))
+            {
+                Log.Init();
+                foreach (LOG_TYPE type in Enum.GetValues(typeof(LOG_TYPE)))
+                    Log.Write(type, type.ToString());
+                var day = DateTime.Now.ToString("dd-MM-yyyy") + ".txt";
+
+                foreach (var file in files)
+                    Assert.StartsWith(file.Key + ";", File.ReadAllText(Path.Combine(run.Data, "Log", file.Value, day)));
+                Assert.StartsWith("CHANGE_PAPER;", File.ReadAllText(Path.Combine(run.Data, "Log", "Change", "change.txt")));
+            }
+        }
+
+        [Fact]
+        public async Task KodakPrintJobIsSentToThePrinterServiceAndItsReplyKept()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 11111);
+            listener.Start();
+            try
+            {
+                var service = Task.Run(() =>
+                {
+                    using (var client = listener.AcceptTcpClient())
+                    using (var stream = client.GetStream())
+                    {
+                        var buffer = new byte[1024];
+                        var request = Encoding.UTF8.GetString(buffer, 0, stream.Read(buffer, 0, buffer.Length));
+                        stream.Write(Encoding.ASCII.GetBytes("OK"), 0, 2);
+                        return request;
+                    }
+                });
+                var printer = new AsynchronousClient();
+                await Task.Run(() => printer.KodakSocket(KODAK_REQUEST.PRINT, "a.jpg", 10, 20, 2));
+
+                Assert.Equal("job=print&filePath=a.jpg&locx=10&locy=20&copies=2&wait=True&multicut=False", await service);
+                Assert.Equal("OK", printer.GetResult());
+            }
+            finally
+            {
+                listener.Stop();
+            }
+        }
+    }
+}
