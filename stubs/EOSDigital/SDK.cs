@@ -1,6 +1,6 @@
 // Stand-in for the Canon camera SDK wrapper (EOSDigital): the SDK's types that the kiosk app
-// names. Only the members that its callers and its settings name are here; the numbers are the
-// stand-in's own.
+// names. Only the members that its callers and its default settings name are here; the numbers
+// are the stand-in's own.
 namespace EOSDigital.SDK
 {
     public enum PropertyID
@@ -21,9 +21,7 @@ namespace EOSDigital.SDK
 
     public enum SaveTo
     {
-        Camera = 1,
-        Host = 2,
-        Both = 3
+        Host = 2
     }
 
     public enum StateEventID
@@ -43,45 +41,27 @@ namespace EOSDigital.SDK
 
     public enum AFMode
     {
-        OneShot,
-        AIServo,
-        AIFocus,
-        Manual
+        AIFocus
     }
 
     public enum EvfAFMode
     {
-        Quick,
-        Live,
-        LiveFace
+        Quick
     }
 
     public enum PictureStyle
     {
-        Standard,
-        Portrait,
-        Landscape,
-        Neutral,
-        Faithful,
-        Monochrome
+        Standard
     }
 
     public enum ImageQuality
     {
-        LargeJpeg,
-        MiddleJpeg,
-        Small1Jpeg,
         Small2Jpeg
     }
 
     public enum WhiteBalance
     {
-        Auto,
-        Daylight,
-        Cloudy,
-        Tungsten,
-        Fluorescent,
-        Flash
+        Auto
     }
 
     public struct PictureStyleDesc

@@ -13,14 +13,12 @@ namespace EOSDigital.API
         public string StringValue { get; }
         public int IntValue { get; }
         public double DoubleValue { get; }
-        public PropertyID ValueType { get; }
 
         public CameraValue(string stringValue, int intValue, double doubleValue, PropertyID valueType)
         {
             StringValue = stringValue;
             IntValue = intValue;
             DoubleValue = doubleValue;
-            ValueType = valueType;
         }
     }
 

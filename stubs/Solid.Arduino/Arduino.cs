@@ -8,9 +8,6 @@ namespace Solid.Arduino.Firmata
 {
     public enum PinMode
     {
-        DigitalInput = 0,
-        DigitalOutput = 1,
-        AnalogInput = 2,
         PwmOutput = 3
     }
 }

@@ -102,7 +102,7 @@ namespace SqlServer
             Run = (tables, args) =>
             {
                 var result = new Result { Column = "dUsedDate", ColumnType = DATETIMN };
-                var dates = Table(tables, table).Where(row => (long)row["iDeviceID"] == Convert.ToInt64(args["@iDeviceID"]))
+                var dates = (tables[table] as JArray ?? new JArray()).Where(row => (long)row["iDeviceID"] == Convert.ToInt64(args["@iDeviceID"]))
                     .Select(row => (DateTime)row["dUsedDate"]).ToList();
                 if (dates.Count > 0) result.Rows.Add(dates.Max());
                 return result;
