@@ -38,10 +38,10 @@ namespace Tests
                 run.StartLog();
                 Assert.True(run.WaitForOutput("Update: MediaPaper", 60), run.Output);
 
-                var money = (JArray)run.Tables["ACCOUNTING_MONEY"];
-                var barcode = (JArray)run.Tables["ACCOUNTING_BARCODE"];
-                Assert.Equal("7 2 50 ₺", string.Join(" ", money.Single()["iDeviceID"], money.Single()["iSelectedMenu"], money.Single()["iPrice"], money.Single()["sCurrency"]));
-                Assert.Equal("7 1 ABC123", string.Join(" ", barcode.Single()["iDeviceID"], barcode.Single()["iSelectedMenu"], barcode.Single()["sCode"]));
+                var money = ((JArray)run.Tables["ACCOUNTING_MONEY"]).Single();
+                var barcode = ((JArray)run.Tables["ACCOUNTING_BARCODE"]).Single();
+                Assert.Equal("7 2 50 ₺", string.Join(" ", money["iDeviceID"], money["iSelectedMenu"], money["iPrice"], money["sCurrency"]));
+                Assert.Equal("7 1 ABC123", string.Join(" ", barcode["iDeviceID"], barcode["iSelectedMenu"], barcode["sCode"]));
             }
         }
 

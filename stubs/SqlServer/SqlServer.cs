@@ -205,7 +205,8 @@ namespace SqlServer
                 var header = ReadExactly(stream, 8);
                 if (header == null) return null;
                 type = header[0];
-                message.Write(ReadExactly(stream, (header[2] << 8 | header[3]) - 8), 0, (header[2] << 8 | header[3]) - 8);
+                int length = (header[2] << 8 | header[3]) - 8;
+                message.Write(ReadExactly(stream, length), 0, length);
                 if ((header[1] & 0x01) != 0) return message.ToArray();
             }
         }
@@ -257,22 +258,19 @@ namespace SqlServer
         {
             // The database that LOGIN7 names (offset and length at bytes 68 and 70) becomes current.
             var database = Encoding.Unicode.GetString(login7, BitConverter.ToUInt16(login7, 68), BitConverter.ToUInt16(login7, 70) * 2);
-            var tokens = new MemoryStream();
-            var w = new BinaryWriter(tokens);
-            var env = Token(body => { body.Write((byte)1); BVarchar(body, database == "" ? "master" : database); BVarchar(body, "master"); });
-            w.Write((byte)0xE3); w.Write((ushort)env.Length); w.Write(env);
-            var collation = Token(body => { body.Write((byte)7); body.Write((byte)5); body.Write(Collation); body.Write((byte)0); });
-            w.Write((byte)0xE3); w.Write((ushort)collation.Length); w.Write(collation);
-            var ack = Token(body =>
+            return Token(w =>
             {
-                body.Write((byte)1);
-                body.Write(new byte[] { 0x74, 0x00, 0x00, 0x04 });
-                BVarchar(body, "Microsoft SQL Server");
-                body.Write(new byte[] { 12, 0, 0x07, 0xD0 });
+                SizedToken(w, 0xE3, body => { body.Write((byte)1); BVarchar(body, database == "" ? "master" : database); BVarchar(body, "master"); });
+                SizedToken(w, 0xE3, body => { body.Write((byte)7); body.Write((byte)5); body.Write(Collation); body.Write((byte)0); });
+                SizedToken(w, 0xAD, body =>
+                {
+                    body.Write((byte)1);
+                    body.Write(new byte[] { 0x74, 0x00, 0x00, 0x04 });
+                    BVarchar(body, "Microsoft SQL Server");
+                    body.Write(new byte[] { 12, 0, 0x07, 0xD0 });
+                });
+                w.Write(Done(0xFD, 0, 0));
             });
-            w.Write((byte)0xAD); w.Write((ushort)ack.Length); w.Write(ack);
-            w.Write(Done(0xFD, 0, 0));
-            return tokens.ToArray();
         }
 
         static byte[] Rpc(byte[] message)
@@ -381,17 +379,16 @@ namespace SqlServer
 
         static byte[] Error(SqlException exp)
         {
-            var body = Token(w =>
+            return Token(w =>
             {
-                w.Write(exp.Number); w.Write((byte)1); w.Write((byte)16);
-                w.Write((ushort)exp.Message.Length); w.Write(Encoding.Unicode.GetBytes(exp.Message));
-                BVarchar(w, "stand-in"); BVarchar(w, ""); w.Write(1);
+                SizedToken(w, 0xAA, body =>
+                {
+                    body.Write(exp.Number); body.Write((byte)1); body.Write((byte)16);
+                    body.Write((ushort)exp.Message.Length); body.Write(Encoding.Unicode.GetBytes(exp.Message));
+                    BVarchar(body, "stand-in"); BVarchar(body, ""); body.Write(1);
+                });
+                w.Write(Done(0xFE, 0x02, 0));
             });
-            var tokens = new MemoryStream();
-            var writer = new BinaryWriter(tokens);
-            writer.Write((byte)0xAA); writer.Write((ushort)body.Length); writer.Write(body);
-            writer.Write(Done(0xFE, 0x02, 0));
-            return tokens.ToArray();
         }
 
         static byte[] Done(byte token, ushort status, long count)
@@ -404,6 +401,13 @@ namespace SqlServer
             var data = new MemoryStream();
             write(new BinaryWriter(data));
             return data.ToArray();
+        }
+
+        /// <summary>A token whose body follows its two-byte length.</summary>
+        static void SizedToken(BinaryWriter w, byte token, Action<BinaryWriter> write)
+        {
+            var body = Token(write);
+            w.Write(token); w.Write((ushort)body.Length); w.Write(body);
         }
 
         static void BVarchar(BinaryWriter w, string text)
