@@ -1,11 +1,14 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Resources;
 using System.Text;
 using System.Threading.Tasks;
+using System.Xml.Linq;
 using Newtonsoft.Json.Linq;
 using Sunshine.Classes;
 using Xunit;
@@ -22,6 +25,15 @@ namespace Tests
         static SunshineTests()
         {
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Home, ".config"));
+        }
+
+        [Fact]
+        public void StartupPageIsAtTheRootOfTheAppsResources()
+        {
+            // WPF looks for App's StartupUri at the root of Sunshine.g.resources.
+            var startup = (string)XDocument.Load(Path.Combine(LogRun.Root, "001_Sunshine", "src", "App.xaml")).Root.Attribute("StartupUri");
+            using (var reader = new ResourceReader(typeof(Log).Assembly.GetManifestResourceStream("Sunshine.g.resources")))
+                Assert.Contains(Path.ChangeExtension(startup, ".baml").ToLowerInvariant(), reader.Cast<DictionaryEntry>().Select(e => (string)e.Key));
         }
 
         [Fact]

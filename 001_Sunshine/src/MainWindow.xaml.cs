@@ -419,7 +419,7 @@ namespace Sunshine
         /// </summary>
         public static void SetLanguage(string code)
         {
-            if (code.Equals("SA")) _language = new Classes.Language.Arabic();
+            if (code.Equals("SA") || code.Equals("SU")) _language = new Classes.Language.Arabic();
             if (code.Equals("BD")) _language = new Classes.Language.Bengali();
             if (code.Equals("CN")) _language = new Classes.Language.Chinese();
             if (code.Equals("GB")) _language = new Classes.Language.English();

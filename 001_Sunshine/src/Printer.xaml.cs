@@ -62,6 +62,8 @@ namespace Sunshine
                         MainWindow._helper.Open(MENU.ERROR, true, false, "Printer not found");
                     }
 
+                    PrinterErrorHandler();
+
                     Log.Write(LOG_TYPE.PRINTER_ERROR, "Printer Error: Printer not found");
 
                     Log.SendTelegram(MainWindow._fileControl.DeviceName, "Printer Error: Printer not found");
@@ -85,6 +87,8 @@ namespace Sunshine
                         MainWindow._printerIcon.Source = MainWindow._fileControl.RedPrinter;
                         MainWindow._helper.Open(MENU.ERROR, true, false, "Hata Kodu:" + err.Item1 + "\nAçıklama: " + err.Item2);
                     }
+
+                    PrinterErrorHandler();
 
                     Log.Write(LOG_TYPE.PRINTER_ERROR, "Printer Error: " + err?.ToString());
 
