@@ -63,14 +63,22 @@ namespace Tests
             free.Start();
             var port = ((IPEndPoint)free.LocalEndpoint).Port;
             free.Stop();
-            Capture(Start(new ProcessStartInfo("mono", Path.Combine(Root, "stubs", "SqlServer", "bin", "SqlServer.exe") + " " + port + " " + TablesPath)
+            StartStandIn(Path.Combine(Root, "stubs", "SqlServer", "bin", "SqlServer.exe") + " " + port + " " + TablesPath, "SQL Server stand-in on");
+            Connection = "Data Source=127.0.0.1," + port + ";Connect Timeout=5;User ID=sa;Password=x";
+        }
+
+        /// <summary>The biometric service's stand-in, as Helper starts it from bin/socketter.</summary>
+        public void StartSocketter() => StartStandIn(Path.Combine(Bin, "socketter", "socketter.exe"), "socketter stand-in on port 12345");
+
+        void StartStandIn(string arguments, string ready)
+        {
+            Capture(Start(new ProcessStartInfo("mono", arguments)
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true,
                 RedirectStandardError = true,
             }));
-            Assert.True(WaitForOutput("SQL Server stand-in on", 20), Output);
-            Connection = "Data Source=127.0.0.1," + port + ";Connect Timeout=5;User ID=sa;Password=x";
+            Assert.True(WaitForOutput(ready, 20), Output);
         }
 
         public JObject Tables

@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -85,6 +87,48 @@ namespace Tests
                 foreach (var file in files)
                     Assert.StartsWith(file.Key + ";", File.ReadAllText(Path.Combine(run.Data, "Log", file.Value, day)));
                 Assert.StartsWith("CHANGE_PAPER;", File.ReadAllText(Path.Combine(run.Data, "Log", "Change", "change.txt")));
+            }
+        }
+
+        [Fact]
+        public void BiometricPhotoComesBackWholeFromTheServiceCutAtItsCentre()
+        {
+            using (var run = new LogRun(Home))
+            {
+                run.StartSocketter();
+                // A red centre between blue edges, saved where PrinterHelper saves the raw capture.
+                var photo = Path.Combine(Directory.CreateDirectory(Path.Combine(run.Home, new string('p', 120), "Printed")).FullName, "13-12-2026-10-00-00.jpg");
+                using (var bitmap = new Bitmap(1800, 1200))
+                {
+                    using (var graphics = Graphics.FromImage(bitmap))
+                    {
+                        graphics.Clear(Color.Blue);
+                        graphics.FillRectangle(Brushes.Red, 400, 0, 1000, 1200);
+                    }
+                    bitmap.Save(photo, ImageFormat.Jpeg);
+                }
+                var client = new AsynchronousClient();
+                // As PrinterHelper calls it, with a device name, the info text and the flash flag.
+                client.GetBiometricPhoto(photo.Replace("\\", "/"), "BIO", "Kiosk-" + new string('k', 60) + "_" + DateTimeOffset.Now.ToUnixTimeSeconds(), "0", "TR|12345678901" + ":" + 1);
+
+                var paths = client.GetResult().Split('&');
+                Assert.Equal(4, paths.Length);
+                foreach (var path in paths)
+                    using (var made = new Bitmap(path))
+                        Assert.True(made.GetPixel(5, 5).R > 200 && made.GetPixel(5, 5).B < 60, path);
+            }
+        }
+
+        [Fact]
+        public void BiometricServiceAnswersErrorPathsForAPhotoItCannotRead()
+        {
+            using (var run = new LogRun(Home))
+            {
+                run.StartSocketter();
+                var client = new AsynchronousClient();
+                client.GetBiometricPhoto(Path.Combine(run.Home, "missing.jpg"), "BIO", "TEST_1", "0", "TR" + ":" + 0);
+
+                Assert.All(client.GetResult().Split('&'), path => Assert.EndsWith(".error", path));
             }
         }
 

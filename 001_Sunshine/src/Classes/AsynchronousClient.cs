@@ -16,7 +16,7 @@ namespace Sunshine.Classes
     public class StateObject
     {
         public Socket workSocket = null;
-        public const int BufferSize = 256;
+        public const int BufferSize = 8192;
         public byte[] buffer = new byte[BufferSize];
         public StringBuilder sb = new StringBuilder();
     }
