@@ -87,12 +87,12 @@ namespace Tests
             set { File.WriteAllText(TablesPath, value.ToString()); }
         }
 
-        public void StartLog()
+        public Process StartLog(string workingDirectory = null)
         {
             File.WriteAllText(Path.Combine(Data, "settings.ini"), "[AYARLAR]\nsDevice=TEST\niID=7\nsConnection=" + Connection + "\n");
-            var info = new ProcessStartInfo("mono", "Log.exe")
+            var info = new ProcessStartInfo("mono", Path.Combine(Bin, "Log.exe"))
             {
-                WorkingDirectory = Bin,
+                WorkingDirectory = workingDirectory ?? Bin,
                 UseShellExecute = false,
                 RedirectStandardInput = true,
                 RedirectStandardOutput = true,
@@ -101,7 +101,9 @@ namespace Tests
             info.EnvironmentVariables["HOME"] = Home;
             info.EnvironmentVariables.Remove("XDG_CONFIG_HOME");
             info.EnvironmentVariables["PATH"] = Path.Combine(Root, "stubs", "ShutDown") + ":" + Environment.GetEnvironmentVariable("PATH");
-            Capture(Start(info));
+            var log = Start(info);
+            Capture(log);
+            return log;
         }
 
         void Capture(Process process)

@@ -15,17 +15,32 @@ namespace Tests
             string.Join(" ", ((JArray)tables[table] ?? new JArray()).Select(row => string.Join("/", fields.Select(f => row[f].Type == JTokenType.Date ? ((System.DateTime)row[f]).ToString("s") : (string)row[f]))));
 
         [Fact]
-        public void FirstTickReadsTheAccountingFilesAndGoesOnWhenTheDatabaseIsDown()
+        public void FirstTickSendsNothingAndGoesOnWhenTheDatabaseIsDown()
         {
             using (var run = new LogRun())
             {
                 run.Write("Log/Accounting/Barcode/1.txt", "ABC;2;2023-01-01 10:00", "too;short");
                 run.StartSunshine();
-                run.StartLog();
-                Assert.True(run.WaitForOutput("Update: MediaPaper", 60), run.Output);
-                // One row was read (the short line is skipped); its upload failed and was only logged.
-                Assert.Single(Regex.Matches(run.Output, "AddAccountingLog Hata:"));
-                Assert.Contains("Update: Accounting_Barcode", run.Output);
+                var log = run.StartLog();
+                // The failed lookup of the cloud's last date ends the tick: no row is sent unfiltered.
+                Assert.True(run.WaitForOutput("TimerLogCallback Hata:", 60), run.Output);
+                Assert.Contains("GetAccountingLastLog Hata:", run.Output);
+                Assert.DoesNotContain("AddAccountingLog Hata:", run.Output);
+                Assert.False(log.WaitForExit(3000), run.Output);
+            }
+        }
+
+        [Fact]
+        public void LogExeGoesOnWithoutALogFolderOrSunshineExe()
+        {
+            using (var run = new LogRun())
+            {
+                Directory.Delete(Path.Combine(run.Data, "Log", "Accounting", "Barcode"));
+                // Started in HOME, where no Sunshine.exe is found.
+                var log = run.StartLog(run.Home);
+                Assert.True(run.WaitForOutput("TimerLogCallback Hata:", 60), run.Output);
+                Assert.True(run.WaitForOutput("RunProcess Hata:", 30), run.Output);
+                Assert.False(log.WaitForExit(3000), run.Output);
             }
         }
 

@@ -155,7 +155,8 @@ namespace Log
             // update timer fires every 10000 ms, which is 10 seconds. Both callbacks run on
             // thread-pool threads. The Timer objects are kept in static fields so they stay
             // referenced while Main waits.
-            _logTimer = new Timer(TimerLogCallback, null, 0, 600000);
+            // An error that ends a log tick, such as a missing log folder, is only logged.
+            _logTimer = new Timer(o => { try { TimerLogCallback(o); } catch (Exception exp) { Console.WriteLine("TimerLogCallback Hata:" + exp.Message); } }, null, 0, 600000);
             _updateTimer = new Timer(TimerUpdateCallback, null, 0, 10000);
 
             // Blocking on console input keeps the process alive. All of the work happens in the
@@ -166,6 +167,9 @@ namespace Log
         private static void TimerLogCallback(object o)
         {
             #region Accounting Barcode
+            // Every file is read again on each tick, so the rows a tick could not upload are
+            // dropped first and not added a second time.
+            dt_Accounting_Barcode.Rows.Clear();
             var directory = new DirectoryInfo(_barcodePath);
             // Only *.txt files directly in the folder are read. A missing folder throws here,
             // which ends the whole tick, and nothing after it is uploaded.
@@ -186,6 +190,7 @@ namespace Log
             #endregion
 
             #region Accounting Gateway
+            dt_Accounting_Gateway.Rows.Clear();
             directory = new DirectoryInfo(_gatewayPath);
             files = directory.GetFiles("*.txt");
             foreach (FileInfo file in files)
@@ -201,6 +206,7 @@ namespace Log
             #endregion
 
             #region Accounting Money
+            dt_Accounting_Money.Rows.Clear();
             directory = new DirectoryInfo(_moneyPath);
             files = directory.GetFiles("*.txt");
             foreach (FileInfo file in files)
@@ -216,6 +222,7 @@ namespace Log
             #endregion
 
             #region Accounting PopcornMoney
+            dt_Accounting_PopcornMoney.Rows.Clear();
             directory = new DirectoryInfo(_popcornmoneyPath);
             files = directory.GetFiles("*.txt");
             foreach (FileInfo file in files)
@@ -232,6 +239,7 @@ namespace Log
             #endregion
 
             #region Error Arduino
+            dt_Error_Arduino.Rows.Clear();
             directory = new DirectoryInfo(_arduinoErrorPath);
             files = directory.GetFiles("*.txt");
             foreach (FileInfo file in files)
@@ -247,6 +255,7 @@ namespace Log
             #endregion
 
             #region Error Camera
+            dt_Error_Camera.Rows.Clear();
             directory = new DirectoryInfo(_cameraErrorPath);
             files = directory.GetFiles("*.txt");
             foreach (FileInfo file in files)
@@ -262,6 +271,7 @@ namespace Log
             #endregion
 
             #region Error Printer
+            dt_Error_Printer.Rows.Clear();
             directory = new DirectoryInfo(_printerErrorPath);
             files = directory.GetFiles("*.txt");
             foreach (FileInfo file in files)
@@ -277,6 +287,7 @@ namespace Log
             #endregion
 
             #region Error System
+            dt_Error_System.Rows.Clear();
             directory = new DirectoryInfo(_systemErrorPath);
             files = directory.GetFiles("*.txt");
             foreach (FileInfo file in files)
@@ -292,6 +303,7 @@ namespace Log
             #endregion
 
             #region Error Validator
+            dt_Error_Validator.Rows.Clear();
             directory = new DirectoryInfo(_validatorErrorPath);
             files = directory.GetFiles("*.txt");
             foreach (FileInfo file in files)
@@ -338,15 +350,15 @@ namespace Log
                 }
                 else
                 {
-                    // A null result means there is no cloud entry for this device, or the lookup
-                    // failed. In both cases every collected row is sent with no date filtering.
+                    // A null result means there is no cloud entry for this device, so every
+                    // collected row is sent with no date filtering. A failed lookup throws and
+                    // ends the tick.
                     foreach (DataRow row in dt_Accounting_Barcode.Rows)
                         AddAccountingLog(LOG_TYPE.LOG_ACCOUNTING_BARCODE, row);
                 }
                 Console.WriteLine("Update: Accounting_Barcode: " + DateTime.Now);
-                // The table is cleared only after an upload pass. If the connectivity check fails,
-                // the rows stay in memory, and the next tick adds the same file lines again on top
-                // of them.
+                // The table is cleared after an upload pass. If the connectivity check fails, the
+                // rows stay in memory until the next tick reads the files again.
                 dt_Accounting_Barcode.Rows.Clear();
             }
             #endregion
@@ -866,6 +878,9 @@ namespace Log
             catch (Exception exp)
             {
                 Console.WriteLine("AddAccountingLog Hata:" + exp.Message);
+                // A database error ends the tick, so no later row passes the one that failed; the
+                // next tick sends it again. A row that cannot be converted is skipped.
+                if (exp is SqlException) throw;
             }
         }
 
@@ -950,7 +965,7 @@ namespace Log
             catch (Exception exp)
             {
                 Console.WriteLine("GetAccountingLastLog Hata:" + exp.Message);
-                return null;
+                throw;
             }
         }
 
@@ -964,7 +979,8 @@ namespace Log
             {
                 // The ping uses a 1-second timeout and a 32-byte zero payload. A DNS or network
                 // exception counts as offline.
-                return new Ping().Send("google.com", 1000, new byte[32], new PingOptions()).Status == IPStatus.Success;
+                using (var ping = new Ping())
+                    return ping.Send("google.com", 1000, new byte[32], new PingOptions()).Status == IPStatus.Success;
             }
             catch (Exception)
             {
@@ -984,8 +1000,16 @@ namespace Log
             var proc = GetProcess(processName);
             if (proc != null)
             {
-                // Kill does not wait for the process to exit.
-                proc.Kill();
+                // Kill does not wait for the process to exit. A process that has exited in the
+                // meantime cannot be killed, and is left as it is.
+                try
+                {
+                    proc.Kill();
+                }
+                catch (Exception exp)
+                {
+                    Console.WriteLine("KillProcess Hata:" + exp.Message);
+                }
             }
         }
 
@@ -1000,7 +1024,16 @@ namespace Log
             // program starts with the current rights.
             proc.StartInfo.UseShellExecute = isReqAdmin;
             proc.StartInfo.Verb = "runas";
-            proc.Start();
+            // A missing program or a refused admin prompt is only logged; the next check tries
+            // again.
+            try
+            {
+                proc.Start();
+            }
+            catch (Exception exp)
+            {
+                Console.WriteLine("RunProcess Hata:" + exp.Message);
+            }
         }
 
         private static void AutoUpdaterOnCheckForUpdateEvent(UpdateInfoEventArgs args)
