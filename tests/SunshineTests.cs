@@ -161,5 +161,36 @@ namespace Tests
                 listener.Stop();
             }
         }
+
+        [Fact]
+        public async Task OneClientGetsEachWholeReplyInTurnAndReturnsWhenThePrinterServiceIsDown()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 11111);
+            listener.Start();
+            var service = Task.Run(() =>
+            {
+                // Each reply comes in two parts, the second a moment after the first.
+                foreach (var reply in new[] { "{\"ErrorCode\":\"0\"}", "{\"restNum\":\"120\"}" })
+                    using (var client = listener.AcceptTcpClient())
+                    using (var stream = client.GetStream())
+                    {
+                        stream.Read(new byte[1024], 0, 1024);
+                        stream.Write(Encoding.ASCII.GetBytes(reply), 0, 5);
+                        System.Threading.Thread.Sleep(300);
+                        stream.Write(Encoding.ASCII.GetBytes(reply), 5, reply.Length - 5);
+                    }
+            });
+            var printer = new AsynchronousClient();
+            await Task.Run(() => printer.KodakSocket(KODAK_REQUEST.CHECK));
+            Assert.Equal("{\"ErrorCode\":\"0\"}", printer.GetResult());
+            await Task.Run(() => printer.KodakSocket(KODAK_REQUEST.PAPER));
+            Assert.Equal("{\"restNum\":\"120\"}", printer.GetResult());
+            await service;
+            listener.Stop();
+
+            // Nothing listens now: the refused connect ends the call, with no reply.
+            Assert.True(Task.Run(() => printer.KodakSocket(KODAK_REQUEST.CHECK)).Wait(10000));
+            Assert.Equal("", printer.GetResult());
+        }
     }
 }

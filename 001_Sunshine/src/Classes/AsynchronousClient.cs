@@ -25,8 +25,7 @@ namespace Sunshine.Classes
     public class AsynchronousClient
     {
         /// <summary>
-        /// Holds only the text of the most recent chunk read, not the whole reply; GetResult
-        /// returns this value.
+        /// Holds the text of the reply read so far; GetResult returns this value.
         /// </summary>
         private string result = String.Empty;
 
@@ -42,8 +41,8 @@ namespace Sunshine.Classes
         private String response = String.Empty;
 
         /// <summary>
-        /// Returns the last received chunk. It stays empty until a reply with at least one byte has
-        /// been read.
+        /// Returns the reply read so far. It is empty until a reply with at least one byte has been
+        /// read.
         /// </summary>
         public string GetResult()
         {
@@ -57,20 +56,25 @@ namespace Sunshine.Classes
         /// </summary>
         public void GetBiometricPhoto(string inpPathF, string outTypef, string outQrf, string inDekupeMode, string choosenCountryName)
         {
+            // Each request starts with its events unset and no reply.
+            connectDone.Reset();
+            sendDone.Reset();
+            receiveDone.Reset();
+            result = String.Empty;
+            Socket client = null;
             try
             {
                 // Establish the remote endpoint for the socket.  
                 IPHostEntry ipHostInfo = Dns.GetHostEntry(Dns.GetHostName());
                 IPAddress ipAddress = null;
 
-                // Takes the first local address whose text contains one of these fragments. The
-                // match is on a substring anywhere in the address, not on a prefix.
+                // Takes the first local address whose text begins with one of these fragments.
                 for (int i = 0; i < ipHostInfo.AddressList.Count(); i++)
                 {
-                    if (ipHostInfo.AddressList[i].ToString().Contains("192") ||
-                        ipHostInfo.AddressList[i].ToString().Contains("127") ||
-                        ipHostInfo.AddressList[i].ToString().Contains("172") ||
-                        ipHostInfo.AddressList[i].ToString().Contains("10.34"))
+                    if (ipHostInfo.AddressList[i].ToString().StartsWith("192") ||
+                        ipHostInfo.AddressList[i].ToString().StartsWith("127") ||
+                        ipHostInfo.AddressList[i].ToString().StartsWith("172") ||
+                        ipHostInfo.AddressList[i].ToString().StartsWith("10.34"))
                     {
                         ipAddress = ipHostInfo.AddressList[i];
                         break;
@@ -78,18 +82,18 @@ namespace Sunshine.Classes
                 }
             
                 // If no address matched, ipAddress is still null here. The exception is caught
-                // below, so the call returns with result unchanged.
+                // below, so the call returns with an empty result.
                 IPEndPoint remoteEP = new IPEndPoint(ipAddress, 12345);
 
                 // Create a TCP/IP socket.  
-                Socket client = new Socket(ipAddress.AddressFamily,
+                client = new Socket(ipAddress.AddressFamily,
                     SocketType.Stream, ProtocolType.Tcp);
 
                 // Connect to the remote endpoint.  
                 client.BeginConnect(remoteEP,
                     new AsyncCallback(ConnectCallback), client);
-                // Blocks until ConnectCallback sets the event. If the connect fails, the callback
-                // only logs and never sets it.
+                // Blocks until ConnectCallback sets the event. A failed connect sets it too, and the
+                // send that follows fails.
                 connectDone.WaitOne();
 
                 // Send the request to the remote device.  
@@ -111,9 +115,9 @@ namespace Sunshine.Classes
             }
             catch (Exception e)
             {
-                // Errors are written to the console only; callers see them only as an unchanged
-                // result.
+                // Errors are written to the console only; callers see them only through the result.
                 Console.WriteLine(e.ToString());
+                client?.Close();
             }
         }
 
@@ -136,6 +140,7 @@ namespace Sunshine.Classes
             catch (Exception e)
             {
                 Console.WriteLine(e.ToString());
+                connectDone.Set();
             }
         }
 
@@ -157,12 +162,13 @@ namespace Sunshine.Classes
             catch (Exception e)
             {
                 Console.WriteLine(e.ToString());
+                receiveDone.Set();
             }
         }
 
         /// <summary>
-        /// Keeps reading until the peer closes. Every non-empty chunk is appended to the buffer and
-        /// also overwrites result.
+        /// Keeps reading until the peer closes. Every non-empty chunk is appended to the buffer, and
+        /// result holds the text read so far.
         /// </summary>
         private void ReceiveCallback(IAsyncResult ar)
         {
@@ -183,7 +189,7 @@ namespace Sunshine.Classes
                     // There might be more data, so store the data received so far.  
                     state.sb.Append(Encoding.ASCII.GetString(state.buffer, 0, bytesRead));
                     // The reply is decoded as ASCII, while requests are sent as UTF-8.
-                    result = Encoding.ASCII.GetString(state.buffer, 0, bytesRead);
+                    result = state.sb.ToString();
 
                     // Get the rest of the data.  
                     client.BeginReceive(state.buffer, 0, StateObject.BufferSize, 0,
@@ -204,6 +210,7 @@ namespace Sunshine.Classes
             catch (Exception e)
             {
                 Console.WriteLine(e.ToString());
+                receiveDone.Set();
             }
         }
 
@@ -239,6 +246,7 @@ namespace Sunshine.Classes
             catch (Exception e)
             {
                 Console.WriteLine(e.ToString());
+                sendDone.Set();
             }
         }
 
@@ -248,6 +256,11 @@ namespace Sunshine.Classes
         /// </summary>
         public void KodakSocket(KODAK_REQUEST _request, string filePath = "", int locx = 0, int locy = 0, int count = 1, bool wait = true, bool multicut = false)
         {
+            connectDone.Reset();
+            sendDone.Reset();
+            receiveDone.Reset();
+            result = String.Empty;
+            Socket client = null;
             try
             {
                 // Establish the remote endpoint for the socket.  
@@ -265,7 +278,7 @@ namespace Sunshine.Classes
                 IPEndPoint remoteEP = new IPEndPoint(ipAddress, 11111);
 
                 // Create a TCP/IP socket.  
-                Socket client = new Socket(ipAddress.AddressFamily,
+                client = new Socket(ipAddress.AddressFamily,
                     SocketType.Stream, ProtocolType.Tcp);
 
                 // Connect to the remote endpoint.  
@@ -331,6 +344,7 @@ namespace Sunshine.Classes
             catch (Exception e)
             {
                 Console.WriteLine(e.ToString());
+                client?.Close();
             }
         }
     }
