@@ -7,6 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Resources;
 using System.Text;
 using System.Threading.Tasks;
@@ -160,6 +161,13 @@ namespace Tests
             {
                 listener.Stop();
             }
+        }
+
+        [Fact]
+        public void DnpStandstillIsANormalStateNotASystemError()
+        {
+            var convert = typeof(Log).Assembly.GetType("PrinterInfo.Cx_Native").GetMethod("ConvertToLocalStatus", BindingFlags.NonPublic | BindingFlags.Static);
+            Assert.Equal("STATUS_OK", convert.Invoke(null, new object[] { 0x10004u }).ToString());
         }
 
         [Fact]

@@ -57,11 +57,12 @@ namespace Sunshine
 
                 var code = await MainWindow._helper.CheckBarcode(BarkodText.Text);
 
-                // Item2 of the result is shown as the message. The box is then re-enabled and
-                // cleared for the next scan.
+                // Item2 of the result is shown as the message. The box is then re-enabled,
+                // focused again and cleared for the next scan.
                 Info.Text = code.Item2;
 
                 BarkodText.IsEnabled = true;
+                BarkodText.Focus();
                 BarkodText.Text = "";              
             }
             else

@@ -329,8 +329,10 @@ public partial class Camera : Page
                     // Item1 becomes the print file, Item2 the mail file, and Item3 the image shown
                     // as the strip preview.
                     var _resulp = _printerHelper.FotorollPrePrintedImage();
+                    // A strip that cannot be made takes the failure path below, which re-enables
+                    // capture.
                     if (_resulp == null)
-                        return;
+                        throw new InvalidOperationException("FotorollPrePrintedImage returned null");
                     MainWindow._helper.LastPrinted = _resulp.Item1;
                     MainWindow._helper.LastMail = _resulp.Item2;
                     if (!this.CheckAccess()) 
@@ -761,6 +763,12 @@ public partial class Camera : Page
             _continue = false;
             try
             {
+                // With no camera session there is nothing to start, so the loop exits without
+                // retrying.
+                if (MainCamera?.SessionOpen != true)
+                {
+                    break;
+                }
                 iTotalFrameCount = 50;
                 iCurrentFrameCount = iTotalFrameCount;
                 // Clears the previous session's last frame, so it is not shown while live view

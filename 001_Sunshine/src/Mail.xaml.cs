@@ -236,7 +236,7 @@ namespace Sunshine
         {
             try
             {
-                SmtpClient client = new SmtpClient();
+                using SmtpClient client = new SmtpClient();
 
                 client.Port = 587;
                 client.Host = "mail.velvalin.example";
@@ -245,7 +245,7 @@ namespace Sunshine
                 client.UseDefaultCredentials = false;
                 client.Credentials = new System.Net.NetworkCredential("mail@velvalin.example", "YOUR_SMTP_PASSWORD");
 
-                MailMessage mail = new MailMessage();
+                using MailMessage mail = new MailMessage();
 
                 mail.From = new MailAddress("mail@velvalin.example");
 
@@ -263,7 +263,9 @@ namespace Sunshine
 
                 string userState = "velvalin";
 
-                client.SendAsync(mail, userState);
+                // The send is waited for, so a refused message or a failed connection reaches the
+                // catch below and the user is told.
+                client.Send(mail);
 
                 return true;
             }

@@ -288,15 +288,15 @@ namespace Sunshine
                 // For example 30 left of 60 gives 50.
                 int value = _fileControl.RemainingTime * 100 / _fileControl.WaitingTime;
                 Counter.Value = value;
-                if (value >= _fileControl.WaitingTime * 0.5)
+                if (value >= 50)
                 {
                     Counter.Foreground = new SolidColorBrush(Color.FromRgb(54, 242, 54));
                 }
-                else if (value >= _fileControl.WaitingTime * 0.25)
+                else if (value >= 25)
                 {
                     Counter.Foreground = new SolidColorBrush(Color.FromRgb(254, 254, 0));
                 }
-                else if (value >= _fileControl.WaitingTime * 0.1)
+                else if (value >= 10)
                 {
                     Counter.Foreground = new SolidColorBrush(Color.FromRgb(232, 8, 0));
                 }

@@ -33,10 +33,11 @@ namespace Sunshine
             BarkodText.IsEnabled = false;
 
             var result = await MainWindow._helper.CheckBarcode(BarkodText.Text);
-            // The message returned by the check is shown, then the box is cleared for the next
-            // entry.
+            // The message returned by the check is shown, then the box is focused again and
+            // cleared for the next entry.
             NumericInfo.Text = result.Item2;
             BarkodText.IsEnabled = true;
+            BarkodText.Focus();
             BarkodText.Text = "";
         }
     }

@@ -76,6 +76,8 @@ namespace Sunshine
             if (MainWindow._helper.SelectedMenu == 4) Payments = MainWindow._fileControl.Payment_funny;
             if (MainWindow._helper.SelectedMenu == 5) Payments = MainWindow._fileControl.Payment_fotoroll;
 
+            // A copy, so that removing cash below leaves the configured list whole for later loads.
+            Payments = new List<PAYMENT>(Payments);
             //Rimuovo pagamento contanti se il validatore è disabilitato
             if (MainWindow._fileControl.ValidatorActive == false) Payments.Remove(PAYMENT.CASH);
             // Cash is dropped when the validator is switched off, or when a cash device exists but

@@ -80,7 +80,7 @@ namespace Sunshine
                     if (!CheckAccess())
                     {
                         Dispatcher.Invoke(() => { MainWindow._printerIcon.Source = MainWindow._fileControl.RedPrinter; });
-                        Dispatcher.Invoke(() => MainWindow._helper.Open(MENU.ERROR, true, false, err.Item1 + "\nAçıklama: " + err.Item2));
+                        Dispatcher.Invoke(() => MainWindow._helper.Open(MENU.ERROR, true, false, "Hata Kodu:" + err.Item1 + "\nAçıklama: " + err.Item2));
                     }
                     else
                     {
@@ -208,7 +208,7 @@ namespace Sunshine
 
         /// <summary>
         /// The labels are filled on the calling thread. The job itself runs on a new background
-        /// thread, so exceptions thrown inside that thread are not caught by this try block.
+        /// thread, which catches and logs its own exceptions.
         /// </summary>
         public void Print()
         {
@@ -222,143 +222,152 @@ namespace Sunshine
 
                 new Thread(() =>
                 {
-                    // Each menu value picks its own pre-printed image source. The image path and
-                    // mail path are kept in LastPrinted and LastMail, and a later reprint (menu 5)
-                    // and the mail page reuse them.
-                    if (MainWindow._helper.SelectedMenu == 1)
+                    try
                     {
-                        LoadSettings(false);
-
-                        Tuple<string, string> pathMail = pHelper.FunnyPrePrintedImage();
-                        // A null result skips printing silently for this menu.
-                        if (pathMail != null)
+                        // Each menu value picks its own pre-printed image source. The image path and
+                        // mail path are kept in LastPrinted and LastMail, and a later reprint (menu 5)
+                        // and the mail page reuse them.
+                        if (MainWindow._helper.SelectedMenu == 1)
                         {
-                            MainWindow._helper.LastPrinted = pathMail.Item1;
-                            MainWindow._helper.LastMail = pathMail.Item2;
+                            LoadSettings(false);
 
-                            string p = MainWindow._fileControl.Printer;
-                            if (p.ToLower().Contains("kodak"))
+                            Tuple<string, string> pathMail = pHelper.FunnyPrePrintedImage();
+                            // A null result skips printing silently for this menu.
+                            if (pathMail != null)
                             {
-                                PrintKodak(MainWindow._helper.LastPrinted, MainWindow._fileControl.PrinterX, MainWindow._fileControl.PrinterY, MainWindow._helper.SelectedPaper);
-                            }
-                            if (p.ToLower().Contains("dnp"))
-                            {
-                                // Convert.ToInt16 throws OverflowException above 32767 copies. On
-                                // the DNP path the driver makes the copies from a single PrintPage
-                                // rendering.
-                                doc.PrinterSettings.Copies = Convert.ToInt16(MainWindow._helper.SelectedPaper);
-                                doc.Print();
+                                MainWindow._helper.LastPrinted = pathMail.Item1;
+                                MainWindow._helper.LastMail = pathMail.Item2;
+
+                                string p = MainWindow._fileControl.Printer;
+                                if (p.ToLower().Contains("kodak"))
+                                {
+                                    PrintKodak(MainWindow._helper.LastPrinted, MainWindow._fileControl.PrinterX, MainWindow._fileControl.PrinterY, MainWindow._helper.SelectedPaper);
+                                }
+                                if (p.ToLower().Contains("dnp"))
+                                {
+                                    // Convert.ToInt16 throws OverflowException above 32767 copies. On
+                                    // the DNP path the driver makes the copies from a single PrintPage
+                                    // rendering.
+                                    doc.PrinterSettings.Copies = Convert.ToInt16(MainWindow._helper.SelectedPaper);
+                                    doc.Print();
+                                }
                             }
                         }
-                    }
 
-                    if (MainWindow._helper.SelectedMenu == 4)
-                    {
-                        LoadSettings(false);
-
-                        // This menu always prints exactly one copy, whatever SelectedPaper holds.
-                        Tuple<string, string> pathMail = pHelper.PopcornPrePrintedImage();
-                        if (pathMail != null)
+                        if (MainWindow._helper.SelectedMenu == 4)
                         {
-                            MainWindow._helper.LastPrinted = pathMail.Item1;
-                            MainWindow._helper.LastMail = pathMail.Item2;
+                            LoadSettings(false);
 
-                            string p = MainWindow._fileControl.Printer;
-                            if (p.ToLower().Contains("kodak"))
+                            // This menu always prints exactly one copy, whatever SelectedPaper holds.
+                            Tuple<string, string> pathMail = pHelper.PopcornPrePrintedImage();
+                            if (pathMail != null)
                             {
-                                PrintKodak(MainWindow._helper.LastPrinted, MainWindow._fileControl.PrinterX, MainWindow._fileControl.PrinterY, 1);
-                            }
-                            if (p.ToLower().Contains("dnp"))
-                            {
-                                doc.PrinterSettings.Copies = Convert.ToInt16(1);
-                                doc.Print();
+                                MainWindow._helper.LastPrinted = pathMail.Item1;
+                                MainWindow._helper.LastMail = pathMail.Item2;
+
+                                string p = MainWindow._fileControl.Printer;
+                                if (p.ToLower().Contains("kodak"))
+                                {
+                                    PrintKodak(MainWindow._helper.LastPrinted, MainWindow._fileControl.PrinterX, MainWindow._fileControl.PrinterY, 1);
+                                }
+                                if (p.ToLower().Contains("dnp"))
+                                {
+                                    doc.PrinterSettings.Copies = Convert.ToInt16(1);
+                                    doc.Print();
+                                }
                             }
                         }
-                    }
 
-                    if (MainWindow._helper.SelectedMenu == 3)
-                    {
-                        LoadSettings(false);
-                        Tuple<string, string> pathMail = pHelper.PhonePrePrintedImage();
-                        if (pathMail != null)
+                        if (MainWindow._helper.SelectedMenu == 3)
                         {
-                            MainWindow._helper.LastPrinted = pathMail.Item1;
-                            MainWindow._helper.LastMail = pathMail.Item2;
+                            LoadSettings(false);
+                            Tuple<string, string> pathMail = pHelper.PhonePrePrintedImage();
+                            if (pathMail != null)
+                            {
+                                MainWindow._helper.LastPrinted = pathMail.Item1;
+                                MainWindow._helper.LastMail = pathMail.Item2;
 
-                            string p = MainWindow._fileControl.Printer;
-                            if (p.ToLower().Contains("kodak"))
-                            {
-                                PrintKodak(MainWindow._helper.LastPrinted, MainWindow._fileControl.PrinterX, MainWindow._fileControl.PrinterY, MainWindow._helper.SelectedPaper);
-                            }
-                            if (p.ToLower().Contains("dnp"))
-                            {
-                                doc.PrinterSettings.Copies = Convert.ToInt16(MainWindow._helper.SelectedPaper);
-                                doc.Print();
+                                string p = MainWindow._fileControl.Printer;
+                                if (p.ToLower().Contains("kodak"))
+                                {
+                                    PrintKodak(MainWindow._helper.LastPrinted, MainWindow._fileControl.PrinterX, MainWindow._fileControl.PrinterY, MainWindow._helper.SelectedPaper);
+                                }
+                                if (p.ToLower().Contains("dnp"))
+                                {
+                                    doc.PrinterSettings.Copies = Convert.ToInt16(MainWindow._helper.SelectedPaper);
+                                    doc.Print();
+                                }
                             }
                         }
-                    }
 
-                    if (MainWindow._helper.SelectedMenu == 2)
-                    {
-                        LoadSettings(false);
-
-                        Tuple<string, string> pathMail = pHelper.BiometricPrePrintedImage(MainWindow._fileControl.IsXMLActive);
-                        if (pathMail != null)
+                        if (MainWindow._helper.SelectedMenu == 2)
                         {
-                            MainWindow._helper.LastPrinted = pathMail.Item1;
-                            MainWindow._helper.LastMail = pathMail.Item2;
+                            LoadSettings(false);
 
-                            // Zero copies becomes one. The group and single-print rule below then
-                            // overrides it to two, for example 0 -> 1 -> 2.
-                            if (MainWindow._helper.SelectedPaper == 0)
-                                MainWindow._helper.SelectedPaper = 1;
+                            Tuple<string, string> pathMail = pHelper.BiometricPrePrintedImage(MainWindow._fileControl.IsXMLActive);
+                            if (pathMail != null)
+                            {
+                                MainWindow._helper.LastPrinted = pathMail.Item1;
+                                MainWindow._helper.LastMail = pathMail.Item2;
 
-                            if (MainWindow._fileControl.Group.ToLower().Contains("kuveyt") && MainWindow._fileControl.IsSinglePrint)
-                                MainWindow._helper.SelectedPaper = 2;
+                                // Zero copies becomes one. The group and single-print rule below then
+                                // overrides it to two, for example 0 -> 1 -> 2.
+                                if (MainWindow._helper.SelectedPaper == 0)
+                                    MainWindow._helper.SelectedPaper = 1;
 
-                            string p = MainWindow._fileControl.Printer;
-                            if (p.ToLower().Contains("kodak"))
-                            {
-                                PrintKodak(MainWindow._helper.LastPrinted, MainWindow._fileControl.PrinterX, MainWindow._fileControl.PrinterY, MainWindow._helper.SelectedPaper);
-                            }
-                            if (p.ToLower().Contains("dnp"))
-                            {
-                                doc.PrinterSettings.Copies = Convert.ToInt16(MainWindow._helper.SelectedPaper);
-                                doc.Print();
-                            }
-                        }
-                        else
-                        {
-                            if (!CheckAccess())
-                            {
-                                Dispatcher.Invoke(() => MainWindow._helper.Open(MENU.INVALID, true, true));
+                                if (MainWindow._fileControl.Group.ToLower().Contains("kuveyt") && MainWindow._fileControl.IsSinglePrint)
+                                    MainWindow._helper.SelectedPaper = 2;
+
+                                string p = MainWindow._fileControl.Printer;
+                                if (p.ToLower().Contains("kodak"))
+                                {
+                                    PrintKodak(MainWindow._helper.LastPrinted, MainWindow._fileControl.PrinterX, MainWindow._fileControl.PrinterY, MainWindow._helper.SelectedPaper);
+                                }
+                                if (p.ToLower().Contains("dnp"))
+                                {
+                                    doc.PrinterSettings.Copies = Convert.ToInt16(MainWindow._helper.SelectedPaper);
+                                    doc.Print();
+                                }
                             }
                             else
                             {
-                                MainWindow._helper.Open(MENU.INVALID, true, true);
+                                if (!CheckAccess())
+                                {
+                                    Dispatcher.Invoke(() => MainWindow._helper.Open(MENU.INVALID, true, true));
+                                }
+                                else
+                                {
+                                    MainWindow._helper.Open(MENU.INVALID, true, true);
+                                }
+                            }
+                        }
+
+                        if (MainWindow._helper.SelectedMenu == 5)
+                        {
+                            // Reprints the last image with the 2-inch cutter mode on, and with
+                            // multicut on for Kodak. An empty LastPrinted means nothing is printed.
+                            LoadSettings(true);
+
+                            if (!string.IsNullOrEmpty(MainWindow._helper.LastPrinted))
+                            {
+                                string p = MainWindow._fileControl.Printer;
+                                if (p.ToLower().Contains("kodak"))
+                                {
+                                    PrintKodak(MainWindow._helper.LastPrinted, MainWindow._fileControl.PrinterX, MainWindow._fileControl.PrinterY, MainWindow._helper.SelectedPaper, true);
+                                }
+                                if (p.ToLower().Contains("dnp"))
+                                {
+                                    doc.PrinterSettings.Copies = Convert.ToInt16(MainWindow._helper.SelectedPaper);
+                                    doc.Print();
+                                }
                             }
                         }
                     }
-
-                    if (MainWindow._helper.SelectedMenu == 5)
+                    catch (Exception e)
                     {
-                        // Reprints the last image with the 2-inch cutter mode on, and with
-                        // multicut on for Kodak. An empty LastPrinted means nothing is printed.
-                        LoadSettings(true);
-
-                        if (!string.IsNullOrEmpty(MainWindow._helper.LastPrinted))
-                        {
-                            string p = MainWindow._fileControl.Printer;
-                            if (p.ToLower().Contains("kodak"))
-                            {
-                                PrintKodak(MainWindow._helper.LastPrinted, MainWindow._fileControl.PrinterX, MainWindow._fileControl.PrinterY, MainWindow._helper.SelectedPaper, true);
-                            }
-                            if (p.ToLower().Contains("dnp"))
-                            {
-                                doc.PrinterSettings.Copies = Convert.ToInt16(MainWindow._helper.SelectedPaper);
-                                doc.Print();
-                            }
-                        }
+                        // An offline or invalid printer, or a failed image step, ends only this
+                        // job, not the application.
+                        Log.Write(LOG_TYPE.PRINTER_ERROR, "Fonksiyon: Printer.cs:Print, Hata: " + e.Message);
                     }
                 }).Start();
             }

@@ -36,7 +36,7 @@ namespace Sunshine
                 QRCodeGenerator qrGenerator = new QRCodeGenerator();
                 QRCodeData qrCodeData = qrGenerator.CreateQrCode("http://photo-print.example/print/" + _deviceId.ToString(), QRCodeGenerator.ECCLevel.Q);
                 QRCode qrCode = new QRCode(qrCodeData);
-                Bitmap qrCodeImage = qrCode.GetGraphic(20);
+                using Bitmap qrCodeImage = qrCode.GetGraphic(20);
                 // The bitmap is written to QrPath and then loaded back through a Uri, so QrPath
                 // must be an absolute path for the Uri constructor.
                 qrCodeImage.Save(MainWindow._fileControl.QrPath);
@@ -108,10 +108,10 @@ namespace Sunshine
             try
             {
                 byte[] bitmapData = Convert.FromBase64String(base64String);
-                MemoryStream streamBitmap = new MemoryStream(bitmapData, 0, bitmapData.Length);
+                using MemoryStream streamBitmap = new MemoryStream(bitmapData, 0, bitmapData.Length);
                 streamBitmap.Write(bitmapData, 0, bitmapData.Length);
                 // The second argument asks GDI+ to validate the image data while decoding.
-                System.Drawing.Image image = System.Drawing.Image.FromStream(streamBitmap, true);
+                using System.Drawing.Image image = System.Drawing.Image.FromStream(streamBitmap, true);
                 image.Save(Path.Combine(MainWindow._fileControl.Captured, "qrCaptured.jpg"));
                 return true;
             }

@@ -157,6 +157,7 @@ namespace Sunshine
                         // A failed poll starts a background reconnect and pumps messages until it
                         // either connects or sets ConnectionFail.
                         this.Connected = false;
+                        this.ConnectionFail = false;
                         this.ConnectionThread = new Thread(new ThreadStart(ConnectToValidatorThreaded));
                         this.ConnectionThread.Start();
 
@@ -252,7 +253,7 @@ namespace Sunshine
                         byte maxPVersion = this.FindMaxProtocolVersion();
 
                         //If the validator is old and doesn't support encryption then we must give an error as the software requires encryption
-                        if (maxPVersion > 6)
+                        if (maxPVersion >= 6)
                         {
                             this.Validator.SetProtocolVersion(maxPVersion);
                         }
@@ -332,7 +333,7 @@ namespace Sunshine
                         byte maxPVersion = this.FindMaxProtocolVersion();
 
                         //If the validator is old and doesn't support encryption then we must give an error as the software requires encryption
-                        if (maxPVersion > 6)
+                        if (maxPVersion >= 6)
                         {
                             this.Validator.SetProtocolVersion(maxPVersion);
                         }

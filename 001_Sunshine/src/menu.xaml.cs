@@ -84,6 +84,11 @@ namespace Sunshine
             menu_5_tutar.Visibility = Visibility.Collapsed;
             menu_5_text.Visibility = Visibility.Collapsed;
 
+            // Product 2's solo layout below moves the frame and changes its picture; both are put
+            // back first.
+            MainFrame.Margin = new Thickness(0);
+            menu_2_fotograf.Background = new ImageBrush(new BitmapImage(new Uri(MainWindow._fileControl.MainPanel2)));
+
             // Buradan Sonra Şasi 5 ayrı durumda açmaya başlıyor
 
             // Fotoğraflar Parsing
@@ -97,9 +102,9 @@ namespace Sunshine
             // 1 to 5, so the dash removed here is the last one and the parts come out sorted. With
             // products 1, 3 and 4 enabled the string "1-3-4-" becomes "1-3-4" and splits into "1",
             // "3", "4". This ascending order is also the left-to-right order on screen in every
-            // layout below.
-            activeslide = activeslide.Remove(activeslide.Length - 1);
-            string[] result = activeslide.Split(Convert.ToChar("-"));
+            // layout below. With no product enabled there are no parts and no layout applies.
+            activeslide = activeslide.TrimEnd('-');
+            string[] result = activeslide.Split(new[] { '-' }, StringSplitOptions.RemoveEmptyEntries);
 
             // Durum 1
             if (result.Count() == 1)

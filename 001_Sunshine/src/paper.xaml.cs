@@ -155,9 +155,10 @@ namespace Sunshine
             MainWindow._helper.SelectedPaper = _paperCount;
 
             //отображение кнопки добавления бумаги
+            // A count equal to the paper left can still be accepted; only adding more is stopped.
             if (MainWindow._helper.SelectedPaper >= MainWindow._fileControl.PrinterPaper)
             {
-                AcceptButton.Visibility = Visibility.Collapsed;
+                AcceptButton.Visibility = MainWindow._helper.SelectedPaper > MainWindow._fileControl.PrinterPaper ? Visibility.Collapsed : Visibility.Visible;
                 AddButton.IsEnabled = false;
             }
             else

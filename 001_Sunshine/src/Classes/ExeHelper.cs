@@ -25,7 +25,11 @@ namespace Sunshine.Classes
             Process proc = ExeHelper.GetProcess(processName);
 
             if (proc != null)
+            {
                 proc.Kill();
+                // Kill does not wait, so the old instance is waited for before a new one starts.
+                proc.WaitForExit();
+            }
         }
 
         /// <summary>
@@ -36,7 +40,7 @@ namespace Sunshine.Classes
         {
             KillProcess(processName);
 
-            Process proc = new Process();
+            using Process proc = new Process();
 
             proc.StartInfo.WorkingDirectory = workingDir;
             proc.StartInfo.FileName = fileName;

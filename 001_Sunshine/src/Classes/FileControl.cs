@@ -2101,7 +2101,7 @@ namespace Sunshine.Classes
                 // From here on, values come from the ini whether or not the database was reached.
                 // A key missing in an older ini makes ToString or Convert throw, and the load
                 // stops at that point.
-                DefaultLanguage = data["Dil"]["Default"].ToString();
+                DefaultLanguage = data["Dil"]["Default"]?.ToString() ?? "TR";
 
                 Currency = data["AYARLAR"]["Currency"].ToString();
                 WaitingTime = Convert.ToInt32(data["AYARLAR"]["WaitingTime"]);
@@ -2676,9 +2676,8 @@ namespace Sunshine.Classes
                     data["Dil"]["TR"] = "1";
                     parser.WriteFile(IniPath, data);
                 }
-                // Without this, DefaultLanguage (already assigned above) would have been null. The
-                // backfilled "TR" is only saved to the file; DefaultLanguage keeps the value it
-                // was given before.
+                // The backfilled "TR" is only saved to the file; DefaultLanguage was given the same
+                // default above.
                 if (data["Dil"]["Default"] == null)
                 {
                     data["Dil"]["Default"] = "TR";

@@ -55,7 +55,7 @@ namespace Sunshine.Classes {
         {
             try
             {
-                System.Net.NetworkInformation.Ping myPing = new System.Net.NetworkInformation.Ping();
+                using System.Net.NetworkInformation.Ping myPing = new System.Net.NetworkInformation.Ping();
                 String host = "google.com";
                 byte[] buffer = new byte[32];
                 int timeout = 1000;
@@ -747,7 +747,7 @@ namespace Sunshine.Classes {
                     .Handle<System.Net.Http.HttpRequestException>(), 3, attempt => TimeSpan.FromSeconds(2));
 
                     var combinedPolicy = Polly.Policy.WrapAsync(waitAndRetryPolicy, timeoutPerTry);
-                    System.Net.Http.HttpClient httpClient = new System.Net.Http.HttpClient();
+                    using System.Net.Http.HttpClient httpClient = new System.Net.Http.HttpClient();
                     httpClient.DefaultRequestHeaders.Add("Accept", "application/json");
                     httpClient.DefaultRequestHeaders.Add("xtoken", "YOUR_XTOKEN");
                     httpClient.DefaultRequestHeaders.Add("correlationId", Guid.NewGuid().ToString());
@@ -813,7 +813,7 @@ namespace Sunshine.Classes {
                     .Handle<System.Net.Http.HttpRequestException>(), 3, attempt => TimeSpan.FromSeconds(2));
 
                     var combinedPolicy = Polly.Policy.WrapAsync(waitAndRetryPolicy, timeoutPerTry);
-                    System.Net.Http.HttpClient httpClient = new System.Net.Http.HttpClient();
+                    using System.Net.Http.HttpClient httpClient = new System.Net.Http.HttpClient();
                     httpClient.DefaultRequestHeaders.Add("Accept", "application/json");
 
                     var response = await combinedPolicy.ExecuteAndCaptureAsync(async ct => await httpClient.GetAsync($"https://visa-gateway.example:44300/zselfmetric/selfmetric?sap-client=400&ID={barcode}", ct), System.Threading.CancellationToken.None);

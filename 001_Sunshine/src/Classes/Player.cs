@@ -33,11 +33,20 @@ namespace Sunshine.Classes
             string filePath = string.Empty;
             // Any language code other than TR gets the English recording.
             if (MainWindow._selectedLanguageCode == "TR") filePath = MainWindow._fileControl.CashSound_TR; else filePath = MainWindow._fileControl.CashSound_EN;
-            using (SoundPlayer simpleSound = new SoundPlayer(@filePath))
+            try
             {
-                // PlaySync blocks only this background thread, and the flag is cleared when
-                // playback ends.
-                simpleSound.PlaySync();
+                using (SoundPlayer simpleSound = new SoundPlayer(@filePath))
+                {
+                    // PlaySync blocks only this background thread, and the flag is cleared when
+                    // playback ends.
+                    simpleSound.PlaySync();
+                }
+            }
+            catch (System.Exception ex)
+            {
+                // A missing or unreadable sound file is only logged, and the flag is cleared
+                // below so later prompts still play.
+                Log.Write(LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Player.cs:PlayPayment, Hata: " + ex.Message);
             }
             isPlaying = false;
         }
@@ -50,9 +59,16 @@ namespace Sunshine.Classes
         private static void PlayClick()
         {
             isPlaying = true;
-            using (SoundPlayer simpleSound = new SoundPlayer(@MainWindow._fileControl.ClickSound))
+            try
             {
-                simpleSound.PlaySync();
+                using (SoundPlayer simpleSound = new SoundPlayer(@MainWindow._fileControl.ClickSound))
+                {
+                    simpleSound.PlaySync();
+                }
+            }
+            catch (System.Exception ex)
+            {
+                Log.Write(LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Player.cs:PlayClick, Hata: " + ex.Message);
             }
             isPlaying = false;
         }
@@ -67,9 +83,16 @@ namespace Sunshine.Classes
             isPlaying = true;
             string filePath = string.Empty;
             if (MainWindow._selectedLanguageCode == "TR") filePath = MainWindow._fileControl.BarcodeSound_TR; else filePath = MainWindow._fileControl.BarcodeSound_EN;
-            using (SoundPlayer simpleSound = new SoundPlayer(@filePath))
+            try
             {
-                simpleSound.PlaySync();
+                using (SoundPlayer simpleSound = new SoundPlayer(@filePath))
+                {
+                    simpleSound.PlaySync();
+                }
+            }
+            catch (System.Exception ex)
+            {
+                Log.Write(LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Player.cs:PlayBarkod, Hata: " + ex.Message);
             }
             isPlaying = false;
         }
@@ -89,9 +112,16 @@ namespace Sunshine.Classes
             isPlaying = true;
             string filePath = string.Empty;
             if (MainWindow._selectedLanguageCode == "TR") filePath = MainWindow._fileControl.CameraSound_TR; else filePath = MainWindow._fileControl.CameraSound_EN;
-            using (SoundPlayer simpleSound = new SoundPlayer(@filePath))
+            try
             {
-                simpleSound.PlaySync();
+                using (SoundPlayer simpleSound = new SoundPlayer(@filePath))
+                {
+                    simpleSound.PlaySync();
+                }
+            }
+            catch (System.Exception ex)
+            {
+                Log.Write(LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Player.cs:PlayKamera, Hata: " + ex.Message);
             }
             isPlaying = false;
         }

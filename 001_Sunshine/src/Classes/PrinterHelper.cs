@@ -345,7 +345,7 @@ namespace Sunshine.Classes
                     encoder.Frames.Add(BitmapFrame.Create(captured_PNG));
                     encoder.Save(stream);
                     encoder = null;
-                    Bitmap originalMap = new(stream);
+                    using Bitmap originalMap = new(stream);
 
                     #region NORMAL ÖN BASKI
                     // Single layout. The photo is cropped to fill the page and the overlay is
@@ -356,7 +356,7 @@ namespace Sunshine.Classes
                         int _width = MainWindow._fileControl.Paper_width;
 
                         using Bitmap preMap = (Bitmap) ((Image) originalMap).ScaleAndCrop(_height, _width, TargetSpot.Center).Clone();
-                        using Bitmap capMap = (Bitmap) Image.FromFile(MainWindow._camera.CapturedPhotoPathList.Last()).Clone();
+                        using Bitmap capMap = new Bitmap(MainWindow._camera.CapturedPhotoPathList.Last());
                         using Bitmap defMap = (Bitmap) ((Image) capMap).ScaleAndCrop(_width, _height, TargetSpot.Center).Clone();
                         using Graphics graph = Graphics.FromImage(defMap);
                         // Draw order matters: the overlay goes after the photo so that its opaque
@@ -370,19 +370,19 @@ namespace Sunshine.Classes
                         if (MainWindow._fileControl.Printer.ToLower().Contains("dnp"))
                             rePhoto.Save(path);
                         if (MainWindow._fileControl.Printer.ToLower().Contains("kodak"))
-                            RotateImage(rePhoto, RotateFlipType.Rotate90FlipNone).Save(path);
+                            using (Bitmap rotated = RotateImage(rePhoto, RotateFlipType.Rotate90FlipNone)) rotated.Save(path);
                     }
                     #endregion
 
                     #region DOUBLE PRE-PRINT
-                    // Double layout. One framed half-page tile is drawn twice on a _height by
-                    // _width canvas.
+                    // Double layout. One framed half-page tile is drawn twice, side by side, on a
+                    // _width by _height canvas.
                     if (MainWindow._helper.SelectedPreview == 2)
                     {
                         int _height = MainWindow._fileControl.Paper_height;
                         int _width = MainWindow._fileControl.Paper_width;
 
-                        using (Bitmap capMap = (Bitmap) Image.FromFile(MainWindow._camera.CapturedPhotoPathList.Last()).Clone())
+                        using (Bitmap capMap = new Bitmap(MainWindow._camera.CapturedPhotoPathList.Last()))
                         {
                             using Bitmap capMapRotated = RotateImage(capMap, RotateFlipType.Rotate90FlipNone);
 
@@ -398,14 +398,14 @@ namespace Sunshine.Classes
                                     graph.DrawImage(preMap, 0, 0, lastMap.Width, lastMap.Height);
                                 }
 
-                                using (Bitmap flaskMap = new(_height, _width))
+                                using (Bitmap flaskMap = new(_width, _height))
                                 {
                                     using (Graphics graph = Graphics.FromImage(flaskMap))
                                     {
                                         graph.DrawImage(lastMap, 0, 0, lastMap.Width, lastMap.Height);
-                                        // The second copy starts at y = tile height, directly
-                                        // below the first.
-                                        graph.DrawImage(lastMap, 0, lastMap.Height, lastMap.Width, lastMap.Height);
+                                        // The second copy starts at x = tile width, to the right
+                                        // of the first.
+                                        graph.DrawImage(lastMap, lastMap.Width, 0, lastMap.Width, lastMap.Height);
                                     }
 
                                     using (Bitmap rePhoto = ConvertTo24bpp(flaskMap))
@@ -413,7 +413,7 @@ namespace Sunshine.Classes
                                         if (MainWindow._fileControl.Printer.ToLower().Contains("dnp"))
                                             rePhoto.Save(path);
                                         if (MainWindow._fileControl.Printer.ToLower().Contains("kodak"))
-                                            RotateImage(rePhoto, RotateFlipType.Rotate90FlipNone).Save(path);
+                                            using (Bitmap rotated = RotateImage(rePhoto, RotateFlipType.Rotate90FlipNone)) rotated.Save(path);
                                     }
                                 }
                             }
@@ -432,7 +432,7 @@ namespace Sunshine.Classes
                         using Bitmap preMap =
                             (Bitmap) ((Image) originalMap).ScaleAndCrop(_height / 2, _width / 2, TargetSpot.Center).Clone();
 
-                        using Bitmap bitMap = (Bitmap) Image.FromFile(MainWindow._camera.CapturedPhotoPathList.Last()).Clone();
+                        using Bitmap bitMap = new Bitmap(MainWindow._camera.CapturedPhotoPathList.Last());
 
                         using Bitmap capMap = (Bitmap) ((Image) bitMap).ScaleAndCrop(_width / 2, _height / 2, TargetSpot.Center).Clone();
 
@@ -440,7 +440,7 @@ namespace Sunshine.Classes
 
                         graph.DrawImage(preMap, 0, 0, preMap.Width, preMap.Height);
 
-                        using Bitmap flaskMap = new(_height, _width);
+                        using Bitmap flaskMap = new(_width, _height);
                         using Graphics graphics = Graphics.FromImage(flaskMap);
                         // The four copies go at (0,0), (0,h), (w,0) and (w,h), where w and h are
                         // the tile size.
@@ -453,7 +453,7 @@ namespace Sunshine.Classes
                         if (MainWindow._fileControl.Printer.ToLower().Contains("dnp"))
                             rePhoto.Save(path);
                         if (MainWindow._fileControl.Printer.ToLower().Contains("kodak"))
-                            RotateImage(rePhoto, RotateFlipType.Rotate90FlipNone).Save(path);
+                            using (Bitmap rotated = RotateImage(rePhoto, RotateFlipType.Rotate90FlipNone)) rotated.Save(path);
                     }
                     #endregion
                 }
@@ -473,7 +473,7 @@ namespace Sunshine.Classes
                         int _width = MainWindow._fileControl.Paper_width;
 
                         using Bitmap preMap = (Bitmap) ((Image) mailBitmap).ScaleAndCrop(_height, _width, TargetSpot.Center).Clone();
-                        using Bitmap bitmap = (Bitmap) Image.FromFile(MainWindow._camera.CapturedPhotoPathList.Last()).Clone();
+                        using Bitmap bitmap = new Bitmap(MainWindow._camera.CapturedPhotoPathList.Last());
                         using Bitmap capMap = (Bitmap) ((Image) bitmap).ScaleAndCrop(_width, _height, TargetSpot.Center).Clone();
                         using Graphics graph = Graphics.FromImage(capMap);
                         graph.DrawImage(preMap, 0, 0, preMap.Width, preMap.Height);
@@ -519,7 +519,7 @@ namespace Sunshine.Classes
                         Path.GetDirectoryName(path) + "\\" + Path.GetFileNameWithoutExtension(path) + "_", 0,
                         Path.GetExtension(path));
                 if (!Directory.Exists(Path.GetDirectoryName(path))) Directory.CreateDirectory(Path.GetDirectoryName(path));
-                using Bitmap capMap = (Bitmap) Image.FromFile(MainWindow._camera.CapturedPhotoPathList.Last()).Clone();
+                using Bitmap capMap = new Bitmap(MainWindow._camera.CapturedPhotoPathList.Last());
                 using Bitmap rotMap = RotateImage(capMap, RotateFlipType.Rotate90FlipNone);
                 // The rotated raw capture is saved first because the service is given this file's
                 // path. The same file is later replaced by the finished print page.
@@ -581,7 +581,7 @@ namespace Sunshine.Classes
 
                 path = newmainpath.Split('&')[0];
 
-                using (Bitmap flaskMap = (Bitmap) Image.FromFile(path).Clone())
+                using (Bitmap flaskMap = new Bitmap(path))
                 {
                     int _height = MainWindow._fileControl.Paper_height;
                     int _width = MainWindow._fileControl.Paper_width;
@@ -603,10 +603,10 @@ namespace Sunshine.Classes
                              flaskMap.Height);
                     }
                     //Fotoğrafı Yazıcı modeline göre decode ediyoruz 
-                    if (MainWindow._fileControl.Printer.ToLower().Contains("dnp")) ConvertTo24bpp(preMap).Save(printPath);
+                    if (MainWindow._fileControl.Printer.ToLower().Contains("dnp")) using (Bitmap converted = ConvertTo24bpp(preMap)) converted.Save(printPath);
                     if (MainWindow._fileControl.Printer.ToLower().Contains("kodak"))
                     {
-                        ConvertTo24bpp(RotateImage(preMap, RotateFlipType.Rotate90FlipNone)).Save(printPath);
+                        using (Bitmap rotated = RotateImage(preMap, RotateFlipType.Rotate90FlipNone)) using (Bitmap converted = ConvertTo24bpp(rotated)) converted.Save(printPath);
                     }
 
                     photoForTask = newmainpath.Split('&')[1];
@@ -673,6 +673,8 @@ namespace Sunshine.Classes
             {
                 Log.Write(LOG_TYPE.SYSTEM_ERROR,
                     "Fonksiyon: " + "PrinterHelper:BiometricPrePrintedImage, Hata: " + ex.Message);
+                // A reply whose photo cannot be opened fails here, and is a service failure too.
+                MainWindow._camera.CapturedPhotoPathList.Clear();
                 return null;
             }
         }
@@ -699,7 +701,7 @@ namespace Sunshine.Classes
                     int _height = MainWindow._fileControl.Paper_height;
                     int _width = MainWindow._fileControl.Paper_width;
 
-                    using Bitmap bitmap = (Bitmap) Image.FromFile(MainWindow._camera.CapturedPhotoPathList.Last()).Clone();
+                    using Bitmap bitmap = new Bitmap(MainWindow._camera.CapturedPhotoPathList.Last());
                     int widthButMap = bitmap.Width;
                     int heightButMap = bitmap.Height;
                     Bitmap liveMap = null;
@@ -707,7 +709,7 @@ namespace Sunshine.Classes
                     // cropping. Landscape and square photos are cropped as they are.
                     if (heightButMap > widthButMap)
                     {
-                        using Bitmap flickMap = (Bitmap) RotateImage(bitmap, RotateFlipType.Rotate90FlipNone).Clone();
+                        using Bitmap flickMap = RotateImage(bitmap, RotateFlipType.Rotate90FlipNone);
                         liveMap = (Bitmap) ((Image) flickMap).ScaleAndCrop(_width, _height, TargetSpot.Center).Clone();
                     }
 
@@ -717,11 +719,12 @@ namespace Sunshine.Classes
                         liveMap = (Bitmap) ((Image) bitmap).ScaleAndCrop(_width, _height, TargetSpot.Center).Clone();
 
                     using Bitmap rePhoto = ConvertTo24bpp(liveMap);
+                    liveMap.Dispose();
 
                     //DNP 
                     //Rotate_270
                     if (MainWindow._fileControl.Printer.ToLower().Contains("dnp"))
-                        RotateImage(rePhoto, RotateFlipType.Rotate270FlipNone).Save(path);
+                        using (Bitmap rotated = RotateImage(rePhoto, RotateFlipType.Rotate270FlipNone)) rotated.Save(path);
 
                     //KODAK 
                     if (MainWindow._fileControl.Printer.ToLower().Contains("kodak"))
@@ -732,13 +735,13 @@ namespace Sunshine.Classes
                 {
                     int _height = MainWindow._fileControl.Paper_height;
                     int _width = MainWindow._fileControl.Paper_width;
-                    using Bitmap bitmap = (Bitmap) Image.FromFile(MainWindow._camera.CapturedPhotoPathList.Last()).Clone();
+                    using Bitmap bitmap = new Bitmap(MainWindow._camera.CapturedPhotoPathList.Last());
                     Bitmap capMap = null;
                     int widthButMap = bitmap.Width;
                     int heightButMap = bitmap.Height;
-                    // Double layout. Landscape photos are turned to portrait and portrait ones are
-                    // used as they are. Each is cropped to half width and placed side by side. A
-                    // square photo matches neither branch, and no file is written.
+                    // Double layout. Landscape photos are turned to portrait and portrait or square
+                    // ones are used as they are. Each is cropped to half width and placed side by
+                    // side.
                     if (widthButMap > heightButMap)
                     {
                         Bitmap liveMap = (Bitmap) RotateImage(bitmap, RotateFlipType.Rotate90FlipNone).Clone();
@@ -757,14 +760,14 @@ namespace Sunshine.Classes
                             using Bitmap rePhoto = ConvertTo24bpp(flaskMap);
 
                             if (MainWindow._fileControl.Printer.ToLower().Contains("dnp"))
-                                RotateImage(rePhoto, RotateFlipType.Rotate270FlipNone).Save(path);
+                                using (Bitmap rotated = RotateImage(rePhoto, RotateFlipType.Rotate270FlipNone)) rotated.Save(path);
 
                             if (MainWindow._fileControl.Printer.ToLower().Contains("kodak"))
                                 rePhoto.Save(path);
                         }
                     }
 
-                    if (widthButMap < heightButMap)
+                    if (widthButMap <= heightButMap)
                     {
                         capMap = (Bitmap) ((Image) bitmap).ScaleAndCrop(_width / 2, _height, TargetSpot.Center).Clone();
 
@@ -779,7 +782,7 @@ namespace Sunshine.Classes
                             using Bitmap rePhoto = ConvertTo24bpp(flaskMap);
 
                             if (MainWindow._fileControl.Printer.ToLower().Contains("dnp"))
-                                RotateImage(rePhoto, RotateFlipType.Rotate270FlipNone).Save(path);
+                                using (Bitmap rotated = RotateImage(rePhoto, RotateFlipType.Rotate270FlipNone)) rotated.Save(path);
 
                             if (MainWindow._fileControl.Printer.ToLower().Contains("kodak"))
                                 rePhoto.Save(path);
@@ -794,7 +797,7 @@ namespace Sunshine.Classes
                     int _height = MainWindow._fileControl.Paper_height;
                     int _width = MainWindow._fileControl.Paper_width;
 
-                    using Bitmap bitmap = (Bitmap) Image.FromFile(MainWindow._camera.CapturedPhotoPathList.Last()).Clone();
+                    using Bitmap bitmap = new Bitmap(MainWindow._camera.CapturedPhotoPathList.Last());
                     Bitmap liveMap = null;
                     int widthButMap = bitmap.Width;
                     int heightButMap = bitmap.Height;
@@ -827,7 +830,7 @@ namespace Sunshine.Classes
                         //KODAK
                         //Rotate_90 
                         if (MainWindow._fileControl.Printer.ToLower().Contains("kodak"))
-                            RotateImage(rePhoto, RotateFlipType.Rotate90FlipNone).Save(path);
+                            using (Bitmap rotated = RotateImage(rePhoto, RotateFlipType.Rotate90FlipNone)) rotated.Save(path);
                     }
 
                     liveMap = null;
@@ -878,7 +881,7 @@ namespace Sunshine.Classes
                     encoder.Frames.Add(BitmapFrame.Create(captured_PNG));
                     encoder.Save(stream);
                     encoder = null;
-                    Bitmap originalMap = new(stream);
+                    using Bitmap originalMap = new(stream);
 
                     #region NORMAL ÖN BASKI
 
@@ -887,7 +890,7 @@ namespace Sunshine.Classes
 
                     using Bitmap preMap = (Bitmap) ((Image) originalMap).ScaleAndCrop(_height, _width, TargetSpot.Center).Clone();
 
-                    using Bitmap bitmap = (Bitmap) Image.FromFile(MainWindow._camera.CapturedPhotoPathList.Last()).Clone();
+                    using Bitmap bitmap = new Bitmap(MainWindow._camera.CapturedPhotoPathList.Last());
 
                     using Bitmap capMap = (Bitmap) ((Image) bitmap).ScaleAndCrop(_width, _height, TargetSpot.Center).Clone();
 
@@ -902,7 +905,7 @@ namespace Sunshine.Classes
                         //KODAK
                         //Rotate_90
                         if (MainWindow._fileControl.Printer.ToLower().Contains("kodak"))
-                            RotateImage(rePhoto, RotateFlipType.Rotate90FlipNone).Save(path);
+                            using (Bitmap rotated = RotateImage(rePhoto, RotateFlipType.Rotate90FlipNone)) rotated.Save(path);
                     }
 
                     #endregion
@@ -921,7 +924,7 @@ namespace Sunshine.Classes
                         int _height = MainWindow._fileControl.Paper_height;
                         int _width = MainWindow._fileControl.Paper_width;
                         using Bitmap preMap = (Bitmap) ((Image) mailBitmap).ScaleAndCrop(_height, _width, TargetSpot.Center).Clone();
-                        using Bitmap bitmap = (Bitmap) Image.FromFile(MainWindow._camera.CapturedPhotoPathList.Last()).Clone();
+                        using Bitmap bitmap = new Bitmap(MainWindow._camera.CapturedPhotoPathList.Last());
                         using Bitmap capMap = (Bitmap) ((Image) bitmap).ScaleAndCrop(_width, _height, TargetSpot.Center).Clone();
                         using Graphics graph = Graphics.FromImage(capMap);
                         graph.DrawImage(preMap, 0, 0, preMap.Width, preMap.Height);
@@ -1009,11 +1012,12 @@ namespace Sunshine.Classes
                     SolidBrush newSolidBrush = new(Color.FromArgb(255, 75, 75, 75));
                     Bitmap deFaultMap = new(MainWindow._camera.CapturedPhotoPathList[0]);
                     Image lastImage = ((Image) deFaultMap).ScaleAndCrop(childWidth, childHeigth, TargetSpot.Center);
+                    deFaultMap.Dispose();
                     using (Graphics graph = Graphics.FromImage(lastImage))
                     {
                         // A 5-pixel grey border, drawn half inside the image edge, frames each
                         // child.
-                        graph.DrawRectangle(new Pen(newSolidBrush, 5), new Rectangle(0, 0, lastImage.Width, lastImage.Height));
+                        using (Pen pen = new Pen(newSolidBrush, 5)) graph.DrawRectangle(pen, new Rectangle(0, 0, lastImage.Width, lastImage.Height));
                     }
 
                     using (Graphics graph = Graphics.FromImage(backImg))
@@ -1022,24 +1026,28 @@ namespace Sunshine.Classes
                         // padding values.
                         graph.DrawImage(lastImage, (backImg.Width - lastImage.Width) / 2, padding1, lastImage.Width, lastImage.Height);
                     }
+                    lastImage.Dispose();
 
                     deFaultMap = new Bitmap(MainWindow._camera.CapturedPhotoPathList[1]);
                     lastImage = ((Image) deFaultMap).ScaleAndCrop(childWidth, childHeigth, TargetSpot.Center);
+                    deFaultMap.Dispose();
                     using (Graphics graph = Graphics.FromImage(lastImage))
                     {
-                        graph.DrawRectangle(new Pen(newSolidBrush, 5), new Rectangle(0, 0, lastImage.Width, lastImage.Height));
+                        using (Pen pen = new Pen(newSolidBrush, 5)) graph.DrawRectangle(pen, new Rectangle(0, 0, lastImage.Width, lastImage.Height));
                     }
 
                     using (Graphics graph = Graphics.FromImage(backImg))
                     {
                         graph.DrawImage(lastImage, (backImg.Width - lastImage.Width) / 2, padding2, lastImage.Width, lastImage.Height);
                     }
+                    lastImage.Dispose();
 
                     deFaultMap = new Bitmap(MainWindow._camera.CapturedPhotoPathList[2]);
                     lastImage = ((Image) deFaultMap).ScaleAndCrop(childWidth, childHeigth, TargetSpot.Center);
+                    deFaultMap.Dispose();
                     using (Graphics graph = Graphics.FromImage(lastImage))
                     {
-                        graph.DrawRectangle(new Pen(newSolidBrush, 5), new Rectangle(0, 0, lastImage.Width, lastImage.Height));
+                        using (Pen pen = new Pen(newSolidBrush, 5)) graph.DrawRectangle(pen, new Rectangle(0, 0, lastImage.Width, lastImage.Height));
                     }
 
                     using (Graphics graph = Graphics.FromImage(backImg))
@@ -1059,16 +1067,16 @@ namespace Sunshine.Classes
                         graph.DrawImage(backImg, backImg.Width, 0, backImg.Width, backImg.Height);
                     }
 
-                    if (MainWindow._fileControl.Printer.ToLower().Contains("dnp")) ConvertTo24bpp(builtPhoto).Save(path);
+                    if (MainWindow._fileControl.Printer.ToLower().Contains("dnp")) using (Bitmap converted = ConvertTo24bpp(builtPhoto)) converted.Save(path);
                     if (MainWindow._fileControl.Printer.ToLower().Contains("kodak"))
-                        RotateImage(ConvertTo24bpp(builtPhoto), RotateFlipType.Rotate90FlipNone).Save(path);
+                        using (Bitmap rotated = RotateImage(ConvertTo24bpp(builtPhoto), RotateFlipType.Rotate90FlipNone)) rotated.Save(path);
 
-                    deFaultMap = null;
-                    originalMap = null;
-                    lastImage = null;
-                    builtPhoto = null;
-                    newSolidBrush = null;
-                    backImg = null;
+                    deFaultMap.Dispose();
+                    originalMap.Dispose();
+                    lastImage.Dispose();
+                    builtPhoto.Dispose();
+                    newSolidBrush.Dispose();
+                    backImg.Dispose();
                 }
 
                 // The e-mail copy is only the last capture at child size, not the strip.
@@ -1081,8 +1089,8 @@ namespace Sunshine.Classes
                 var mailEncoderParameter = new EncoderParameter(mailQuality, 80L);
                 mailEncoderParameters.Param[0] = mailEncoderParameter;
                 imgForMail.Save(mailPath, mailEncoder, mailEncoderParameters);
-                bmpPreviewPath = null;
-                imgForMail = null;
+                bmpPreviewPath.Dispose();
+                imgForMail.Dispose();
 
                 return new Tuple<string, string, string>(path, mailPath, previewPath);
             }

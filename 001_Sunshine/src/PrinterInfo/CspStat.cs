@@ -20,13 +20,14 @@ namespace PrinterInfo
         {
             get
             {
-                // The null check is not repeated inside the lock, so two threads that both see
-                // null can each build and publish a separate instance.
+                // The null check is repeated inside the lock, so two threads that both see null
+                // still build only one instance.
                 if (instance == null)
                 {
                     lock (syncRoot)
                     {
-                        instance = new CspStat();
+                        if (instance == null)
+                            instance = new CspStat();
                     }
                 }
 

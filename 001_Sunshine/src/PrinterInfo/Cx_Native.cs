@@ -340,12 +340,14 @@ namespace PrinterInfo
                         return PrinterStatus.STATUS_OK;
                     case STATUS_USUALLY_PRINTING:
                         return PrinterStatus.STATUS_OK;
+                    case STATUS_USUALLY_STANDSTILL:
+                        return PrinterStatus.STATUS_OK;
                     case STATUS_USUALLY_PAPER_END:
                         return PrinterStatus.STATUS_PAPEROUT;
                     case STATUS_USUALLY_RIBBON_END:
                         return PrinterStatus.STATUS_RIBBONOUT;
-                    // Idle, printing and head cooling all count as OK; only motor cooling is
-                    // reported separately.
+                    // Idle, printing, standstill and head cooling all count as OK; only motor
+                    // cooling is reported separately.
                     case STATUS_USUALLY_COOLING:
                         return PrinterStatus.STATUS_OK;
                     case STATUS_USUALLY_MOTCOOLING:

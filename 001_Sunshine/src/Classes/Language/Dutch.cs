@@ -35,7 +35,7 @@ namespace Sunshine.Classes.Language {
             paidLabel: "Betaald",
             remainingLabel: "Resterend",
             pleaseMakePayments: "Maak alstublieft individuele betalingen gelijk aan het bedrag",
-            noteOnlyAcceptsPaperMoney: "Alleen contant geld wordt geaccepteerd",
+            noteOnlyAcceptsPaperMoney: "Alleen papiergeld wordt geaccepteerd",
             selectCountryToContinue: "Selecteer een land om door te gaan",
             continueWithYourTransactionFromThe: "Vervolg uw transactie vanaf het POS-apparaat.",
             continueButton: "Doorgaan",

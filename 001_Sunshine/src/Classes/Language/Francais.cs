@@ -35,7 +35,7 @@ namespace Sunshine.Classes.Language {
             paidLabel: "Payé",
             remainingLabel: "Restant",
             pleaseMakePayments: "Veuillez effectuer des paiements individuels équivalents au montant",
-            noteOnlyAcceptsPaperMoney: "Seules les espèces sont acceptées",
+            noteOnlyAcceptsPaperMoney: "Seuls les billets sont acceptés",
             selectCountryToContinue: "Sélectionnez un pays pour continuer",
             continueWithYourTransactionFromThe: "Continuez votre transaction à partir de l'appareil POS.",
             continueButton: "Continuer",
