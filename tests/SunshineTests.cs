@@ -197,7 +197,8 @@ namespace Tests
             listener.Stop();
 
             // Nothing listens now: the refused connect ends the call, with no reply.
-            Assert.True(Task.Run(() => printer.KodakSocket(KODAK_REQUEST.CHECK)).Wait(10000));
+            var down = Task.Run(() => printer.KodakSocket(KODAK_REQUEST.CHECK));
+            Assert.Same(down, await Task.WhenAny(down, Task.Delay(10000)));
             Assert.Equal("", printer.GetResult());
         }
     }
