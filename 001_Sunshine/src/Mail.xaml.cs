@@ -259,10 +259,6 @@ namespace Sunshine
                 mail.IsBodyHtml = isBodyHTML;
                 mail.Body = sContent;
 
-                client.SendCompleted += new SendCompletedEventHandler(SendCompletedCallback);
-
-                string userState = "velvalin";
-
                 // The send is waited for, so a refused message or a failed connection reaches the
                 // catch below and the user is told.
                 client.Send(mail);
@@ -274,25 +270,6 @@ namespace Sunshine
                 Log.Write(LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: SendToMail, Hata: " + e.Message);
 
                 return false;
-            }
-        }
-
-        private static void SendCompletedCallback(object sender, AsyncCompletedEventArgs e)
-        {
-            // Get the unique identifier for this asynchronous operation.
-            String token = (string)e.UserState;
-
-            if (e.Cancelled)
-            {
-                Console.WriteLine("[{0}] Send canceled.", token);
-            }
-            if (e.Error != null)
-            {
-                Console.WriteLine("[{0}] {1}", token, e.Error.ToString());
-            }
-            else
-            {
-                Console.WriteLine("Message sent.");
             }
         }
 
