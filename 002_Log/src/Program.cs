@@ -184,7 +184,7 @@ namespace Log
                     // the third are ignored. For example, "ABC;2;2023-01-01 10:00" gives sCode
                     // "ABC", iSelectedMenu "2" and the date.
                     if (datas.Count() < 3) continue;
-                    dt_Accounting_Barcode.Rows.Add(datas[0].ToString(), datas[1].ToString(), datas[2].ToString());
+                    dt_Accounting_Barcode.Rows.Add(datas[0], datas[1], datas[2]);
                 }
             }
             #endregion
@@ -200,7 +200,7 @@ namespace Log
                 {
                     var datas = line.Split(';');
                     if (datas.Count() < 3) continue;
-                    dt_Accounting_Gateway.Rows.Add(datas[0].ToString(), datas[1].ToString(), datas[2].ToString());
+                    dt_Accounting_Gateway.Rows.Add(datas[0], datas[1], datas[2]);
                 }
             }
             #endregion
@@ -216,7 +216,7 @@ namespace Log
                 {
                     var datas = line.Split(';');
                     if (datas.Count() < 3) continue;
-                    dt_Accounting_Money.Rows.Add(datas[0].ToString(), datas[1].ToString(), datas[2].ToString());
+                    dt_Accounting_Money.Rows.Add(datas[0], datas[1], datas[2]);
                 }
             }
             #endregion
@@ -233,7 +233,7 @@ namespace Log
                     var datas = line.Split(';');
                     // Popcorn lines need only a price and a date.
                     if (datas.Count() < 2) continue;
-                    dt_Accounting_PopcornMoney.Rows.Add(datas[0].ToString(), datas[1].ToString());
+                    dt_Accounting_PopcornMoney.Rows.Add(datas[0], datas[1]);
                 }
             }
             #endregion
@@ -249,7 +249,7 @@ namespace Log
                 {
                     var datas = line.Split(';');
                     if (datas.Count() < 2) continue;
-                    dt_Error_Arduino.Rows.Add(datas[0].ToString(), datas[1].ToString());
+                    dt_Error_Arduino.Rows.Add(datas[0], datas[1]);
                 }
             }
             #endregion
@@ -265,7 +265,7 @@ namespace Log
                 {
                     var datas = line.Split(';');
                     if (datas.Count() < 2) continue;
-                    dt_Error_Camera.Rows.Add(datas[0].ToString(), datas[1].ToString());
+                    dt_Error_Camera.Rows.Add(datas[0], datas[1]);
                 }
             }
             #endregion
@@ -281,7 +281,7 @@ namespace Log
                 {
                     var datas = line.Split(';');
                     if (datas.Count() < 2) continue;
-                    dt_Error_Printer.Rows.Add(datas[0].ToString(), datas[1].ToString());
+                    dt_Error_Printer.Rows.Add(datas[0], datas[1]);
                 }
             }
             #endregion
@@ -297,7 +297,7 @@ namespace Log
                 {
                     var datas = line.Split(';');
                     if (datas.Count() < 2) continue;
-                    dt_Error_System.Rows.Add(datas[0].ToString(), datas[1].ToString());
+                    dt_Error_System.Rows.Add(datas[0], datas[1]);
                 }
             }
             #endregion
@@ -313,7 +313,7 @@ namespace Log
                 {
                     var datas = line.Split(';');
                     if (datas.Count() < 2) continue;
-                    dt_Error_Validator.Rows.Add(datas[0].ToString(), datas[1].ToString());
+                    dt_Error_Validator.Rows.Add(datas[0], datas[1]);
                 }
             }
             #endregion
@@ -658,13 +658,13 @@ namespace Log
             try
             {
                 
-                Process[] pname = Process.GetProcesses();
-                for (int i = 0; i < pname.Length; ++i)
+                Process[] processes = Process.GetProcesses();
+                for (int i = 0; i < processes.Length; ++i)
                 {
                     // The match ignores case and checks whether the name contains "sunshine". One
                     // heartbeat is sent for each matching process. If none is running, no
                     // heartbeat is sent at all.
-                    if (pname[i].ProcessName.ToLower().Contains("sunshine"))
+                    if (processes[i].ProcessName.ToLower().Contains("sunshine"))
                     {
                         using (SqlConnection sqlcon = new SqlConnection(Connection.sConnection))
                         {
@@ -694,16 +694,16 @@ namespace Log
                 // Only files directly in each folder are deleted. Subfolders are kept. The first
                 // failure, such as a missing folder or a locked file, stops the remaining folders
                 // for this run.
-                foreach (FileInfo File in directory.GetFiles()) File.Delete();
+                foreach (FileInfo file in directory.GetFiles()) file.Delete();
 
                 directory = new DirectoryInfo(_XML);
-                foreach (FileInfo File in directory.GetFiles()) File.Delete();
+                foreach (FileInfo file in directory.GetFiles()) file.Delete();
 
                 directory = new DirectoryInfo(_printedFolder);
-                foreach (FileInfo File in directory.GetFiles()) File.Delete();
+                foreach (FileInfo file in directory.GetFiles()) file.Delete();
 
                 directory = new DirectoryInfo(_bioOutputPath);
-                foreach (FileInfo File in directory.GetFiles()) File.Delete();
+                foreach (FileInfo file in directory.GetFiles()) file.Delete();
             }
             catch (Exception exp)
             {
@@ -992,7 +992,7 @@ namespace Log
         {
             // This is an exact, case-sensitive match on the process name without ".exe". Only the
             // first match is returned.
-            return Process.GetProcesses().ToList().FirstOrDefault(p => p.ProcessName.Equals(name));
+            return Process.GetProcesses().FirstOrDefault(p => p.ProcessName.Equals(name));
         }
 
         public static void KillProcess(string processName)
