@@ -155,9 +155,10 @@ namespace Log
             // update timer fires every 10000 ms, which is 10 seconds. Both callbacks run on
             // thread-pool threads. The Timer objects are kept in static fields so they stay
             // referenced while Main waits.
-            // An error that ends a log tick, such as a missing log folder, is only logged.
+            // An error that ends a tick, such as a missing log folder or a process that exits while
+            // the process list is read, is only logged.
             _logTimer = new Timer(o => { try { TimerLogCallback(o); } catch (Exception exp) { Console.WriteLine("TimerLogCallback Hata:" + exp.Message); } }, null, 0, 600000);
-            _updateTimer = new Timer(TimerUpdateCallback, null, 0, 10000);
+            _updateTimer = new Timer(o => { try { TimerUpdateCallback(o); } catch (Exception exp) { Console.WriteLine("TimerUpdateCallback Hata:" + exp.Message); } }, null, 0, 10000);
 
             // Blocking on console input keeps the process alive. All of the work happens in the
             // timer callbacks, and the process ends when a line is entered.
