@@ -75,7 +75,7 @@ namespace Sunshine
                 // on a present device.
                 if (_printerHelper.isPrinterOK() == false)
                 {
-                    Tuple<string, string> err = _printerHelper.GetPrintterErrorCode();
+                    Tuple<string, string> err = _printerHelper.GetPrinterErrorCode();
 
                     if (!CheckAccess())
                     {
@@ -272,7 +272,7 @@ namespace Sunshine
                                 }
                                 if (p.ToLower().Contains("dnp"))
                                 {
-                                    doc.PrinterSettings.Copies = Convert.ToInt16(1);
+                                    doc.PrinterSettings.Copies = 1;
                                     doc.Print();
                                 }
                             }
@@ -378,7 +378,7 @@ namespace Sunshine
         }
 
         /// <summary>
-        /// Kodak jobs go through a socket request and block on GetResult. The counter is paused
+        /// Kodak jobs go through a socket request that blocks until the reply. The counter is paused
         /// during the call and re-enabled afterwards, and also on failure.
         /// </summary>
         private void PrintKodak(string path, int x, int y, int copy, bool multicut = false)
@@ -392,8 +392,6 @@ namespace Sunshine
                 if (MainWindow._helper.SelectedMenu == 2 && MainWindow._fileControl.Theme == "Vize")
                 {
                     ac.KodakSocket(KODAK_REQUEST.PRINT, path, x, y, copy, false, multicut);
-                    string s = ac.GetResult();
-                    ac = null;
 
                     MainWindow._fileControl.RemainingTime = 1;
                     MainWindow._fileControl.RemainingPage = -1;
@@ -402,8 +400,6 @@ namespace Sunshine
                 else
                 {
                     ac.KodakSocket(KODAK_REQUEST.PRINT, path, x, y, copy, true, multicut);
-                    string s = ac.GetResult();
-                    ac = null;
 
                     MainWindow._fileControl.RemainingTime = 15;
                     MainWindow._fileControl.RemainingPage = -1;
@@ -530,10 +526,9 @@ namespace Sunshine
                         // 1800x1200 pixels prints as 6x4 inches.
                         copy.SetResolution(300, 300);
 
-                        Point loc = new Point(0, 0);
                         // PrinterX and PrinterY offset the image in the page's graphics units,
                         // which default to hundredths of an inch.
-                        loc = new Point(MainWindow._fileControl.PrinterX, MainWindow._fileControl.PrinterY);
+                        Point loc = new Point(MainWindow._fileControl.PrinterX, MainWindow._fileControl.PrinterY);
                         e.Graphics.DrawImage(copy, loc);
                     }
                 }
@@ -688,7 +683,7 @@ namespace Sunshine
                             r++;
                             if (r >= 120)
                             {
-                                Tuple<string, string> err = _helper.GetPrintterErrorCode();
+                                Tuple<string, string> err = _helper.GetPrinterErrorCode();
                                 Log.SendTelegram(MainWindow._fileControl.DeviceName, "Hata Kodu: " + err.Item1 + "\nAçıklama: " + err.Item2);
                                 r = 0;
                             }

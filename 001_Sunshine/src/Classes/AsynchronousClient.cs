@@ -269,9 +269,9 @@ namespace Sunshine.Classes
                 IPHostEntry ipHostInfo = Dns.GetHostEntry("localhost");
                 // This is the preferred address. The first address for localhost is used only when
                 // the lookup does not list it.
-                IPAddress ipAddress = new IPAddress(16777343);
+                IPAddress ipAddress = IPAddress.Loopback;
 
-                if (!ipHostInfo.AddressList.Contains(new IPAddress(16777343)))
+                if (!ipHostInfo.AddressList.Contains(IPAddress.Loopback))
                 {
                     ipAddress = ipHostInfo.AddressList[0];
                 }

@@ -135,7 +135,7 @@ namespace Sunshine.Classes
         /// Returns the pair (code, message) shown to the operator. The message tells the operator
         /// what to do about the error.
         /// </summary>
-        public Tuple<string, string> GetPrintterErrorCode()
+        public Tuple<string, string> GetPrinterErrorCode()
         {
             #region DNP
 
@@ -223,8 +223,7 @@ namespace Sunshine.Classes
 
             // Printers that are not DNP take this Kodak path. It reads the "restNum" field, and a
             // reply without that field throws.
-            AsynchronousClient client;
-            client = new AsynchronousClient();
+            AsynchronousClient client = new();
             client.KodakSocket(KODAK_REQUEST.PAPER, "", 0, 0, 1, true, false);
             string resultPaper = client.GetResult();
             JObject objectPaper = JObject.Parse(resultPaper);
@@ -244,7 +243,7 @@ namespace Sunshine.Classes
             if (MainWindow._fileControl.Printer.ToLower().Contains("dnp"))
             {
                 List<IPrintable> printers = CspStat.Instance;
-                return Convert.ToInt32(printers[0].PrinterLifeCount);
+                return printers[0].PrinterLifeCount;
             }
 
             #endregion
@@ -253,14 +252,11 @@ namespace Sunshine.Classes
 
             if (MainWindow._fileControl.Printer.ToLower().Contains("kodak"))
             {
-                AsynchronousClient client;
-                client = new AsynchronousClient();
+                AsynchronousClient client = new();
                 client.KodakSocket(KODAK_REQUEST.PRINTCOUNT, "", 0, 0, 1, true, false);
                 string resultPaper = client.GetResult();
                 JObject objectPaper = JObject.Parse(resultPaper);
-                // The inner conversion already gives an int, so the outer Convert does not change
-                // the value.
-                return Convert.ToInt32(Convert.ToInt32(objectPaper["pdwCount"].ToString()));
+                return Convert.ToInt32(objectPaper["pdwCount"].ToString());
             }
 
             #endregion
@@ -355,9 +351,9 @@ namespace Sunshine.Classes
                         int _height = MainWindow._fileControl.Paper_height;
                         int _width = MainWindow._fileControl.Paper_width;
 
-                        using Bitmap preMap = (Bitmap) ((Image) originalMap).ScaleAndCrop(_height, _width, TargetSpot.Center).Clone();
+                        using Bitmap preMap = (Bitmap) originalMap.ScaleAndCrop(_height, _width, TargetSpot.Center).Clone();
                         using Bitmap capMap = new Bitmap(MainWindow._camera.CapturedPhotoPathList.Last());
-                        using Bitmap defMap = (Bitmap) ((Image) capMap).ScaleAndCrop(_width, _height, TargetSpot.Center).Clone();
+                        using Bitmap defMap = (Bitmap) capMap.ScaleAndCrop(_width, _height, TargetSpot.Center).Clone();
                         using Graphics graph = Graphics.FromImage(defMap);
                         // Draw order matters: the overlay goes after the photo so that its opaque
                         // parts cover the picture.
@@ -388,7 +384,7 @@ namespace Sunshine.Classes
 
                             // The tile is _width/2 wide and _height tall. For example, with 1200
                             // by 1800 paper values, each tile is 600 by 1800.
-                            using (Bitmap lastMap = (Bitmap) ((Image) capMapRotated).ScaleAndCrop(_width / 2, _height, TargetSpot.Center).Clone())
+                            using (Bitmap lastMap = (Bitmap) capMapRotated.ScaleAndCrop(_width / 2, _height, TargetSpot.Center).Clone())
                             using (Bitmap preMap = RotateImage(originalMap, RotateFlipType.Rotate90FlipNone))
                             {
                                 using (Graphics graph = Graphics.FromImage(lastMap))
@@ -430,11 +426,11 @@ namespace Sunshine.Classes
                         int _width = MainWindow._fileControl.Paper_width;
 
                         using Bitmap preMap =
-                            (Bitmap) ((Image) originalMap).ScaleAndCrop(_height / 2, _width / 2, TargetSpot.Center).Clone();
+                            (Bitmap) originalMap.ScaleAndCrop(_height / 2, _width / 2, TargetSpot.Center).Clone();
 
                         using Bitmap bitMap = new Bitmap(MainWindow._camera.CapturedPhotoPathList.Last());
 
-                        using Bitmap capMap = (Bitmap) ((Image) bitMap).ScaleAndCrop(_width / 2, _height / 2, TargetSpot.Center).Clone();
+                        using Bitmap capMap = (Bitmap) bitMap.ScaleAndCrop(_width / 2, _height / 2, TargetSpot.Center).Clone();
 
                         using Graphics graph = Graphics.FromImage(capMap);
 
@@ -472,9 +468,9 @@ namespace Sunshine.Classes
                         int _height = MainWindow._fileControl.Paper_height;
                         int _width = MainWindow._fileControl.Paper_width;
 
-                        using Bitmap preMap = (Bitmap) ((Image) mailBitmap).ScaleAndCrop(_height, _width, TargetSpot.Center).Clone();
+                        using Bitmap preMap = (Bitmap) mailBitmap.ScaleAndCrop(_height, _width, TargetSpot.Center).Clone();
                         using Bitmap bitmap = new Bitmap(MainWindow._camera.CapturedPhotoPathList.Last());
-                        using Bitmap capMap = (Bitmap) ((Image) bitmap).ScaleAndCrop(_width, _height, TargetSpot.Center).Clone();
+                        using Bitmap capMap = (Bitmap) bitmap.ScaleAndCrop(_width, _height, TargetSpot.Center).Clone();
                         using Graphics graph = Graphics.FromImage(capMap);
                         graph.DrawImage(preMap, 0, 0, preMap.Width, preMap.Height);
                         //Pre-Print hazır
@@ -702,21 +698,21 @@ namespace Sunshine.Classes
                     int _width = MainWindow._fileControl.Paper_width;
 
                     using Bitmap bitmap = new Bitmap(MainWindow._camera.CapturedPhotoPathList.Last());
-                    int widthButMap = bitmap.Width;
-                    int heightButMap = bitmap.Height;
+                    int bitmapWidth = bitmap.Width;
+                    int bitmapHeight = bitmap.Height;
                     Bitmap liveMap = null;
                     // Portrait photos are turned so that the long side runs across the page before
                     // cropping. Landscape and square photos are cropped as they are.
-                    if (heightButMap > widthButMap)
+                    if (bitmapHeight > bitmapWidth)
                     {
                         using Bitmap flickMap = RotateImage(bitmap, RotateFlipType.Rotate90FlipNone);
-                        liveMap = (Bitmap) ((Image) flickMap).ScaleAndCrop(_width, _height, TargetSpot.Center).Clone();
+                        liveMap = (Bitmap) flickMap.ScaleAndCrop(_width, _height, TargetSpot.Center).Clone();
                     }
 
-                    if (heightButMap < widthButMap)
-                        liveMap = (Bitmap) ((Image) bitmap).ScaleAndCrop(_width, _height, TargetSpot.Center).Clone();
-                    if (heightButMap == widthButMap)
-                        liveMap = (Bitmap) ((Image) bitmap).ScaleAndCrop(_width, _height, TargetSpot.Center).Clone();
+                    if (bitmapHeight < bitmapWidth)
+                        liveMap = (Bitmap) bitmap.ScaleAndCrop(_width, _height, TargetSpot.Center).Clone();
+                    if (bitmapHeight == bitmapWidth)
+                        liveMap = (Bitmap) bitmap.ScaleAndCrop(_width, _height, TargetSpot.Center).Clone();
 
                     using Bitmap rePhoto = ConvertTo24bpp(liveMap);
                     liveMap.Dispose();
@@ -737,15 +733,15 @@ namespace Sunshine.Classes
                     int _width = MainWindow._fileControl.Paper_width;
                     using Bitmap bitmap = new Bitmap(MainWindow._camera.CapturedPhotoPathList.Last());
                     Bitmap capMap = null;
-                    int widthButMap = bitmap.Width;
-                    int heightButMap = bitmap.Height;
+                    int bitmapWidth = bitmap.Width;
+                    int bitmapHeight = bitmap.Height;
                     // Double layout. Landscape photos are turned to portrait and portrait or square
                     // ones are used as they are. Each is cropped to half width and placed side by
                     // side.
-                    if (widthButMap > heightButMap)
+                    if (bitmapWidth > bitmapHeight)
                     {
                         Bitmap liveMap = (Bitmap) RotateImage(bitmap, RotateFlipType.Rotate90FlipNone).Clone();
-                        capMap = (Bitmap) ((Image) liveMap).ScaleAndCrop(_width / 2, _height, TargetSpot.Center).Clone();
+                        capMap = (Bitmap) liveMap.ScaleAndCrop(_width / 2, _height, TargetSpot.Center).Clone();
 
                         using (Bitmap flaskMap = new(_width, _height))
                         {
@@ -767,9 +763,9 @@ namespace Sunshine.Classes
                         }
                     }
 
-                    if (widthButMap <= heightButMap)
+                    if (bitmapWidth <= bitmapHeight)
                     {
-                        capMap = (Bitmap) ((Image) bitmap).ScaleAndCrop(_width / 2, _height, TargetSpot.Center).Clone();
+                        capMap = (Bitmap) bitmap.ScaleAndCrop(_width / 2, _height, TargetSpot.Center).Clone();
 
                         using (Bitmap flaskMap = new(_width, _height))
                         {
@@ -799,17 +795,17 @@ namespace Sunshine.Classes
 
                     using Bitmap bitmap = new Bitmap(MainWindow._camera.CapturedPhotoPathList.Last());
                     Bitmap liveMap = null;
-                    int widthButMap = bitmap.Width;
-                    int heightButMap = bitmap.Height;
+                    int bitmapWidth = bitmap.Width;
+                    int bitmapHeight = bitmap.Height;
                     // Four-up layout. A landscape photo is cropped first and then turned, and a
                     // portrait one is cropped with the halves in reverse order. A square photo
                     // leaves liveMap null, so drawing throws and null is returned.
-                    if (widthButMap > heightButMap)
+                    if (bitmapWidth > bitmapHeight)
                         liveMap = (Bitmap) RotateImage(
-                            (Bitmap) ((Image) bitmap).ScaleAndCrop(_width / 2, _height / 2, TargetSpot.Center).Clone(),
+                            (Bitmap) bitmap.ScaleAndCrop(_width / 2, _height / 2, TargetSpot.Center).Clone(),
                             RotateFlipType.Rotate90FlipNone).Clone();
-                    if (widthButMap < heightButMap)
-                        liveMap = (Bitmap) ((Image) bitmap).ScaleAndCrop(_height / 2, _width / 2, TargetSpot.Center).Clone();
+                    if (bitmapWidth < bitmapHeight)
+                        liveMap = (Bitmap) bitmap.ScaleAndCrop(_height / 2, _width / 2, TargetSpot.Center).Clone();
 
                     //Aşağıya Quad Photo
                     using (Bitmap flaskMap = new(_height, _width))
@@ -888,11 +884,11 @@ namespace Sunshine.Classes
                     int _height = MainWindow._fileControl.Paper_height;
                     int _width = MainWindow._fileControl.Paper_width;
 
-                    using Bitmap preMap = (Bitmap) ((Image) originalMap).ScaleAndCrop(_height, _width, TargetSpot.Center).Clone();
+                    using Bitmap preMap = (Bitmap) originalMap.ScaleAndCrop(_height, _width, TargetSpot.Center).Clone();
 
                     using Bitmap bitmap = new Bitmap(MainWindow._camera.CapturedPhotoPathList.Last());
 
-                    using Bitmap capMap = (Bitmap) ((Image) bitmap).ScaleAndCrop(_width, _height, TargetSpot.Center).Clone();
+                    using Bitmap capMap = (Bitmap) bitmap.ScaleAndCrop(_width, _height, TargetSpot.Center).Clone();
 
                     using Graphics graph = Graphics.FromImage(capMap);
                     graph.DrawImage(preMap, 0, 0, preMap.Width, preMap.Height);
@@ -923,9 +919,9 @@ namespace Sunshine.Classes
                         //Mail halindeki fotoğraf RGB ye çevirilip JPEG halinde kaydediliyor 
                         int _height = MainWindow._fileControl.Paper_height;
                         int _width = MainWindow._fileControl.Paper_width;
-                        using Bitmap preMap = (Bitmap) ((Image) mailBitmap).ScaleAndCrop(_height, _width, TargetSpot.Center).Clone();
+                        using Bitmap preMap = (Bitmap) mailBitmap.ScaleAndCrop(_height, _width, TargetSpot.Center).Clone();
                         using Bitmap bitmap = new Bitmap(MainWindow._camera.CapturedPhotoPathList.Last());
-                        using Bitmap capMap = (Bitmap) ((Image) bitmap).ScaleAndCrop(_width, _height, TargetSpot.Center).Clone();
+                        using Bitmap capMap = (Bitmap) bitmap.ScaleAndCrop(_width, _height, TargetSpot.Center).Clone();
                         using Graphics graph = Graphics.FromImage(capMap);
                         graph.DrawImage(preMap, 0, 0, preMap.Width, preMap.Height);
                         using Bitmap rePhoto = ConvertTo24bpp(capMap);
@@ -989,7 +985,7 @@ namespace Sunshine.Classes
                 // Each child is cropped to 533 by 500. Note that 533, not 500, is used as the
                 // vertical step between rows.
                 int childWidth = 533,
-                    childHeigth = 500;
+                    childHeight = 500;
                 using (MemoryStream stream = new())
                 {
                     // The overlay is re-encoded as JPEG here, so any transparency is lost and the
@@ -1002,7 +998,7 @@ namespace Sunshine.Classes
                     int _width = MainWindow._fileControl.Paper_width;
                     Bitmap originalMap = new(stream);
                     // The strip is _height/2 wide and _width tall.
-                    Image backImg = ((Image) originalMap).ScaleAndCrop(_height / 2, _width, TargetSpot.Center);
+                    Image backImg = originalMap.ScaleAndCrop(_height / 2, _width, TargetSpot.Center);
                     // The gaps come from the strip height. For example, with a strip height of
                     // 1800: padding1 = (1800 - 1599) / 4 = 50, padding2 = 50 + 533 + 50 = 633, and
                     // padding3 = 50 + 633 + 533 = 1216.
@@ -1010,9 +1006,9 @@ namespace Sunshine.Classes
                     int padding2 = padding1 + childWidth + padding1;
                     int padding3 = padding1 + padding2 + childWidth;
                     SolidBrush newSolidBrush = new(Color.FromArgb(255, 75, 75, 75));
-                    Bitmap deFaultMap = new(MainWindow._camera.CapturedPhotoPathList[0]);
-                    Image lastImage = ((Image) deFaultMap).ScaleAndCrop(childWidth, childHeigth, TargetSpot.Center);
-                    deFaultMap.Dispose();
+                    Bitmap childMap = new(MainWindow._camera.CapturedPhotoPathList[0]);
+                    Image lastImage = childMap.ScaleAndCrop(childWidth, childHeight, TargetSpot.Center);
+                    childMap.Dispose();
                     using (Graphics graph = Graphics.FromImage(lastImage))
                     {
                         // A 5-pixel grey border, drawn half inside the image edge, frames each
@@ -1028,9 +1024,9 @@ namespace Sunshine.Classes
                     }
                     lastImage.Dispose();
 
-                    deFaultMap = new Bitmap(MainWindow._camera.CapturedPhotoPathList[1]);
-                    lastImage = ((Image) deFaultMap).ScaleAndCrop(childWidth, childHeigth, TargetSpot.Center);
-                    deFaultMap.Dispose();
+                    childMap = new Bitmap(MainWindow._camera.CapturedPhotoPathList[1]);
+                    lastImage = childMap.ScaleAndCrop(childWidth, childHeight, TargetSpot.Center);
+                    childMap.Dispose();
                     using (Graphics graph = Graphics.FromImage(lastImage))
                     {
                         using (Pen pen = new Pen(newSolidBrush, 5)) graph.DrawRectangle(pen, new Rectangle(0, 0, lastImage.Width, lastImage.Height));
@@ -1042,9 +1038,9 @@ namespace Sunshine.Classes
                     }
                     lastImage.Dispose();
 
-                    deFaultMap = new Bitmap(MainWindow._camera.CapturedPhotoPathList[2]);
-                    lastImage = ((Image) deFaultMap).ScaleAndCrop(childWidth, childHeigth, TargetSpot.Center);
-                    deFaultMap.Dispose();
+                    childMap = new Bitmap(MainWindow._camera.CapturedPhotoPathList[2]);
+                    lastImage = childMap.ScaleAndCrop(childWidth, childHeight, TargetSpot.Center);
+                    childMap.Dispose();
                     using (Graphics graph = Graphics.FromImage(lastImage))
                     {
                         using (Pen pen = new Pen(newSolidBrush, 5)) graph.DrawRectangle(pen, new Rectangle(0, 0, lastImage.Width, lastImage.Height));
@@ -1071,7 +1067,7 @@ namespace Sunshine.Classes
                     if (MainWindow._fileControl.Printer.ToLower().Contains("kodak"))
                         using (Bitmap rotated = RotateImage(ConvertTo24bpp(builtPhoto), RotateFlipType.Rotate90FlipNone)) rotated.Save(path);
 
-                    deFaultMap.Dispose();
+                    childMap.Dispose();
                     originalMap.Dispose();
                     lastImage.Dispose();
                     builtPhoto.Dispose();
@@ -1080,8 +1076,8 @@ namespace Sunshine.Classes
                 }
 
                 // The e-mail copy is only the last capture at child size, not the strip.
-                Bitmap bmpPreviewPath = new(MainWindow._camera.CapturedPhotoPathList.Last());
-                var imgForMail = ((Image) bmpPreviewPath).ScaleAndCrop(childWidth, childHeigth, TargetSpot.Center);
+                Bitmap lastCaptureMap = new(MainWindow._camera.CapturedPhotoPathList.Last());
+                var imgForMail = lastCaptureMap.ScaleAndCrop(childWidth, childHeight, TargetSpot.Center);
                 var mailEncoder = GetEncoder(ImageFormat.Jpeg);
                 var mailQuality = Encoder.Quality;
                 EncoderParameters mailEncoderParameters = new(1);
@@ -1089,7 +1085,7 @@ namespace Sunshine.Classes
                 var mailEncoderParameter = new EncoderParameter(mailQuality, 80L);
                 mailEncoderParameters.Param[0] = mailEncoderParameter;
                 imgForMail.Save(mailPath, mailEncoder, mailEncoderParameters);
-                bmpPreviewPath.Dispose();
+                lastCaptureMap.Dispose();
                 imgForMail.Dispose();
 
                 return new Tuple<string, string, string>(path, mailPath, previewPath);
@@ -1127,8 +1123,8 @@ namespace Sunshine.Classes
         {
             try
             {
-                var Drive = DriveInfo.GetDrives();
-                foreach (var d in Drive)
+                var drives = DriveInfo.GetDrives();
+                foreach (var d in drives)
                     if (Directory.Exists(Path.Combine(d.Name, "Backup")))
                         try
                         {

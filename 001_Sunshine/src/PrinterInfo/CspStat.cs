@@ -41,11 +41,11 @@ namespace PrinterInfo
 
             // Rows are ports and columns are two bytes per port, so the buffer holds at most 8
             // ports; the size passed to the library is 2 * 8 = 16 bytes.
-            byte[,] grabFromArduino = new byte[arrayheight, arraywidth];
+            byte[,] portArray = new byte[arrayheight, arraywidth];
             long portsDetected;
             lock (Cx_Native.lockObj)
             {
-                portsDetected = Cx_Native.GetPrinterPortNum(grabFromArduino, arraywidth * arrayheight);
+                portsDetected = Cx_Native.GetPrinterPortNum(portArray, arraywidth * arrayheight);
             }
             // portsDetected comes from the library and is not capped at 8, so a larger count would
             // index past the array's rows.
@@ -53,7 +53,7 @@ namespace PrinterInfo
             {
                 // Only ports whose first byte is 5 become a Device_RX; any other type code is
                 // skipped, and the list index then differs from the port index.
-                switch (grabFromArduino[outerCounter, 0])
+                switch (portArray[outerCounter, 0])
                 {
                     case 5:
                         // The loop index is used as the port number for every later native call on

@@ -28,7 +28,7 @@ namespace PrinterInfo
 
         }
 
-        private enum CxMeidaTypes
+        private enum CxMediaTypes
         {
             Unknown = 0,
             _DSC = 100,
