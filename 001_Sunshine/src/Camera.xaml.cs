@@ -222,7 +222,7 @@ public partial class Camera : Page
             {
                 // In strip mode each single shot is not shown, because CapturedPhoto keeps the
                 // strip preview. Only the border is made visible.
-                if (MainWindow._helper.SelectedMenu != 5)
+                if (MainWindow._helper.SelectedMenu != (int)SELECTED.Fotoroll)
                 {
                     this.Dispatcher.Invoke(new Func<Visibility>(() => this.Printer.Visibility = Visibility.Visible));
                     this.Dispatcher.Invoke(new Func<System.Windows.Media.ImageSource>(() => CapturedPhoto.Source = bitmapImage));
@@ -234,7 +234,7 @@ public partial class Camera : Page
             } 
             else
             {
-                if (MainWindow._helper.SelectedMenu != 5)
+                if (MainWindow._helper.SelectedMenu != (int)SELECTED.Fotoroll)
                 {
                     CapturedPhoto.Source = bitmapImage;
                     this.Printer.Visibility = Visibility.Visible;
@@ -250,7 +250,7 @@ public partial class Camera : Page
             MainWindow._fileControl.RemainingTime = MainWindow._fileControl.WaitingTime;
             MainWindow._fileControl.CounterActive = true;
                 
-            if (MainWindow._helper.SelectedMenu == 1)
+            if (MainWindow._helper.SelectedMenu == (int)SELECTED.Funny)
             {
                 // FunnyList is a UI element, so its index must be read on the dispatcher thread
                 // when this handler runs on an SDK thread.
@@ -287,7 +287,7 @@ public partial class Camera : Page
                 }
             }       
 
-            if (MainWindow._helper.SelectedMenu == 4)
+            if (MainWindow._helper.SelectedMenu == (int)SELECTED.Popcorn)
             {
                 if (!this.CheckAccess()) 
                 {
@@ -308,7 +308,7 @@ public partial class Camera : Page
             // Photo-strip mode. Downloads 1 and 2 only add their path to the list and keep the
             // controls disabled. The third download builds the strip and re-enables capture. The
             // else branch re-enables capture after the single photo in every other mode.
-            if (MainWindow._helper.SelectedMenu == 5)
+            if (MainWindow._helper.SelectedMenu == (int)SELECTED.Fotoroll)
             {
                 if (!this.CheckAccess()) 
                     this.Dispatcher.Invoke(new Func<System.Int32>(() => SelectedIndex = FunnyList.SelectedIndex));
@@ -521,7 +521,7 @@ public partial class Camera : Page
             Template_Live.Visibility = Visibility.Visible;                                                 
             CapturedPhotoPathList.Clear();
                 
-            if (MainWindow._helper.SelectedMenu == 1)
+            if (MainWindow._helper.SelectedMenu == (int)SELECTED.Funny)
             {
                 Funny.Visibility = Visibility.Visible;
                 FunnyList.ItemsSource = MainWindow._funnyJPG;
@@ -551,7 +551,7 @@ public partial class Camera : Page
                 }
             }
                 
-            if (MainWindow._helper.SelectedMenu == 2)
+            if (MainWindow._helper.SelectedMenu == (int)SELECTED.Biometric)
             {
                 // Biometric mode shows the Detect view instead of an overlay.
                 Template_Live.Visibility = Visibility.Hidden;
@@ -577,7 +577,7 @@ public partial class Camera : Page
                 }
             }
 
-            if (MainWindow._helper.SelectedMenu == 4)
+            if (MainWindow._helper.SelectedMenu == (int)SELECTED.Popcorn)
             {
                 Funny.Visibility = Visibility.Visible;
                 FunnyList.ItemsSource = MainWindow._funnyLockedJPG;
@@ -602,7 +602,7 @@ public partial class Camera : Page
                 }
             }
 
-            if (MainWindow._helper.SelectedMenu == 5)
+            if (MainWindow._helper.SelectedMenu == (int)SELECTED.Fotoroll)
             {
                 Funny.Visibility = Visibility.Visible;
                 // The index is set before the strip list is assigned. Select forces any negative
@@ -656,14 +656,14 @@ public partial class Camera : Page
                 FunnyList.SelectedIndex = 0;
                 return;
             }
-            if (MainWindow._helper.SelectedMenu == 1)
+            if (MainWindow._helper.SelectedMenu == (int)SELECTED.Funny)
             {
                 if (CapturedPhotoPathList.Count > 0)
                     this.Printer.Visibility = Visibility.Visible;
                 Template_Live.Source = MainWindow._funnyPNG[FunnyList.SelectedIndex].ImageData;
                 Template_Live.Visibility = Visibility.Visible;
             }
-            if (MainWindow._helper.SelectedMenu == 4)
+            if (MainWindow._helper.SelectedMenu == (int)SELECTED.Popcorn)
             {
                 if (CapturedPhotoPathList.Count > 0)
                     this.Printer.Visibility = Visibility.Visible;
@@ -677,7 +677,7 @@ public partial class Camera : Page
                 Template_Live.Visibility = Visibility.Visible;
             }
 
-            if (MainWindow._helper.SelectedMenu == 5)
+            if (MainWindow._helper.SelectedMenu == (int)SELECTED.Fotoroll)
             {
                 if (CapturedPhotoPathList.Count > 0)
                     this.Printer.Visibility = Visibility.Visible;
@@ -708,11 +708,11 @@ public partial class Camera : Page
             return;
         }
 
-        if(MainWindow._helper.SelectedMenu == 1)
+        if(MainWindow._helper.SelectedMenu == (int)SELECTED.Funny)
         {
             MainWindow._helper.Open(MENU.PREVIEW,false,true,"",false);
         }    	
-        else if(MainWindow._helper.SelectedMenu == 2)
+        else if(MainWindow._helper.SelectedMenu == (int)SELECTED.Biometric)
         {
             // If both printing and mail are enabled, printing wins. If neither is, the tap does
             // nothing. Menu 5 follows the same rule.
@@ -725,7 +725,7 @@ public partial class Camera : Page
                 MainWindow._helper.Open(MENU.MAIL,true,true,"",false);
             }
         }        	
-        else if(MainWindow._helper.SelectedMenu == 4)
+        else if(MainWindow._helper.SelectedMenu == (int)SELECTED.Popcorn)
         {
             // Both the print and the mail setting lead to the paper menu.
             if (MainWindow._fileControl.IsPopcornPrint == true)
@@ -738,7 +738,7 @@ public partial class Camera : Page
             } 
         }
         	
-        else if (MainWindow._helper.SelectedMenu == 5)
+        else if (MainWindow._helper.SelectedMenu == (int)SELECTED.Fotoroll)
         {
             if (MainWindow._fileControl.IsFotorollPrint == true)
             {
@@ -901,7 +901,7 @@ public partial class Camera : Page
                         
                         // In biometric mode (menu 2) the back light stays off. The HTTP path below
                         // follows the same rule.
-                        if (MainWindow._helper.SelectedMenu!=2)
+                        if (MainWindow._helper.SelectedMenu!=(int)SELECTED.Biometric)
                         session.SetDigitalPin(MainWindow._fileControl.Backpin, MainWindow._fileControl.Backopen);
                         
                         session.SetDigitalPin(MainWindow._fileControl.Initpin, MainWindow._fileControl.Initopen);
@@ -924,7 +924,7 @@ public partial class Camera : Page
                     HttpResponseMessage message;
                     message = await client.GetAsync( new Uri(MainWindow._fileControl.Raspiurl + "/" + MainWindow._fileControl.Toppin.ToString() + "/" + MainWindow._fileControl.Topopen.ToString()));
                 }
-                if (MainWindow._helper.SelectedMenu!=2)
+                if (MainWindow._helper.SelectedMenu!=(int)SELECTED.Biometric)
                 using (var client = new HttpClient())
                 {
                     HttpResponseMessage message;
@@ -1017,7 +1017,7 @@ public partial class Camera : Page
     {
         // In locked-theme mode, any template other than the first leads to the paper menu instead
         // of taking a photo.
-        if (MainWindow._helper.SelectedMenu == 4 && FunnyList.SelectedIndex>0) 
+        if (MainWindow._helper.SelectedMenu == (int)SELECTED.Popcorn && FunnyList.SelectedIndex>0) 
         {
             MainWindow._helper.Open(MENU.PAPER,false,true,"",false);
             return;
@@ -1030,7 +1030,7 @@ public partial class Camera : Page
         MessageTop.Visibility = Visibility.Visible;
         this.Printer.Visibility = Visibility.Hidden;
         // In strip mode the captured border stays visible because it holds the strip preview.
-        if (MainWindow._helper.SelectedMenu != 5)
+        if (MainWindow._helper.SelectedMenu != (int)SELECTED.Fotoroll)
         {
             CapturedBorder.Visibility = Visibility.Hidden;
             Template_CapturedBorder.Visibility = Visibility.Hidden;
@@ -1039,13 +1039,13 @@ public partial class Camera : Page
         // Each mode has its own capture time. Any other menu value leaves 0, which means no
         // countdown.
         int _remaining = 0;
-        if (MainWindow._helper.SelectedMenu == 1)           
+        if (MainWindow._helper.SelectedMenu == (int)SELECTED.Funny)           
             _remaining = MainWindow._fileControl.FunnyCaptureTime;
-        if (MainWindow._helper.SelectedMenu == 2)
+        if (MainWindow._helper.SelectedMenu == (int)SELECTED.Biometric)
             _remaining = MainWindow._fileControl.BiometricCaptureTime;
-        if (MainWindow._helper.SelectedMenu == 4)
+        if (MainWindow._helper.SelectedMenu == (int)SELECTED.Popcorn)
             _remaining = MainWindow._fileControl.PopcornCaptureTime;
-        if (MainWindow._helper.SelectedMenu == 5)
+        if (MainWindow._helper.SelectedMenu == (int)SELECTED.Fotoroll)
             _remaining = MainWindow._fileControl.FotorollCaptureTime;
 
         Counter.Text = _remaining.ToString();
@@ -1084,10 +1084,10 @@ public partial class Camera : Page
             {
                 // Menus 1, 2 and 4 take one photo. For any other menu value, no photo is taken and
                 // the capture controls stay disabled.
-                if (MainWindow._helper.SelectedMenu == 1 || MainWindow._helper.SelectedMenu == 4 || MainWindow._helper.SelectedMenu == 2)
+                if (MainWindow._helper.SelectedMenu == (int)SELECTED.Funny || MainWindow._helper.SelectedMenu == (int)SELECTED.Popcorn || MainWindow._helper.SelectedMenu == (int)SELECTED.Biometric)
                     MainCamera.TakePhotoAsync();
                 
-                if (MainWindow._helper.SelectedMenu == 5)
+                if (MainWindow._helper.SelectedMenu == (int)SELECTED.Fotoroll)
                 {
                     // Three shots, 1250 ms apart. Each shot raises DownloadReady once, and the
                     // third completes the strip. TakePhoto is used here rather than

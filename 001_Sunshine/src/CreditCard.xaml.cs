@@ -42,16 +42,16 @@ namespace Sunshine
                 if (OdemeSonuc.Result.ResultCode == 0)
                 {
                     Log.Write(LOG_TYPE.CREDIT_CARD, MainWindow._helper.Price.ToString() + MainWindow._fileControl.Currency + ";" + MainWindow._helper.SelectedMenu.ToString());
-                    if (MainWindow._helper.SelectedMenu == 1) MainWindow._helper.Open(Sunshine.Classes.MENU.CAMERA, true, true, "", false);
-                    if (MainWindow._helper.SelectedMenu == 2) MainWindow._helper.Open(Sunshine.Classes.MENU.RULE, true, true, "", false);
-                    if (MainWindow._helper.SelectedMenu == 3) MainWindow._helper.Open(Sunshine.Classes.MENU.QR, true, true, "", false);
-                    if (MainWindow._helper.SelectedMenu == 4)
+                    if (MainWindow._helper.SelectedMenu == (int)SELECTED.Funny) MainWindow._helper.Open(Sunshine.Classes.MENU.CAMERA, true, true, "", false);
+                    if (MainWindow._helper.SelectedMenu == (int)SELECTED.Biometric) MainWindow._helper.Open(Sunshine.Classes.MENU.RULE, true, true, "", false);
+                    if (MainWindow._helper.SelectedMenu == (int)SELECTED.Phone) MainWindow._helper.Open(Sunshine.Classes.MENU.QR, true, true, "", false);
+                    if (MainWindow._helper.SelectedMenu == (int)SELECTED.Popcorn)
                     {
-                        MainWindow._helper.SelectedMenu = 1;
+                        MainWindow._helper.SelectedMenu = (int)SELECTED.Funny;
                         MainWindow._helper.Open(Sunshine.Classes.MENU.CAMERA, true, true, "", false);
                         MainWindow._camera.Load();
                     }
-                    if (MainWindow._helper.SelectedMenu == 5) MainWindow._helper.Open(Sunshine.Classes.MENU.CAMERA, true, true, "", false);
+                    if (MainWindow._helper.SelectedMenu == (int)SELECTED.Fotoroll) MainWindow._helper.Open(Sunshine.Classes.MENU.CAMERA, true, true, "", false);
                 }
                 else
                 {

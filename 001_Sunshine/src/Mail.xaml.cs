@@ -52,7 +52,7 @@ namespace Sunshine
                     new Thread(() =>
                     {
                         // Funny Printer
-                        if (MainWindow._helper.SelectedMenu == 1)
+                        if (MainWindow._helper.SelectedMenu == (int)SELECTED.Funny)
                         {
                             Tuple<String, string> a = pHelper.FunnyPrePrintedImage();
                             
@@ -70,7 +70,7 @@ namespace Sunshine
                         }
 
                         // Phone Printer
-                        if (MainWindow._helper.SelectedMenu == 3)
+                        if (MainWindow._helper.SelectedMenu == (int)SELECTED.Phone)
                         {
                             Tuple<String, string> a = pHelper.PhonePrePrintedImage();
 
@@ -90,7 +90,7 @@ namespace Sunshine
                         }
 
                         // Popcorn Printer
-                        if (MainWindow._helper.SelectedMenu == 4)
+                        if (MainWindow._helper.SelectedMenu == (int)SELECTED.Popcorn)
                         {
                             Tuple<String, string> a = pHelper.PopcornPrePrintedImage();
 
@@ -111,7 +111,7 @@ namespace Sunshine
                         }
 
                         // Biometric Printer
-                        if (MainWindow._helper.SelectedMenu == 2)
+                        if (MainWindow._helper.SelectedMenu == (int)SELECTED.Biometric)
                         {
                             Tuple<String, string> a = pHelper.BiometricPrePrintedImage(MainWindow._fileControl.IsXMLActive);
 

@@ -70,11 +70,11 @@ namespace Sunshine
             Payments = new List<PAYMENT>();
             // A SelectedMenu outside 1 to 5 leaves Payments as the empty list created just above,
             // so no tile is shown and nothing opens. Menus 1 and 4 both read Payment_funny.
-            if (MainWindow._helper.SelectedMenu == 1) Payments = MainWindow._fileControl.Payment_funny;
-            if (MainWindow._helper.SelectedMenu == 2) Payments = MainWindow._fileControl.Payment_bio;
-            if (MainWindow._helper.SelectedMenu == 3) Payments = MainWindow._fileControl.Payment_phone;
-            if (MainWindow._helper.SelectedMenu == 4) Payments = MainWindow._fileControl.Payment_funny;
-            if (MainWindow._helper.SelectedMenu == 5) Payments = MainWindow._fileControl.Payment_fotoroll;
+            if (MainWindow._helper.SelectedMenu == (int)SELECTED.Funny) Payments = MainWindow._fileControl.Payment_funny;
+            if (MainWindow._helper.SelectedMenu == (int)SELECTED.Biometric) Payments = MainWindow._fileControl.Payment_bio;
+            if (MainWindow._helper.SelectedMenu == (int)SELECTED.Phone) Payments = MainWindow._fileControl.Payment_phone;
+            if (MainWindow._helper.SelectedMenu == (int)SELECTED.Popcorn) Payments = MainWindow._fileControl.Payment_funny;
+            if (MainWindow._helper.SelectedMenu == (int)SELECTED.Fotoroll) Payments = MainWindow._fileControl.Payment_fotoroll;
 
             // A copy, so that removing cash below leaves the configured list whole for later loads.
             Payments = new List<PAYMENT>(Payments);

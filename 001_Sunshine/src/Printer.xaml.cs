@@ -227,7 +227,7 @@ namespace Sunshine
                         // Each menu value picks its own pre-printed image source. The image path and
                         // mail path are kept in LastPrinted and LastMail, and a later reprint (menu 5)
                         // and the mail page reuse them.
-                        if (MainWindow._helper.SelectedMenu == 1)
+                        if (MainWindow._helper.SelectedMenu == (int)SELECTED.Funny)
                         {
                             LoadSettings(false);
 
@@ -254,7 +254,7 @@ namespace Sunshine
                             }
                         }
 
-                        if (MainWindow._helper.SelectedMenu == 4)
+                        if (MainWindow._helper.SelectedMenu == (int)SELECTED.Popcorn)
                         {
                             LoadSettings(false);
 
@@ -278,7 +278,7 @@ namespace Sunshine
                             }
                         }
 
-                        if (MainWindow._helper.SelectedMenu == 3)
+                        if (MainWindow._helper.SelectedMenu == (int)SELECTED.Phone)
                         {
                             LoadSettings(false);
                             Tuple<string, string> pathMail = pHelper.PhonePrePrintedImage();
@@ -300,7 +300,7 @@ namespace Sunshine
                             }
                         }
 
-                        if (MainWindow._helper.SelectedMenu == 2)
+                        if (MainWindow._helper.SelectedMenu == (int)SELECTED.Biometric)
                         {
                             LoadSettings(false);
 
@@ -342,7 +342,7 @@ namespace Sunshine
                             }
                         }
 
-                        if (MainWindow._helper.SelectedMenu == 5)
+                        if (MainWindow._helper.SelectedMenu == (int)SELECTED.Fotoroll)
                         {
                             // Reprints the last image with the 2-inch cutter mode on, and with
                             // multicut on for Kodak. An empty LastPrinted means nothing is printed.
@@ -389,7 +389,7 @@ namespace Sunshine
                 AsynchronousClient ac = new AsynchronousClient();
                 // The Vize theme on menu 2 sends false for that flag and allows 1 second
                 // afterwards. Every other case sends true and allows 15 seconds.
-                if (MainWindow._helper.SelectedMenu == 2 && MainWindow._fileControl.Theme == "Vize")
+                if (MainWindow._helper.SelectedMenu == (int)SELECTED.Biometric && MainWindow._fileControl.Theme == "Vize")
                 {
                     ac.KodakSocket(KODAK_REQUEST.PRINT, path, x, y, copy, false, multicut);
 

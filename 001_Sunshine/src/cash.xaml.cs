@@ -189,19 +189,19 @@ namespace Sunshine
                     {
                         this.IsCashAccepted = false;
 
-                        if (MainWindow._helper.SelectedMenu == 1) MainWindow._helper.Open(Sunshine.Classes.MENU.CAMERA, true, true, "", false);
-                        if (MainWindow._helper.SelectedMenu == 2) MainWindow._helper.Open(Sunshine.Classes.MENU.RULE, true, true, "", false);
-                        if (MainWindow._helper.SelectedMenu == 3) MainWindow._helper.Open(Sunshine.Classes.MENU.QR, true, true, "", false);
+                        if (MainWindow._helper.SelectedMenu == (int)SELECTED.Funny) MainWindow._helper.Open(Sunshine.Classes.MENU.CAMERA, true, true, "", false);
+                        if (MainWindow._helper.SelectedMenu == (int)SELECTED.Biometric) MainWindow._helper.Open(Sunshine.Classes.MENU.RULE, true, true, "", false);
+                        if (MainWindow._helper.SelectedMenu == (int)SELECTED.Phone) MainWindow._helper.Open(Sunshine.Classes.MENU.QR, true, true, "", false);
                         // Menu 4 goes on as menu 1 after logging the amount separately, and the
                         // camera is loaded by hand.
-                        if (MainWindow._helper.SelectedMenu == 4)
+                        if (MainWindow._helper.SelectedMenu == (int)SELECTED.Popcorn)
                         {
                             Log.Write(LOG_TYPE.POPCORNMONEY, PaidVal.ToString() + MainWindow._fileControl.Currency);
-                            MainWindow._helper.SelectedMenu = 1;
+                            MainWindow._helper.SelectedMenu = (int)SELECTED.Funny;
                             MainWindow._helper.Open(Sunshine.Classes.MENU.CAMERA, true, true, "", false);
                             MainWindow._camera.Load();
                         }
-                        if (MainWindow._helper.SelectedMenu == 5) MainWindow._helper.Open(Sunshine.Classes.MENU.CAMERA, true, true, "", false);
+                        if (MainWindow._helper.SelectedMenu == (int)SELECTED.Fotoroll) MainWindow._helper.Open(Sunshine.Classes.MENU.CAMERA, true, true, "", false);
                         // Overpaying is allowed; any excess stays in PaidVal and Remaining shows a
                         // negative value.
                         Running = false;

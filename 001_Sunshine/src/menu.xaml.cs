@@ -507,16 +507,16 @@ namespace Sunshine
         {
             MainWindow._helper.SelectedMenu = Convert.ToInt32((sender as FrameworkElement).Tag);
 
-            if (MainWindow._helper.SelectedMenu == 1)
+            if (MainWindow._helper.SelectedMenu == (int)SELECTED.Funny)
             {
                 MainWindow._helper.Open(MENU.PAPER, false, true, "", false);
             }
-            if (MainWindow._helper.SelectedMenu == 2)
+            if (MainWindow._helper.SelectedMenu == (int)SELECTED.Biometric)
             {
                 // Product 2 goes to the country step instead of paper selection.
                 MainWindow._helper.Open(MENU.COUNTRY, false, true, "", false);
             }
-            if (MainWindow._helper.SelectedMenu == 3)
+            if (MainWindow._helper.SelectedMenu == (int)SELECTED.Phone)
             {
                 // Phone prints move on to paper selection only when the internet check passes.
                 if (MainWindow._helper.CheckInternet())
@@ -532,14 +532,14 @@ namespace Sunshine
                     return;
                 }
             }
-            if (MainWindow._helper.SelectedMenu == 4)
+            if (MainWindow._helper.SelectedMenu == (int)SELECTED.Popcorn)
             {
                 // The payment type is set to barcode before the barcode page opens, so it is
                 // already in place when that page takes over.
                 MainWindow._helper.SelectedPayment = PAYMENT.BARCODE;
                 MainWindow._helper.Open(MENU.BARCODE, false, true, "", false);
             }
-            if (MainWindow._helper.SelectedMenu == 5)
+            if (MainWindow._helper.SelectedMenu == (int)SELECTED.Fotoroll)
             {
                 MainWindow._helper.Open(MENU.PAPER, false, true, "", false);
             }

@@ -283,7 +283,7 @@ namespace Sunshine.Classes {
                         if (this.Paper == null)
                             this.Paper = new Sunshine.Paper();
                         this.Paper.LoadPaper();
-                        if (this.SelectedMenu == 2 && MainWindow._fileControl.IsSinglePrint)
+                        if (this.SelectedMenu == (int)SELECTED.Biometric && MainWindow._fileControl.IsSinglePrint)
                         {
                             SelectedPaper = 1;
                             this.BiometricPriceCalculate();
@@ -293,9 +293,9 @@ namespace Sunshine.Classes {
                         }
                         this.Frame.Content = this.Paper;
                         this.Navigator.Push(MENU.PAPER);
-                        if (MainWindow._helper.SelectedMenu == 4 && MainWindow._camera.FunnyList.SelectedIndex == 0)
+                        if (MainWindow._helper.SelectedMenu == (int)SELECTED.Popcorn && MainWindow._camera.FunnyList.SelectedIndex == 0)
                             OpenPopCornPopUp();
-                        if (MainWindow._helper.SelectedMenu == 4 && MainWindow._camera.FunnyList.SelectedIndex > 0)
+                        if (MainWindow._helper.SelectedMenu == (int)SELECTED.Popcorn && MainWindow._camera.FunnyList.SelectedIndex > 0)
                             OpenPopCornPopUpCash();
                         break;
                     case MENU.CASH:
@@ -452,23 +452,23 @@ namespace Sunshine.Classes {
         #region UseFreePass
         private void UseFreePass()
         {
-            if (MainWindow._helper.SelectedMenu == 1)
+            if (MainWindow._helper.SelectedMenu == (int)SELECTED.Funny)
             {
                 MainWindow._helper.Open(Sunshine.Classes.MENU.CAMERA, true, true);
             }
-            if (MainWindow._helper.SelectedMenu == 2)
+            if (MainWindow._helper.SelectedMenu == (int)SELECTED.Biometric)
             {
                 MainWindow._helper.Open(Sunshine.Classes.MENU.RULE, true, true);
             }
-            if (MainWindow._helper.SelectedMenu == 3)
+            if (MainWindow._helper.SelectedMenu == (int)SELECTED.Phone)
             {
                 MainWindow._helper.Open(Sunshine.Classes.MENU.QR, true, true);
             }
-            if (MainWindow._helper.SelectedMenu == 4)
+            if (MainWindow._helper.SelectedMenu == (int)SELECTED.Popcorn)
             {
                 MainWindow._helper.Open(Sunshine.Classes.MENU.CAMERA, true, true);
             }
-            if (MainWindow._helper.SelectedMenu == 5)
+            if (MainWindow._helper.SelectedMenu == (int)SELECTED.Fotoroll)
             {
                 MainWindow._helper.Open(Sunshine.Classes.MENU.CAMERA, true, true);
             }
@@ -500,26 +500,26 @@ namespace Sunshine.Classes {
         {
             if(MainWindow._fileControl.IsFuar && code.Equals("55555"))
             {
-                if (MainWindow._helper.SelectedMenu == 1)
+                if (MainWindow._helper.SelectedMenu == (int)SELECTED.Funny)
                 {              
                     MainWindow._helper.Open(Sunshine.Classes.MENU.CAMERA, true, true);
                 }
-                if (MainWindow._helper.SelectedMenu == 2)
+                if (MainWindow._helper.SelectedMenu == (int)SELECTED.Biometric)
                 {
                      MainWindow._helper.Open(Sunshine.Classes.MENU.RULE, true, true);
                 }
-                if (MainWindow._helper.SelectedMenu == 3)
+                if (MainWindow._helper.SelectedMenu == (int)SELECTED.Phone)
                 {
                     if(CheckInternet())
                         MainWindow._helper.Open(Sunshine.Classes.MENU.QR, true, true);
                     else
                         MainWindow._helper.Open(Sunshine.Classes.MENU.ERROR, false, true, MainWindow._language.PhoneNotConnected);
                 }
-                if (MainWindow._helper.SelectedMenu == 4)
+                if (MainWindow._helper.SelectedMenu == (int)SELECTED.Popcorn)
                 {
                       MainWindow._helper.Open(Sunshine.Classes.MENU.CAMERA, true, true);
                 }
-                if (MainWindow._helper.SelectedMenu == 5)
+                if (MainWindow._helper.SelectedMenu == (int)SELECTED.Fotoroll)
                 {
                     MainWindow._helper.Open(Sunshine.Classes.MENU.CAMERA, true, true);
                 }
@@ -528,15 +528,15 @@ namespace Sunshine.Classes {
             //INTERNET CONTROL FOR BARCODE
             if (!MainWindow._helper.CheckInternet()) // İNTERNET CONTROL
             {
-                if (MainWindow._helper.SelectedMenu == 1)
+                if (MainWindow._helper.SelectedMenu == (int)SELECTED.Funny)
                     MainWindow._helper.Open(Sunshine.Classes.MENU.ERROR, false, true, MainWindow._language.FunnyNotConnected);
-                if (MainWindow._helper.SelectedMenu == 2)
+                if (MainWindow._helper.SelectedMenu == (int)SELECTED.Biometric)
                     MainWindow._helper.Open(Sunshine.Classes.MENU.ERROR, false, true, MainWindow._language.BiometricNotConnected);
-                if (MainWindow._helper.SelectedMenu == 3)
+                if (MainWindow._helper.SelectedMenu == (int)SELECTED.Phone)
                     MainWindow._helper.Open(Sunshine.Classes.MENU.ERROR, false, true, MainWindow._language.PhoneNotConnected);
-                if (MainWindow._helper.SelectedMenu == 4)
+                if (MainWindow._helper.SelectedMenu == (int)SELECTED.Popcorn)
                     MainWindow._helper.Open(Sunshine.Classes.MENU.ERROR, false, true, MainWindow._language.PopcornNotConnected);
-                if (MainWindow._helper.SelectedMenu == 5)
+                if (MainWindow._helper.SelectedMenu == (int)SELECTED.Fotoroll)
                     MainWindow._helper.Open(Sunshine.Classes.MENU.ERROR, false, true, MainWindow._language.FotorollNotConnected);
                 MainWindow._fileControl.RemainingTime = 5;
                 MainWindow._fileControl.RemainingPage = -1;
@@ -547,7 +547,7 @@ namespace Sunshine.Classes {
             if (MainWindow._helper.SelectedPayment == Sunshine.Classes.PAYMENT.BARCODE)
             {
                 //FUNNY
-                if (MainWindow._helper.SelectedMenu == 1)
+                if (MainWindow._helper.SelectedMenu == (int)SELECTED.Funny)
                 {
                     if (MainWindow._helper.CheckFunnyBarcode(code, MainWindow._helper.Price))
                     {                      
@@ -558,7 +558,7 @@ namespace Sunshine.Classes {
                         return new Tuple<bool, string>(false, MainWindow._language.InvalidBarcode);
                 }
                 //BIOMETRIC
-                if (MainWindow._helper.SelectedMenu == 2)
+                if (MainWindow._helper.SelectedMenu == (int)SELECTED.Biometric)
                 {
                     if (MainWindow._helper.CheckBiometricBarcode(code, MainWindow._helper.Price))
                     {
@@ -569,7 +569,7 @@ namespace Sunshine.Classes {
                         return new Tuple<bool, string>(false, MainWindow._language.InvalidBarcode);
                 }
                 //PHONE
-                if (MainWindow._helper.SelectedMenu == 3)
+                if (MainWindow._helper.SelectedMenu == (int)SELECTED.Phone)
                 {
                     if (MainWindow._helper.CheckPhoneBarcode(code, MainWindow._helper.Price))
                     {
@@ -580,7 +580,7 @@ namespace Sunshine.Classes {
                         return new Tuple<bool, string>(false, MainWindow._language.InvalidBarcode);
                 }
                 //POPCORN
-                if (MainWindow._helper.SelectedMenu == 4)
+                if (MainWindow._helper.SelectedMenu == (int)SELECTED.Popcorn)
                 {
                     if (MainWindow._helper.CheckPopcornBarcode(code))
                     {                       
@@ -591,7 +591,7 @@ namespace Sunshine.Classes {
                         return new Tuple<bool, string>(false, MainWindow._language.InvalidBarcode);
                 }
                 //FOTOROLL
-                if (MainWindow._helper.SelectedMenu == 5)
+                if (MainWindow._helper.SelectedMenu == (int)SELECTED.Fotoroll)
                 {
                     if (MainWindow._helper.CheckFotorollBarcode(code, MainWindow._helper.Price))
                     {
@@ -609,7 +609,7 @@ namespace Sunshine.Classes {
                 if (code.Length < 13)
                     return new Tuple<bool, string>(false, MainWindow._language.ShortBarcode);
                 //FUNNY
-                if (MainWindow._helper.SelectedMenu == 1)
+                if (MainWindow._helper.SelectedMenu == (int)SELECTED.Funny)
                 {
                     if (await MainWindow._helper.CheckGatewayBarcode(code))
                     {
@@ -620,7 +620,7 @@ namespace Sunshine.Classes {
                         return new Tuple<bool, string>(false, MainWindow._language.InvalidBarcode);
                 }
                 //BIOMETRIC
-                if (MainWindow._helper.SelectedMenu == 2)
+                if (MainWindow._helper.SelectedMenu == (int)SELECTED.Biometric)
                 {
                     if (await MainWindow._helper.CheckGatewayBarcode(code))
                     {
@@ -631,7 +631,7 @@ namespace Sunshine.Classes {
                         return new Tuple<bool, string>(false, MainWindow._language.InvalidBarcode);
                 }
                 //PHONE
-                if (MainWindow._helper.SelectedMenu == 3)
+                if (MainWindow._helper.SelectedMenu == (int)SELECTED.Phone)
                 {
                     if (await MainWindow._helper.CheckGatewayBarcode(code))
                     {
@@ -642,7 +642,7 @@ namespace Sunshine.Classes {
                         return new Tuple<bool, string>(false, MainWindow._language.InvalidBarcode);
                 }
                 //POPCORN
-                if (MainWindow._helper.SelectedMenu == 4)
+                if (MainWindow._helper.SelectedMenu == (int)SELECTED.Popcorn)
                 {
                     if (await MainWindow._helper.CheckGatewayBarcode(code))
                     {
@@ -653,7 +653,7 @@ namespace Sunshine.Classes {
                         return new Tuple<bool, string>(false, MainWindow._language.InvalidBarcode);
                 }
                 //FOTOROLL
-                if (MainWindow._helper.SelectedMenu == 5)
+                if (MainWindow._helper.SelectedMenu == (int)SELECTED.Fotoroll)
                 {
                     if (await MainWindow._helper.CheckGatewayBarcode(code))
                     {
