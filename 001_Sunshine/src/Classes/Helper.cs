@@ -7,45 +7,45 @@ namespace Sunshine.Classes {
     
     public class Helper
     {
-        internal System.Collections.Generic.Stack<Sunshine.Classes.MENU> Navigator { get; set; }
+        internal Stack<MENU> Navigator { get; set; }
         public System.Windows.Controls.Frame Frame { get; set; }
         public int SelectedMenu { get; set; }
-        public Sunshine.Paper Paper { get; set; }
-        public Sunshine.Menu Menu { get; set; }
+        public Paper Paper { get; set; }
+        public Menu Menu { get; set; }
         public int SelectedPaper { get; set; }
-        public Sunshine.Barcode Barcode { get; set; }
-        public Sunshine.Country Country { get; set; }
+        public Barcode Barcode { get; set; }
+        public Country Country { get; set; }
         public string SelectedCountry { get; set; }
         public string SelectedDocument { get; set; }
-        public Sunshine.Document Document { get; set; }
-        public Sunshine.NumericKeyboard Numeric { get; set; }
-        public Sunshine.Wait Wait { get; set; }
-        public Sunshine.Payment Payment { get; set; }
-        public Sunshine.Classes.PAYMENT SelectedPayment { get; set; }
-        public Sunshine.Gateway Gateway { get; set; }
-        public Sunshine.CreditCard CreditCard { get; set; }
-        public Sunshine.Error Error { get; set; }
+        public Document Document { get; set; }
+        public NumericKeyboard Numeric { get; set; }
+        public Wait Wait { get; set; }
+        public Payment Payment { get; set; }
+        public PAYMENT SelectedPayment { get; set; }
+        public Gateway Gateway { get; set; }
+        public CreditCard CreditCard { get; set; }
+        public Error Error { get; set; }
         public int Price { get; set; }
-        public Sunshine.Preview Preview { get; set; }
+        public Preview Preview { get; set; }
         public int SelectedPreview { get; set; }
-        public Sunshine.AlphaKeyboard AlphaKeyboard { get; set; }
+        public AlphaKeyboard AlphaKeyboard { get; set; }
         public string LastMail { get; set; }
         public Sunshine.Rule Rule { get; set; }
         public string BioInfoText { get; set; }
-        public Sunshine.Invalid Invalid { get; set; }
-        public Sunshine.Mail Mail { get; set; }
+        public Invalid Invalid { get; set; }
+        public Mail Mail { get; set; }
         public string LastPrinted { get; set; }
         public string LastXML { get; set; }
-        public Sunshine.Quit Quit { get; set; }
-        public Sunshine.QR Qr { get; set; }
+        public Quit Quit { get; set; }
+        public QR Qr { get; set; }
         public bool IsQrWaiting { get; set; }
-        public Sunshine.PopcornPopUp PopcornPop { get; set; }
-        public Sunshine.PopcornPopUpCash PopcornPopCash { get; set; }
-        public Sunshine.LanguageSelection LanguageSelection { get; set; }
-        #region Constructore
+        public PopcornPopUp PopcornPop { get; set; }
+        public PopcornPopUpCash PopcornPopCash { get; set; }
+        public LanguageSelection LanguageSelection { get; set; }
+        #region Constructor
         public Helper(System.Windows.Controls.Frame frame)
         {
-            this.Navigator = new System.Collections.Generic.Stack<Sunshine.Classes.MENU>();
+            this.Navigator = new Stack<MENU>();
             this.Frame = frame;
         }
         #endregion
@@ -63,7 +63,7 @@ namespace Sunshine.Classes {
                 System.Net.NetworkInformation.PingReply reply = myPing.Send(host, timeout, buffer, pingOptions);
                 return (reply.Status == System.Net.NetworkInformation.IPStatus.Success);
             }
-            catch (System.Exception ex)
+            catch (Exception ex)
             {
                 return false;
             }
@@ -74,15 +74,15 @@ namespace Sunshine.Classes {
         {
             try
             {
-                using (System.Data.SqlClient.SqlConnection connection = new System.Data.SqlClient.SqlConnection(Sunshine.Classes.Connection.sConnection))
+                using (SqlConnection connection = new SqlConnection(Connection.sConnection))
                 {
-                    System.Data.DataTable dataTable = new System.Data.DataTable();
-                    using (System.Data.SqlClient.SqlDataAdapter adapter = new System.Data.SqlClient.SqlDataAdapter())
+                    DataTable dataTable = new DataTable();
+                    using (SqlDataAdapter adapter = new SqlDataAdapter())
                     {
                         connection.Open();
-                        adapter.SelectCommand = new System.Data.SqlClient.SqlCommand("GET_LAST_IMAGE", connection);
-                        adapter.SelectCommand.Parameters.Add("@iDeviceID", System.Data.SqlDbType.Int).Value = iDeviceID;
-                        adapter.SelectCommand.CommandType = System.Data.CommandType.StoredProcedure;
+                        adapter.SelectCommand = new SqlCommand("GET_LAST_IMAGE", connection);
+                        adapter.SelectCommand.Parameters.Add("@iDeviceID", SqlDbType.Int).Value = iDeviceID;
+                        adapter.SelectCommand.CommandType = CommandType.StoredProcedure;
                         adapter.Fill(dataTable);
                     }
                     if (dataTable.Rows.Count > 0)
@@ -91,15 +91,15 @@ namespace Sunshine.Classes {
                         return String.Empty;
                 }
             }
-            catch (System.Exception ex)
+            catch (Exception ex)
             {
-                Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:GetDeviceID, Hata: " + ex.Message);
+                Log.Write(LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:GetDeviceID, Hata: " + ex.Message);
                 return String.Empty;
             }
         }
         #endregion
         #region Current
-        public Sunshine.Classes.MENU Current()
+        public MENU Current()
         {
             if (this.Navigator.Count > 0)
             {
@@ -183,7 +183,7 @@ namespace Sunshine.Classes {
             this.SelectedCountry = "";
             this.SelectedDocument = "";
             this.SelectedMenu = 0;
-            this.SelectedPayment = (Sunshine.Classes.PAYMENT)0;
+            this.SelectedPayment = (PAYMENT)0;
             this.SelectedPaper = 0;
             this.SelectedPreview = 0;
             this.LastMail = "";
@@ -197,30 +197,30 @@ namespace Sunshine.Classes {
         #region OpenLanguageSelection
         public void OpenPopCornPopUp()
         {
-            this.PopcornPop = new Sunshine.PopcornPopUp();
+            this.PopcornPop = new PopcornPopUp();
             this.PopcornPop.ShowDialog();
         }
 
         public void OpenPopCornPopUpCash()
         {
-            this.PopcornPopCash = new Sunshine.PopcornPopUpCash();
+            this.PopcornPopCash = new PopcornPopUpCash();
             this.PopcornPopCash.ShowDialog();
         }
 
         public void OpenLanguageSelection()
         {
-            this.LanguageSelection = new Sunshine.LanguageSelection();
+            this.LanguageSelection = new LanguageSelection();
             this.LanguageSelection.ShowDialog();
         }
         #endregion
         #region Open
-        public void Open(Sunshine.Classes.MENU menu, bool logo = false, bool counter = true, string text = "", bool gatewayFree = false, bool OSK = true)
+        public void Open(MENU menu, bool logo = false, bool counter = true, string text = "", bool gatewayFree = false, bool OSK = true)
         {
             try
             {
                 // OSK false closes the Windows on-screen keyboard, if it is open.
                 if (!OSK)
-                    Sunshine.Classes.ExeHelper.KillProcess("osk");
+                    ExeHelper.KillProcess("osk");
                 MainWindow._hello.Visibility = System.Windows.Visibility.Hidden;
                 MainWindow._fileControl.RemainingTime = MainWindow._fileControl.WaitingTime;
                 MainWindow._fileControl.CounterActive = counter;
@@ -268,27 +268,27 @@ namespace Sunshine.Classes {
                 {
                     case MENU.MENU:
                         if (this.Menu == null)
-                            this.Menu = new Sunshine.Menu();
+                            this.Menu = new Menu();
                         this.Menu.LoadMenu();
                         this.Frame.Content = this.Menu;
                         this.ClearCache();
                         this.Navigator.Push(MENU.MENU);
                         MainWindow._hello.Visibility = System.Windows.Visibility.Visible;
-                        if (MainWindow._fileControl.BioActive && !Sunshine.Classes.ExeHelper.IsProcessRunning("socketter"))
-                            Sunshine.Classes.ExeHelper.RunProcess("socketter", "socketter.exe", System.IO.Path.Combine(System.IO.Directory.GetCurrentDirectory(),"socketter"), true);
-                        if (!Sunshine.Classes.ExeHelper.IsProcessRunning("Log") && !MainWindow._fileControl.IsFuar)
-                            Sunshine.Classes.ExeHelper.RunProcess("Log", "Log.exe", System.IO.Directory.GetCurrentDirectory(), true);
+                        if (MainWindow._fileControl.BioActive && !ExeHelper.IsProcessRunning("socketter"))
+                            ExeHelper.RunProcess("socketter", "socketter.exe", Path.Combine(Directory.GetCurrentDirectory(),"socketter"), true);
+                        if (!ExeHelper.IsProcessRunning("Log") && !MainWindow._fileControl.IsFuar)
+                            ExeHelper.RunProcess("Log", "Log.exe", Directory.GetCurrentDirectory(), true);
                         break;
                     case MENU.PAPER:
                         if (this.Paper == null)
-                            this.Paper = new Sunshine.Paper();
+                            this.Paper = new Paper();
                         this.Paper.LoadPaper();
                         if (this.SelectedMenu == (int)SELECTED.Biometric && MainWindow._fileControl.IsSinglePrint)
                         {
                             SelectedPaper = 1;
                             this.BiometricPriceCalculate();
                             this.Paper.Update();
-                            this.Open(Sunshine.Classes.MENU.PAYMENT, false, true);
+                            this.Open(MENU.PAYMENT, false, true);
                             break;
                         }
                         this.Frame.Content = this.Paper;
@@ -307,16 +307,16 @@ namespace Sunshine.Classes {
                         if (this.Barcode == null)
                         {
                             if (gatewayFree)
-                                this.Barcode = new Sunshine.Barcode("Free Pass kodunuzu girin.");
+                                this.Barcode = new Barcode("Free Pass kodunuzu girin.");
                             else
-                                this.Barcode = new Sunshine.Barcode();
+                                this.Barcode = new Barcode();
                         }
                         this.Frame.Content = this.Barcode;
                         this.Navigator.Push(MENU.BARCODE);
                         break;
                     case MENU.COUNTRY:
                         if (this.Country == null)
-                            this.Country = new Sunshine.Country();
+                            this.Country = new Country();
                         this.Country.LoadCountry();
                         if (this.Country.IsCountrySingle)
                         {
@@ -328,7 +328,7 @@ namespace Sunshine.Classes {
                         break;
                     case MENU.DOCUMENT:
                         if (this.Document == null)
-                            this.Document = new Sunshine.Document();
+                            this.Document = new Document();
                         this.Document.LoadDocuments();
                         if(this.Document.IsDocumentSingle)
                         {
@@ -340,12 +340,12 @@ namespace Sunshine.Classes {
                         break;
                     case MENU.NUMERIC:
                         if (this.Numeric == null)
-                            this.Numeric = new Sunshine.NumericKeyboard();
+                            this.Numeric = new NumericKeyboard();
                         this.Frame.Content = this.Numeric;
                         break;
                     case MENU.WAIT:
                         if (this.Wait == null)
-                            this.Wait = new Sunshine.Wait();
+                            this.Wait = new Wait();
                         this.Frame.Content = this.Wait;
                         this.Navigator.Push(MENU.WAIT);
                         MainWindow._fileControl.RemainingTime = MainWindow._fileControl.AdditionalWaitingTime;
@@ -359,33 +359,33 @@ namespace Sunshine.Classes {
                         break;
                     case MENU.PAYMENT:
                         if (this.Payment == null)
-                            this.Payment = new Sunshine.Payment();
+                            this.Payment = new Payment();
                         this.Frame.Content = this.Payment;
                         this.Navigator.Push(MENU.PAYMENT);
                         this.Payment.LoadPayments();
                         break;
                     case MENU.GATEWAY:
                         if (this.Gateway == null)
-                            this.Gateway = new Sunshine.Gateway();
+                            this.Gateway = new Gateway();
                         this.Frame.Content = this.Gateway;
                         this.Navigator.Push(MENU.GATEWAY);
                         break;
                     case MENU.CREDIT_CARD:
                         if (this.CreditCard == null)
-                            this.CreditCard = new Sunshine.CreditCard();
+                            this.CreditCard = new CreditCard();
                         this.CreditCard.Load();
                         this.Frame.Content = this.CreditCard;
                         this.Navigator.Push(MENU.CREDIT_CARD);
                         break;
                     case MENU.ERROR:
                         if (this.Error == null)
-                            this.Error = new Sunshine.Error(text);
+                            this.Error = new Error(text);
                         this.Frame.Content = this.Error;
                         this.Navigator.Push(MENU.ERROR);
                         break;
                     case MENU.PRINTER:
                         if (MainWindow._printer == null)
-                            MainWindow._printer = new Sunshine.Printer();
+                            MainWindow._printer = new Printer();
                         if (MainWindow._printer.CheckPrinter())
                         {
                             this.Frame.Content = MainWindow._printer;
@@ -395,14 +395,14 @@ namespace Sunshine.Classes {
                         break;
                     case MENU.PREVIEW:
                         if (this.Preview == null)
-                            this.Preview = new Sunshine.Preview();
+                            this.Preview = new Preview();
                         this.Preview.Load();
                         this.Frame.Content = this.Preview;
                         this.Navigator.Push(MENU.PREVIEW);
                         break;
                     case MENU.ALPHA:
                         if (this.AlphaKeyboard == null)
-                            this.AlphaKeyboard = new Sunshine.AlphaKeyboard();
+                            this.AlphaKeyboard = new AlphaKeyboard();
                         this.Frame.Content = this.AlphaKeyboard;
                         this.Navigator.Push(MENU.ALPHA);
                         break;
@@ -414,25 +414,25 @@ namespace Sunshine.Classes {
                         break;
                     case MENU.INVALID:
                         if (this.Invalid == null)
-                            this.Invalid = new Sunshine.Invalid();
+                            this.Invalid = new Invalid();
                         this.Frame.Content = this.Invalid;
                         this.Navigator.Push(MENU.INVALID);
                         break;
                     case MENU.MAIL:
                         if (this.Mail == null)
-                            this.Mail = new Sunshine.Mail();
+                            this.Mail = new Mail();
                         this.Frame.Content = this.Mail;
                         this.Navigator.Push(MENU.MAIL);
                         break;
                     case MENU.QUIT:
                         if (this.Quit == null)
-                            this.Quit = new Sunshine.Quit();
+                            this.Quit = new Quit();
                         this.Frame.Content = this.Quit;
                         this.Navigator.Push(MENU.QUIT);
                         break;
                     case MENU.QR:
                         if (this.Qr == null)
-                            this.Qr = new Sunshine.QR();
+                            this.Qr = new QR();
                         this.Frame.Content = this.Qr;
                         this.Qr.Load();
                         this.Navigator.Push(MENU.QR);
@@ -445,7 +445,7 @@ namespace Sunshine.Classes {
             }
             catch(Exception ex)
             {
-                Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:Open, Hata: " + ex.Message);
+                Log.Write(LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:Open, Hata: " + ex.Message);
             }            
         }
         #endregion
@@ -454,23 +454,23 @@ namespace Sunshine.Classes {
         {
             if (MainWindow._helper.SelectedMenu == (int)SELECTED.Funny)
             {
-                MainWindow._helper.Open(Sunshine.Classes.MENU.CAMERA, true, true);
+                MainWindow._helper.Open(MENU.CAMERA, true, true);
             }
             if (MainWindow._helper.SelectedMenu == (int)SELECTED.Biometric)
             {
-                MainWindow._helper.Open(Sunshine.Classes.MENU.RULE, true, true);
+                MainWindow._helper.Open(MENU.RULE, true, true);
             }
             if (MainWindow._helper.SelectedMenu == (int)SELECTED.Phone)
             {
-                MainWindow._helper.Open(Sunshine.Classes.MENU.QR, true, true);
+                MainWindow._helper.Open(MENU.QR, true, true);
             }
             if (MainWindow._helper.SelectedMenu == (int)SELECTED.Popcorn)
             {
-                MainWindow._helper.Open(Sunshine.Classes.MENU.CAMERA, true, true);
+                MainWindow._helper.Open(MENU.CAMERA, true, true);
             }
             if (MainWindow._helper.SelectedMenu == (int)SELECTED.Fotoroll)
             {
-                MainWindow._helper.Open(Sunshine.Classes.MENU.CAMERA, true, true);
+                MainWindow._helper.Open(MENU.CAMERA, true, true);
             }
         }
         #endregion
@@ -496,32 +496,32 @@ namespace Sunshine.Classes {
         }
         #endregion
         #region CheckBarcode
-        public async System.Threading.Tasks.Task<System.Tuple<bool, string>> CheckBarcode(string code)
+        public async System.Threading.Tasks.Task<Tuple<bool, string>> CheckBarcode(string code)
         {
             if(MainWindow._fileControl.IsFuar && code.Equals("55555"))
             {
                 if (MainWindow._helper.SelectedMenu == (int)SELECTED.Funny)
                 {              
-                    MainWindow._helper.Open(Sunshine.Classes.MENU.CAMERA, true, true);
+                    MainWindow._helper.Open(MENU.CAMERA, true, true);
                 }
                 if (MainWindow._helper.SelectedMenu == (int)SELECTED.Biometric)
                 {
-                     MainWindow._helper.Open(Sunshine.Classes.MENU.RULE, true, true);
+                     MainWindow._helper.Open(MENU.RULE, true, true);
                 }
                 if (MainWindow._helper.SelectedMenu == (int)SELECTED.Phone)
                 {
                     if(CheckInternet())
-                        MainWindow._helper.Open(Sunshine.Classes.MENU.QR, true, true);
+                        MainWindow._helper.Open(MENU.QR, true, true);
                     else
-                        MainWindow._helper.Open(Sunshine.Classes.MENU.ERROR, false, true, MainWindow._language.PhoneNotConnected);
+                        MainWindow._helper.Open(MENU.ERROR, false, true, MainWindow._language.PhoneNotConnected);
                 }
                 if (MainWindow._helper.SelectedMenu == (int)SELECTED.Popcorn)
                 {
-                      MainWindow._helper.Open(Sunshine.Classes.MENU.CAMERA, true, true);
+                      MainWindow._helper.Open(MENU.CAMERA, true, true);
                 }
                 if (MainWindow._helper.SelectedMenu == (int)SELECTED.Fotoroll)
                 {
-                    MainWindow._helper.Open(Sunshine.Classes.MENU.CAMERA, true, true);
+                    MainWindow._helper.Open(MENU.CAMERA, true, true);
                 }
                 return new Tuple<bool, string>(true, "");                
             }
@@ -529,29 +529,29 @@ namespace Sunshine.Classes {
             if (!MainWindow._helper.CheckInternet()) // İNTERNET CONTROL
             {
                 if (MainWindow._helper.SelectedMenu == (int)SELECTED.Funny)
-                    MainWindow._helper.Open(Sunshine.Classes.MENU.ERROR, false, true, MainWindow._language.FunnyNotConnected);
+                    MainWindow._helper.Open(MENU.ERROR, false, true, MainWindow._language.FunnyNotConnected);
                 if (MainWindow._helper.SelectedMenu == (int)SELECTED.Biometric)
-                    MainWindow._helper.Open(Sunshine.Classes.MENU.ERROR, false, true, MainWindow._language.BiometricNotConnected);
+                    MainWindow._helper.Open(MENU.ERROR, false, true, MainWindow._language.BiometricNotConnected);
                 if (MainWindow._helper.SelectedMenu == (int)SELECTED.Phone)
-                    MainWindow._helper.Open(Sunshine.Classes.MENU.ERROR, false, true, MainWindow._language.PhoneNotConnected);
+                    MainWindow._helper.Open(MENU.ERROR, false, true, MainWindow._language.PhoneNotConnected);
                 if (MainWindow._helper.SelectedMenu == (int)SELECTED.Popcorn)
-                    MainWindow._helper.Open(Sunshine.Classes.MENU.ERROR, false, true, MainWindow._language.PopcornNotConnected);
+                    MainWindow._helper.Open(MENU.ERROR, false, true, MainWindow._language.PopcornNotConnected);
                 if (MainWindow._helper.SelectedMenu == (int)SELECTED.Fotoroll)
-                    MainWindow._helper.Open(Sunshine.Classes.MENU.ERROR, false, true, MainWindow._language.FotorollNotConnected);
+                    MainWindow._helper.Open(MENU.ERROR, false, true, MainWindow._language.FotorollNotConnected);
                 MainWindow._fileControl.RemainingTime = 5;
                 MainWindow._fileControl.RemainingPage = -1;
                 return new Tuple<bool, string>(false, "");
             }
             //INTERNET CONTROL FOR BARCODE
             //BARCODE
-            if (MainWindow._helper.SelectedPayment == Sunshine.Classes.PAYMENT.BARCODE)
+            if (MainWindow._helper.SelectedPayment == PAYMENT.BARCODE)
             {
                 //FUNNY
                 if (MainWindow._helper.SelectedMenu == (int)SELECTED.Funny)
                 {
                     if (MainWindow._helper.CheckFunnyBarcode(code, MainWindow._helper.Price))
                     {                      
-                        MainWindow._helper.Open(Sunshine.Classes.MENU.CAMERA, true, true);
+                        MainWindow._helper.Open(MENU.CAMERA, true, true);
                         return new Tuple<bool, string>(true, "");
                     }
                     else
@@ -562,7 +562,7 @@ namespace Sunshine.Classes {
                 {
                     if (MainWindow._helper.CheckBiometricBarcode(code, MainWindow._helper.Price))
                     {
-                        MainWindow._helper.Open(Sunshine.Classes.MENU.RULE, true, true);
+                        MainWindow._helper.Open(MENU.RULE, true, true);
                         return new Tuple<bool, string>(true, "");
                     }
                     else
@@ -573,7 +573,7 @@ namespace Sunshine.Classes {
                 {
                     if (MainWindow._helper.CheckPhoneBarcode(code, MainWindow._helper.Price))
                     {
-                        MainWindow._helper.Open(Sunshine.Classes.MENU.QR, true, true);
+                        MainWindow._helper.Open(MENU.QR, true, true);
                         return new Tuple<bool, string>(true, "");
                     }
                     else
@@ -584,7 +584,7 @@ namespace Sunshine.Classes {
                 {
                     if (MainWindow._helper.CheckPopcornBarcode(code))
                     {                       
-                        MainWindow._helper.Open(Sunshine.Classes.MENU.CAMERA, true, true);
+                        MainWindow._helper.Open(MENU.CAMERA, true, true);
                         return new Tuple<bool, string>(true, "");
                     }
                     else
@@ -595,7 +595,7 @@ namespace Sunshine.Classes {
                 {
                     if (MainWindow._helper.CheckFotorollBarcode(code, MainWindow._helper.Price))
                     {
-                        MainWindow._helper.Open(Sunshine.Classes.MENU.CAMERA, true, true);
+                        MainWindow._helper.Open(MENU.CAMERA, true, true);
                         return new Tuple<bool, string>(true, "");
                     }
                     else
@@ -604,7 +604,7 @@ namespace Sunshine.Classes {
             }
             //BARCODE
             //GATEWAY
-            if (MainWindow._helper.SelectedPayment == Sunshine.Classes.PAYMENT.GATEWAY)
+            if (MainWindow._helper.SelectedPayment == PAYMENT.GATEWAY)
             {
                 if (code.Length < 13)
                     return new Tuple<bool, string>(false, MainWindow._language.ShortBarcode);
@@ -613,7 +613,7 @@ namespace Sunshine.Classes {
                 {
                     if (await MainWindow._helper.CheckGatewayBarcode(code))
                     {
-                        MainWindow._helper.Open(Sunshine.Classes.MENU.CAMERA, true, true);
+                        MainWindow._helper.Open(MENU.CAMERA, true, true);
                         return new Tuple<bool, string>(true, "");
                     }
                     else
@@ -624,7 +624,7 @@ namespace Sunshine.Classes {
                 {
                     if (await MainWindow._helper.CheckGatewayBarcode(code))
                     {
-                        MainWindow._helper.Open(Sunshine.Classes.MENU.RULE, true, true);
+                        MainWindow._helper.Open(MENU.RULE, true, true);
                         return new Tuple<bool, string>(true, "");
                     }
                     else
@@ -635,7 +635,7 @@ namespace Sunshine.Classes {
                 {
                     if (await MainWindow._helper.CheckGatewayBarcode(code))
                     {
-                        MainWindow._helper.Open(Sunshine.Classes.MENU.QR, true, true);
+                        MainWindow._helper.Open(MENU.QR, true, true);
                         return new Tuple<bool, string>(true, "");
                     }
                     else
@@ -646,7 +646,7 @@ namespace Sunshine.Classes {
                 {
                     if (await MainWindow._helper.CheckGatewayBarcode(code))
                     {
-                        MainWindow._helper.Open(Sunshine.Classes.MENU.CAMERA, true, true);
+                        MainWindow._helper.Open(MENU.CAMERA, true, true);
                         return new Tuple<bool, string>(true, "");
                     }
                     else
@@ -657,7 +657,7 @@ namespace Sunshine.Classes {
                 {
                     if (await MainWindow._helper.CheckGatewayBarcode(code))
                     {
-                        MainWindow._helper.Open(Sunshine.Classes.MENU.CAMERA, true, true);
+                        MainWindow._helper.Open(MENU.CAMERA, true, true);
                         return new Tuple<bool, string>(true, "");
                     }
                     else
@@ -673,20 +673,20 @@ namespace Sunshine.Classes {
         {
             try
             {
-                using (System.Data.SqlClient.SqlConnection connection = new System.Data.SqlClient.SqlConnection(Sunshine.Classes.Connection.sConnection))
+                using (SqlConnection connection = new SqlConnection(Connection.sConnection))
                 {
                     connection.Open();
-                    using (System.Data.SqlClient.SqlCommand command = new System.Data.SqlClient.SqlCommand("CHECK_FUNNY_BARCODE", connection))
+                    using (SqlCommand command = new SqlCommand("CHECK_FUNNY_BARCODE", connection))
                     {
-                        command.CommandType = System.Data.CommandType.StoredProcedure;
-                        command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@iDeviceID", System.Data.SqlDbType.Int) { Value = MainWindow._fileControl.DeviceId });
-                        command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@sBarcode", System.Data.SqlDbType.NVarChar, 50) { Value = code });
-                        command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@iPrice", System.Data.SqlDbType.Int) { Value = iPrice });
-                        command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@iResult", System.Data.SqlDbType.Int) { Direction = System.Data.ParameterDirection.Output });
+                        command.CommandType = CommandType.StoredProcedure;
+                        command.Parameters.Add(new SqlParameter("@iDeviceID", SqlDbType.Int) { Value = MainWindow._fileControl.DeviceId });
+                        command.Parameters.Add(new SqlParameter("@sBarcode", SqlDbType.NVarChar, 50) { Value = code });
+                        command.Parameters.Add(new SqlParameter("@iPrice", SqlDbType.Int) { Value = iPrice });
+                        command.Parameters.Add(new SqlParameter("@iResult", SqlDbType.Int) { Direction = ParameterDirection.Output });
                         command.ExecuteNonQuery();
                         if (Convert.ToInt32(command.Parameters["@iResult"].Value) > 0)
                         {
-                            Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.BARCODE, code + ";" + MainWindow._helper.SelectedMenu.ToString());
+                            Log.Write(LOG_TYPE.BARCODE, code + ";" + MainWindow._helper.SelectedMenu.ToString());
                             return true;
                         }
                         else
@@ -694,9 +694,9 @@ namespace Sunshine.Classes {
                     }
                 }
             }
-            catch (System.Exception ex)
+            catch (Exception ex)
             {
-                Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckFunnyBarcode, Hata: " + ex.Message);
+                Log.Write(LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckFunnyBarcode, Hata: " + ex.Message);
                 return false;
             }
         }
@@ -706,20 +706,20 @@ namespace Sunshine.Classes {
         {
             try
             {
-                using (System.Data.SqlClient.SqlConnection connection = new System.Data.SqlClient.SqlConnection(Sunshine.Classes.Connection.sConnection))
+                using (SqlConnection connection = new SqlConnection(Connection.sConnection))
                 {
                     connection.Open();
-                    using (System.Data.SqlClient.SqlCommand command = new System.Data.SqlClient.SqlCommand("CHECK_BIOMETRIC_BARCODE", connection))
+                    using (SqlCommand command = new SqlCommand("CHECK_BIOMETRIC_BARCODE", connection))
                     {
-                        command.CommandType = System.Data.CommandType.StoredProcedure;
-                        command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@iDeviceID", System.Data.SqlDbType.Int) { Value = MainWindow._fileControl.DeviceId });
-                        command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@sBarcode", System.Data.SqlDbType.NVarChar, 50) { Value = code });
-                        command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@iPrice", System.Data.SqlDbType.Int) { Value = iPrice });
-                        command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@iResult", System.Data.SqlDbType.Int) { Direction = System.Data.ParameterDirection.Output });
+                        command.CommandType = CommandType.StoredProcedure;
+                        command.Parameters.Add(new SqlParameter("@iDeviceID", SqlDbType.Int) { Value = MainWindow._fileControl.DeviceId });
+                        command.Parameters.Add(new SqlParameter("@sBarcode", SqlDbType.NVarChar, 50) { Value = code });
+                        command.Parameters.Add(new SqlParameter("@iPrice", SqlDbType.Int) { Value = iPrice });
+                        command.Parameters.Add(new SqlParameter("@iResult", SqlDbType.Int) { Direction = ParameterDirection.Output });
                         command.ExecuteNonQuery();
                         if (Convert.ToInt32(command.Parameters["@iResult"].Value) > 0)
                         {
-                            Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.BARCODE, code + ";" + MainWindow._helper.SelectedMenu.ToString());
+                            Log.Write(LOG_TYPE.BARCODE, code + ";" + MainWindow._helper.SelectedMenu.ToString());
                             return true;
                         }
                         else
@@ -727,9 +727,9 @@ namespace Sunshine.Classes {
                     }
                 }
             }
-            catch (System.Exception ex)
+            catch (Exception ex)
             {
-                Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckBiometricBarcode, Hata: " + ex.Message);
+                Log.Write(LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckBiometricBarcode, Hata: " + ex.Message);
                 return false;
             }
         }
@@ -755,7 +755,7 @@ namespace Sunshine.Classes {
                     var response = await combinedPolicy.ExecuteAndCaptureAsync(async ct => await httpClient.GetAsync("https://" + MainWindow._fileControl.GatewayURL_1 + "/api/Public/ValidatePhotoBooth/" + barcode, ct), System.Threading.CancellationToken.None);
                     if (response.Outcome == Polly.OutcomeType.Failure && response.FinalException is Polly.Timeout.TimeoutRejectedException)
                     {
-                        Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckGatewayBarcode, Response: 10.31.61.249 Timeout");
+                        Log.Write(LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckGatewayBarcode, Response: 10.31.61.249 Timeout");
                         timeoutPerTry = Polly.Policy.TimeoutAsync(10);
                         waitAndRetryPolicy = Polly.AsyncRetrySyntax
                         .WaitAndRetryAsync(Polly.Policy
@@ -764,12 +764,12 @@ namespace Sunshine.Classes {
                         combinedPolicy = Polly.Policy.WrapAsync(waitAndRetryPolicy, timeoutPerTry);
                         response = await combinedPolicy.ExecuteAndCaptureAsync(async ct => await httpClient.GetAsync("https://" + MainWindow._fileControl.GatewayURL_2 + "/api/Public/ValidatePhotoBooth/" + barcode, ct), System.Threading.CancellationToken.None);
                         if(response.Outcome == Polly.OutcomeType.Failure && response.FinalException is Polly.Timeout.TimeoutRejectedException)
-                            Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckGatewayBarcode, Response: 203.0.113.10 Timeout");
+                            Log.Write(LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckGatewayBarcode, Response: 203.0.113.10 Timeout");
                     }
                     if (response == null || response.Result == null)
                     {
-                        Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckGatewayBarcode, Response: Api bağlantıları kurulamadı, otomatik geçiş verildi");
-                        MainWindow._helper.SelectedPayment = Sunshine.Classes.PAYMENT.BARCODE;
+                        Log.Write(LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckGatewayBarcode, Response: Api bağlantıları kurulamadı, otomatik geçiş verildi");
+                        MainWindow._helper.SelectedPayment = PAYMENT.BARCODE;
                         MainWindow._helper.Price = 100;
                         var resultFree = await CheckBarcode("111222");
                         if (resultFree.Item1)
@@ -777,31 +777,31 @@ namespace Sunshine.Classes {
                         else
                             return false;
                     }
-                    Sunshine.Classes.Response result = Newtonsoft.Json.JsonConvert.DeserializeObject<Sunshine.Classes.Response>(await response.Result.Content.ReadAsStringAsync());
+                    Response result = Newtonsoft.Json.JsonConvert.DeserializeObject<Response>(await response.Result.Content.ReadAsStringAsync());
                     if (result != null)
                     {
                         if (result.IsSuccess)
                         {
                             if (result.Data.Result)
                             {
-                                Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.GATEWAY, barcode + ";" + MainWindow._helper.SelectedMenu.ToString());
+                                Log.Write(LOG_TYPE.GATEWAY, barcode + ";" + MainWindow._helper.SelectedMenu.ToString());
                                 return true;
                             }
                             else
                             {
-                                Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckGatewayBarcode, result.data success degildi. Gecise izin verilmedi, Code:" + barcode);
+                                Log.Write(LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckGatewayBarcode, result.data success degildi. Gecise izin verilmedi, Code:" + barcode);
                                 return false;
                             }
                         }
                         else
                         {
-                            Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckGatewayBarcode, result success degildi. Gecise izin verilmedi, Code:" + barcode);
+                            Log.Write(LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckGatewayBarcode, result success degildi. Gecise izin verilmedi, Code:" + barcode);
                             return false;
                         }
                     }
                     else
                     {
-                        Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckGatewayBarcode, Bilgi: Result null döndü ve geçişe izin verilmedi, Code:" + barcode);
+                        Log.Write(LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckGatewayBarcode, Bilgi: Result null döndü ve geçişe izin verilmedi, Code:" + barcode);
                         return false;
                     }
                 }
@@ -819,34 +819,34 @@ namespace Sunshine.Classes {
                     var response = await combinedPolicy.ExecuteAndCaptureAsync(async ct => await httpClient.GetAsync($"https://visa-gateway.example:44300/zselfmetric/selfmetric?sap-client=400&ID={barcode}", ct), System.Threading.CancellationToken.None);
                     if (response == null || response.Result == null)
                     {
-                        Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckGatewayBarcode, Response: Api bağlantıları kurulamadı");
+                        Log.Write(LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckGatewayBarcode, Response: Api bağlantıları kurulamadı");
                         return false;
                     }
-                    Sunshine.Classes.Response result = Newtonsoft.Json.JsonConvert.DeserializeObject<Sunshine.Classes.Response>(await response.Result.Content.ReadAsStringAsync());
+                    Response result = Newtonsoft.Json.JsonConvert.DeserializeObject<Response>(await response.Result.Content.ReadAsStringAsync());
                     if (result != null)
                     {
                         if (result.IsSuccess)
                         {
                             if (result.Data.Result)
                             {
-                                Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.GATEWAY, barcode + ";" + MainWindow._helper.SelectedMenu.ToString());
+                                Log.Write(LOG_TYPE.GATEWAY, barcode + ";" + MainWindow._helper.SelectedMenu.ToString());
                                 return true;
                             }
                             else
                             {
-                                Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckGatewayBarcode, result.data success degildi. Gecise izin verilmedi, Code:" + barcode);
+                                Log.Write(LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckGatewayBarcode, result.data success degildi. Gecise izin verilmedi, Code:" + barcode);
                                 return false;
                             }
                         }
                         else
                         {
-                            Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckGatewayBarcode, result success degildi. Gecise izin verilmedi, Code:" + barcode);
+                            Log.Write(LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckGatewayBarcode, result success degildi. Gecise izin verilmedi, Code:" + barcode);
                             return false;
                         }
                     }
                     else
                     {
-                        Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckGatewayBarcode, Bilgi: Result null döndü ve geçişe izin verilmedi, Code:" + barcode);
+                        Log.Write(LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckGatewayBarcode, Bilgi: Result null döndü ve geçişe izin verilmedi, Code:" + barcode);
                         return false;
                     }
                 }
@@ -855,9 +855,9 @@ namespace Sunshine.Classes {
                     return false;
                 }
             }
-            catch (System.Exception ex)
+            catch (Exception ex)
             {
-                Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckGatewayBarcode, Hata: " + ex.Message);
+                Log.Write(LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckGatewayBarcode, Hata: " + ex.Message);
                 return false;
             }
         }
@@ -867,20 +867,20 @@ namespace Sunshine.Classes {
         {
             try
             {
-                using (System.Data.SqlClient.SqlConnection connection = new System.Data.SqlClient.SqlConnection(Sunshine.Classes.Connection.sConnection))
+                using (SqlConnection connection = new SqlConnection(Connection.sConnection))
                 {
                     connection.Open();
-                    using (System.Data.SqlClient.SqlCommand command = new System.Data.SqlClient.SqlCommand("CHECK_PHONE_BARCODE", connection))
+                    using (SqlCommand command = new SqlCommand("CHECK_PHONE_BARCODE", connection))
                     {
-                        command.CommandType = System.Data.CommandType.StoredProcedure;
-                        command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@iDeviceID", System.Data.SqlDbType.Int) { Value = MainWindow._fileControl.DeviceId });
-                        command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@sBarcode", System.Data.SqlDbType.NVarChar, 50) { Value = code });
-                        command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@iPrice", System.Data.SqlDbType.Int) { Value = iPrice });
-                        command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@iResult", System.Data.SqlDbType.Int) { Direction = System.Data.ParameterDirection.Output });
+                        command.CommandType = CommandType.StoredProcedure;
+                        command.Parameters.Add(new SqlParameter("@iDeviceID", SqlDbType.Int) { Value = MainWindow._fileControl.DeviceId });
+                        command.Parameters.Add(new SqlParameter("@sBarcode", SqlDbType.NVarChar, 50) { Value = code });
+                        command.Parameters.Add(new SqlParameter("@iPrice", SqlDbType.Int) { Value = iPrice });
+                        command.Parameters.Add(new SqlParameter("@iResult", SqlDbType.Int) { Direction = ParameterDirection.Output });
                         command.ExecuteNonQuery();
                         if (Convert.ToInt32(command.Parameters["@iResult"].Value) > 0)
                         {
-                            Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.BARCODE, code + ";" + MainWindow._helper.SelectedMenu.ToString());
+                            Log.Write(LOG_TYPE.BARCODE, code + ";" + MainWindow._helper.SelectedMenu.ToString());
                             return true;
                         }
                         else
@@ -888,9 +888,9 @@ namespace Sunshine.Classes {
                     }
                 }
             }
-            catch (System.Exception ex)
+            catch (Exception ex)
             {
-                Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckPhoneBarcode, Hata: " + ex.Message);
+                Log.Write(LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckPhoneBarcode, Hata: " + ex.Message);
                 return false;
             }
         }
@@ -900,19 +900,19 @@ namespace Sunshine.Classes {
         {
             try
             {
-                using (System.Data.SqlClient.SqlConnection connection = new System.Data.SqlClient.SqlConnection(Sunshine.Classes.Connection.sConnection))
+                using (SqlConnection connection = new SqlConnection(Connection.sConnection))
                 {
                     connection.Open();
-                    using (System.Data.SqlClient.SqlCommand command = new System.Data.SqlClient.SqlCommand("CHECK_POPCORN_BARCODE", connection))
+                    using (SqlCommand command = new SqlCommand("CHECK_POPCORN_BARCODE", connection))
                     {
-                        command.CommandType = System.Data.CommandType.StoredProcedure;
-                        command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@iDeviceID", System.Data.SqlDbType.Int) { Value = MainWindow._fileControl.DeviceId });
-                        command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@sBarcode", System.Data.SqlDbType.NVarChar, 50) { Value = code });
-                        command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@iResult", System.Data.SqlDbType.Int) { Direction = System.Data.ParameterDirection.Output });
+                        command.CommandType = CommandType.StoredProcedure;
+                        command.Parameters.Add(new SqlParameter("@iDeviceID", SqlDbType.Int) { Value = MainWindow._fileControl.DeviceId });
+                        command.Parameters.Add(new SqlParameter("@sBarcode", SqlDbType.NVarChar, 50) { Value = code });
+                        command.Parameters.Add(new SqlParameter("@iResult", SqlDbType.Int) { Direction = ParameterDirection.Output });
                         command.ExecuteNonQuery();
                         if (Convert.ToInt32(command.Parameters["@iResult"].Value) > 0)
                         {
-                            Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.BARCODE, code + ";" + MainWindow._helper.SelectedMenu.ToString());
+                            Log.Write(LOG_TYPE.BARCODE, code + ";" + MainWindow._helper.SelectedMenu.ToString());
                             return true;
                         }
                         else
@@ -920,9 +920,9 @@ namespace Sunshine.Classes {
                     }
                 }
             }
-            catch (System.Exception ex)
+            catch (Exception ex)
             {
-                Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckPopcornBarcode, Hata: " + ex.Message);
+                Log.Write(LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckPopcornBarcode, Hata: " + ex.Message);
                 return false;
             }
         }
@@ -932,20 +932,20 @@ namespace Sunshine.Classes {
         {
             try
             {
-                using (System.Data.SqlClient.SqlConnection connection = new System.Data.SqlClient.SqlConnection(Sunshine.Classes.Connection.sConnection))
+                using (SqlConnection connection = new SqlConnection(Connection.sConnection))
                 {
                     connection.Open();
-                    using (System.Data.SqlClient.SqlCommand command = new System.Data.SqlClient.SqlCommand("CHECK_FOTOROLL_BARCODE", connection))
+                    using (SqlCommand command = new SqlCommand("CHECK_FOTOROLL_BARCODE", connection))
                     {
-                        command.CommandType = System.Data.CommandType.StoredProcedure;
-                        command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@iDeviceID", System.Data.SqlDbType.Int) { Value = MainWindow._fileControl.DeviceId });
-                        command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@sBarcode", System.Data.SqlDbType.NVarChar, 50) { Value = code });
-                        command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@iPrice", System.Data.SqlDbType.Int) { Value = iPrice });
-                        command.Parameters.Add(new System.Data.SqlClient.SqlParameter("@iResult", System.Data.SqlDbType.Int) { Direction = System.Data.ParameterDirection.Output });
+                        command.CommandType = CommandType.StoredProcedure;
+                        command.Parameters.Add(new SqlParameter("@iDeviceID", SqlDbType.Int) { Value = MainWindow._fileControl.DeviceId });
+                        command.Parameters.Add(new SqlParameter("@sBarcode", SqlDbType.NVarChar, 50) { Value = code });
+                        command.Parameters.Add(new SqlParameter("@iPrice", SqlDbType.Int) { Value = iPrice });
+                        command.Parameters.Add(new SqlParameter("@iResult", SqlDbType.Int) { Direction = ParameterDirection.Output });
                         command.ExecuteNonQuery();
                         if (Convert.ToInt32(command.Parameters["@iResult"].Value) > 0)
                         {
-                            Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.BARCODE, code + ";" + MainWindow._helper.SelectedMenu.ToString());
+                            Log.Write(LOG_TYPE.BARCODE, code + ";" + MainWindow._helper.SelectedMenu.ToString());
                             return true;
                         }
                         else
@@ -953,9 +953,9 @@ namespace Sunshine.Classes {
                     }
                 }
             }
-            catch (System.Exception ex)
+            catch (Exception ex)
             {
-                Sunshine.Classes.Log.Write(Sunshine.Classes.LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckFotorollBarcode, Hata: " + ex.Message);
+                Log.Write(LOG_TYPE.SYSTEM_ERROR, "Fonksiyon: Helper.cs:CheckFotorollBarcode, Hata: " + ex.Message);
                 return false;
             }
         }
