@@ -328,17 +328,17 @@ public partial class Camera : Page
 
                     // Item1 becomes the print file, Item2 the mail file, and Item3 the image shown
                     // as the strip preview.
-                    var _resulp = _printerHelper.FotorollPrePrintedImage();
+                    var strip = _printerHelper.FotorollPrePrintedImage();
                     // A strip that cannot be made takes the failure path below, which re-enables
                     // capture.
-                    if (_resulp == null)
+                    if (strip == null)
                         throw new InvalidOperationException("FotorollPrePrintedImage returned null");
-                    MainWindow._helper.LastPrinted = _resulp.Item1;
-                    MainWindow._helper.LastMail = _resulp.Item2;
+                    MainWindow._helper.LastPrinted = strip.Item1;
+                    MainWindow._helper.LastMail = strip.Item2;
                     if (!this.CheckAccess()) 
-                        this.Dispatcher.Invoke(new Func<System.Windows.Media.ImageSource>(() => CapturedPhoto.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri(_resulp.Item3))));    
+                        this.Dispatcher.Invoke(new Func<System.Windows.Media.ImageSource>(() => CapturedPhoto.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri(strip.Item3))));    
                     else
-                        CapturedPhoto.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri(_resulp.Item3));
+                        CapturedPhoto.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri(strip.Item3));
                         
                     if (!this.CheckAccess()) 
                         this.Dispatcher.Invoke(new Func<Visibility>(() => this.Printer.Visibility = Visibility.Visible));
@@ -822,9 +822,7 @@ public partial class Camera : Page
     /// </summary>
     private ISerialConnection GetConnection()
     {
-        ISerialConnection _arduinoconnection  = null;
-        _arduinoconnection = EnhancedSerialConnection.Find();
-        return _arduinoconnection;
+        return EnhancedSerialConnection.Find();
     }
     /// <summary>
     /// Waits 1 s, then switches the serial-board lights close, open, close, open with 150 ms steps,
@@ -842,8 +840,8 @@ public partial class Camera : Page
                 { 
                     using (var session = new ArduinoSession(_connection))
                     {
-                        var _firmware = session.GetFirmware();
-                        var _protocol = session.GetProtocolVersion();
+                        session.GetFirmware();
+                        session.GetProtocolVersion();
                         session.SetDigitalPinMode(MainWindow._fileControl.Toppin, PinMode.PwmOutput);
                         session.SetDigitalPinMode(MainWindow._fileControl.Backpin, PinMode.PwmOutput);
                         session.SetDigitalPinMode(MainWindow._fileControl.Initpin, PinMode.PwmOutput);
@@ -891,8 +889,8 @@ public partial class Camera : Page
                 { 
                     using (var session = new ArduinoSession(_connection))
                     {
-                        var _firmware = session.GetFirmware();
-                        var _protocol = session.GetProtocolVersion();
+                        session.GetFirmware();
+                        session.GetProtocolVersion();
                         session.SetDigitalPinMode(MainWindow._fileControl.Toppin, PinMode.PwmOutput);
                         session.SetDigitalPinMode(MainWindow._fileControl.Backpin, PinMode.PwmOutput);
                         session.SetDigitalPinMode(MainWindow._fileControl.Initpin, PinMode.PwmOutput);
@@ -913,28 +911,24 @@ public partial class Camera : Page
             {
                 using (var client = new HttpClient())
                 {
-                    HttpResponseMessage message;
                     // Relay request path: base URL, then pin, then value. For example, pin 5 with
                     // value 1 gives "base/5/1". The requests run one at a time, and the first
                     // failure stops the rest.
-                    message = await client.GetAsync( new Uri(MainWindow._fileControl.Raspiurl + "/" + MainWindow._fileControl.Frontpin.ToString() + "/" + MainWindow._fileControl.Frontopen.ToString()));
+                    await client.GetAsync(new Uri(MainWindow._fileControl.Raspiurl + "/" + MainWindow._fileControl.Frontpin.ToString() + "/" + MainWindow._fileControl.Frontopen.ToString()));
                 }
                 using (var client = new HttpClient())
                 {
-                    HttpResponseMessage message;
-                    message = await client.GetAsync( new Uri(MainWindow._fileControl.Raspiurl + "/" + MainWindow._fileControl.Toppin.ToString() + "/" + MainWindow._fileControl.Topopen.ToString()));
+                    await client.GetAsync(new Uri(MainWindow._fileControl.Raspiurl + "/" + MainWindow._fileControl.Toppin.ToString() + "/" + MainWindow._fileControl.Topopen.ToString()));
                 }
                 if (MainWindow._helper.SelectedMenu!=(int)SELECTED.Biometric)
                 using (var client = new HttpClient())
                 {
-                    HttpResponseMessage message;
-                    message = await client.GetAsync( new Uri(MainWindow._fileControl.Raspiurl + "/" + MainWindow._fileControl.Backpin.ToString() + "/" + MainWindow._fileControl.Backopen.ToString()));
+                    await client.GetAsync(new Uri(MainWindow._fileControl.Raspiurl + "/" + MainWindow._fileControl.Backpin.ToString() + "/" + MainWindow._fileControl.Backopen.ToString()));
                 }
                 
                 using (var client = new HttpClient())
                 {
-                    HttpResponseMessage message;
-                    message = await client.GetAsync( new Uri(MainWindow._fileControl.Raspiurl + "/" + MainWindow._fileControl.Initpin.ToString() + "/" + MainWindow._fileControl.Initopen.ToString()));
+                    await client.GetAsync(new Uri(MainWindow._fileControl.Raspiurl + "/" + MainWindow._fileControl.Initpin.ToString() + "/" + MainWindow._fileControl.Initopen.ToString()));
                 }
                 
                 // The green light icon is set only on the HTTP relay path.
@@ -970,8 +964,8 @@ public partial class Camera : Page
                 { 
                     using (var session = new ArduinoSession(_connection))
                     {
-                        var _firmware = session.GetFirmware();
-                        var _protocol = session.GetProtocolVersion();
+                        session.GetFirmware();
+                        session.GetProtocolVersion();
                         session.SetDigitalPinMode(MainWindow._fileControl.Toppin, PinMode.PwmOutput);
                         session.SetDigitalPinMode(MainWindow._fileControl.Backpin, PinMode.PwmOutput);
                         session.SetDigitalPinMode(MainWindow._fileControl.Initpin, PinMode.PwmOutput);
@@ -987,23 +981,19 @@ public partial class Camera : Page
             {
                 using (var client = new HttpClient())
                 {
-                    HttpResponseMessage message;
-                    message = await client.GetAsync( new Uri(MainWindow._fileControl.Raspiurl + "/" + MainWindow._fileControl.Frontpin.ToString() + "/" + MainWindow._fileControl.Frontclose.ToString()));
+                    await client.GetAsync(new Uri(MainWindow._fileControl.Raspiurl + "/" + MainWindow._fileControl.Frontpin.ToString() + "/" + MainWindow._fileControl.Frontclose.ToString()));
                 }
                 using (var client = new HttpClient())
                 {
-                    HttpResponseMessage message;
-                    message = await client.GetAsync( new Uri(MainWindow._fileControl.Raspiurl + "/" + MainWindow._fileControl.Toppin.ToString() + "/" + MainWindow._fileControl.Topclose.ToString()));
+                    await client.GetAsync(new Uri(MainWindow._fileControl.Raspiurl + "/" + MainWindow._fileControl.Toppin.ToString() + "/" + MainWindow._fileControl.Topclose.ToString()));
                 }
                 using (var client = new HttpClient())
                 {
-                    HttpResponseMessage message;
-                    message = await client.GetAsync( new Uri(MainWindow._fileControl.Raspiurl + "/" + MainWindow._fileControl.Backpin.ToString() + "/" + MainWindow._fileControl.Backclose.ToString()));
+                    await client.GetAsync(new Uri(MainWindow._fileControl.Raspiurl + "/" + MainWindow._fileControl.Backpin.ToString() + "/" + MainWindow._fileControl.Backclose.ToString()));
                 }
                 using (var client = new HttpClient())
                 {
-                    HttpResponseMessage message;
-                    message = await client.GetAsync( new Uri(MainWindow._fileControl.Raspiurl + "/" + MainWindow._fileControl.Initpin.ToString() + "/" + MainWindow._fileControl.Initclose.ToString()));
+                    await client.GetAsync(new Uri(MainWindow._fileControl.Raspiurl + "/" + MainWindow._fileControl.Initpin.ToString() + "/" + MainWindow._fileControl.Initclose.ToString()));
                 } 
             }  
         }

@@ -268,7 +268,7 @@ namespace Sunshine.Classes
         /// This method is async void, so callers cannot await it or catch its errors. Failures
         /// inside the try block are written to the system error log instead.
         /// </summary>
-        public static async void SendTelegram(string _devie, string _message)
+        public static async void SendTelegram(string _device, string _message)
         {
             // When there is no internet connection, the message is dropped and not queued.
             bool isConnected = MainWindow._helper.CheckInternet();
@@ -283,7 +283,7 @@ namespace Sunshine.Classes
                             " &#x1F4A5 &#x1F4A5 &#x1F4A5 HATA &#x1F4A5 &#x1F4A5 &#x1F4A5 " +
                             "</strong>\n" +
                             "</strong>\n" +
-                            "<strong>CIHAZ : " + _devie + " " + "</strong >\n" +
+                            "<strong>CIHAZ : " + _device + " " + "</strong >\n" +
                             ("<strong>MESAJ: " + _message + " " + "</strong >\n") +
                             "<strong>TARIH :" + " " + DateTime.Now.ToString() + " " + "</strong >\n\n";
 
@@ -314,7 +314,7 @@ namespace Sunshine.Classes
         /// Works the same way as SendTelegram, but with an info heading instead of an error
         /// heading.
         /// </summary>
-        public static async void SendInfoToTelegram(string _devie, string _message)
+        public static async void SendInfoToTelegram(string _device, string _message)
         {
             bool isConnected = MainWindow._helper.CheckInternet();
             if (isConnected)
@@ -325,7 +325,7 @@ namespace Sunshine.Classes
                                 " &#x1F4A5 &#x1F4A5 &#x1F4A5 BİLGİ &#x1F4A5 &#x1F4A5 &#x1F4A5 " +
                                 "</strong>\n" +
                                 "</strong>\n" +
-                                "<strong>CIHAZ : " + _devie + " " + "</strong >\n" +
+                                "<strong>CIHAZ : " + _device + " " + "</strong >\n" +
                                 ("<strong>MESAJ: " + _message + " " + "</strong >\n") +
                                 "<strong>TARIH :" + " " + DateTime.Now.ToString() + " " + "</strong >\n\n";
 
