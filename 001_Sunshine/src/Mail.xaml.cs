@@ -54,12 +54,12 @@ namespace Sunshine
                         // Funny Printer
                         if (MainWindow._helper.SelectedMenu == (int)SELECTED.Funny)
                         {
-                            Tuple<String, string> a = pHelper.FunnyPrePrintedImage();
+                            Tuple<String, string> pathMail = pHelper.FunnyPrePrintedImage();
                             
-                            if (a != null)
+                            if (pathMail != null)
                             {
-                                MainWindow._helper.LastPrinted = a.Item1;
-                                MainWindow._helper.LastMail = a.Item2;
+                                MainWindow._helper.LastPrinted = pathMail.Item1;
+                                MainWindow._helper.LastMail = pathMail.Item2;
 
                                 // Mail info
                                 if (!this.CheckAccess())
@@ -72,12 +72,12 @@ namespace Sunshine
                         // Phone Printer
                         if (MainWindow._helper.SelectedMenu == (int)SELECTED.Phone)
                         {
-                            Tuple<String, string> a = pHelper.PhonePrePrintedImage();
+                            Tuple<String, string> pathMail = pHelper.PhonePrePrintedImage();
 
-                            if (a != null)
+                            if (pathMail != null)
                             {
-                                MainWindow._helper.LastPrinted = a.Item1;
-                                MainWindow._helper.LastMail = a.Item2;
+                                MainWindow._helper.LastPrinted = pathMail.Item1;
+                                MainWindow._helper.LastMail = pathMail.Item2;
 
                                 if (!this.CheckAccess())
                                     this.Dispatcher.Invoke(() =>
@@ -92,12 +92,12 @@ namespace Sunshine
                         // Popcorn Printer
                         if (MainWindow._helper.SelectedMenu == (int)SELECTED.Popcorn)
                         {
-                            Tuple<String, string> a = pHelper.PopcornPrePrintedImage();
+                            Tuple<String, string> pathMail = pHelper.PopcornPrePrintedImage();
 
-                            if (a != null)
+                            if (pathMail != null)
                             {
-                                MainWindow._helper.LastPrinted = a.Item1;
-                                MainWindow._helper.LastMail = a.Item2;
+                                MainWindow._helper.LastPrinted = pathMail.Item1;
+                                MainWindow._helper.LastMail = pathMail.Item2;
 
                                 // Mail info
                                 if (!this.CheckAccess())
@@ -113,12 +113,12 @@ namespace Sunshine
                         // Biometric Printer
                         if (MainWindow._helper.SelectedMenu == (int)SELECTED.Biometric)
                         {
-                            Tuple<String, string> a = pHelper.BiometricPrePrintedImage(MainWindow._fileControl.IsXMLActive);
+                            Tuple<String, string> pathMail = pHelper.BiometricPrePrintedImage(MainWindow._fileControl.IsXMLActive);
 
-                            if (a != null)
+                            if (pathMail != null)
                             {
-                                MainWindow._helper.LastPrinted = a.Item1;
-                                MainWindow._helper.LastMail = a.Item2;
+                                MainWindow._helper.LastPrinted = pathMail.Item1;
+                                MainWindow._helper.LastMail = pathMail.Item2;
 
                                 // Mail info
                                 if (!this.CheckAccess())
@@ -181,9 +181,9 @@ namespace Sunshine
                     sendTo.Add(mailAddress.ToString());
                     attachments.Add(MainWindow._helper.LastMail);
 
-                    bool a = SendToMail(sendTo, attachments, "Order From Velvalin", "Sent from Velvalin, image(s) on attachment.");
+                    bool isSent = SendToMail(sendTo, attachments, "Order From Velvalin", "Sent from Velvalin, image(s) on attachment.");
 
-                    if (!a)
+                    if (!isSent)
                     {
                         MailInfo.Content = MainWindow._language.MailError1;
 
@@ -280,9 +280,9 @@ namespace Sunshine
 
             if (mailText.Count() > 2)
             {
-                string a = mailText[0].Split('@')[0] + mailText[1];
+                string address = mailText[0].Split('@')[0] + mailText[1];
 
-                KeyboardText.Text = a + ".com";
+                KeyboardText.Text = address + ".com";
                 KeyboardText.SelectionStart = KeyboardText.Text.Length;
             }
         }

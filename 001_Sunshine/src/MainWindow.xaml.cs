@@ -236,18 +236,17 @@ namespace Sunshine
         {
             Process[] processList = Process.GetProcesses();
 
-            List<Process> restartinstance = new List<Process>();
-            DateTime currentTime = DateTime.Now;
+            List<Process> sunshineProcesses = new List<Process>();
 
-            foreach (var procesess in processList)
+            foreach (var process in processList)
             {
-                if (procesess.ProcessName.Contains("Sunshine"))
-                    restartinstance.Add(procesess);
+                if (process.ProcessName.Contains("Sunshine"))
+                    sunshineProcesses.Add(process);
             }
-            if (restartinstance.Count > 1)
+            if (sunshineProcesses.Count > 1)
             {
-                Process objProcess = restartinstance.OrderBy(p => p.StartTime).FirstOrDefault();
-                objProcess.Kill();
+                Process oldest = sunshineProcesses.OrderBy(p => p.StartTime).FirstOrDefault();
+                oldest.Kill();
             }
         }
         void LoadHex()
@@ -257,13 +256,13 @@ namespace Sunshine
                 // The port is opened only after the sketch is uploaded; the open-and-close below
                 // is used as the check that sets the light icon green.
                 ArduinoSerialPort = new System.IO.Ports.SerialPort(_fileControl.ArduinoCom, 9600);
-                ArduinoUploader.ArduinoSketchUploader Upload = new ArduinoUploader.ArduinoSketchUploader(new ArduinoUploader.ArduinoSketchUploaderOptions()
+                ArduinoUploader.ArduinoSketchUploader uploader = new ArduinoUploader.ArduinoSketchUploader(new ArduinoUploader.ArduinoSketchUploaderOptions()
                 {
                     FileName = _fileControl.ArduinoHexPath,
                     PortName = _fileControl.ArduinoCom,
                     ArduinoModel = ArduinoUploader.Hardware.ArduinoModel.UnoR3
                 });
-                Upload.UploadSketch();
+                uploader.UploadSketch();
                 // The upload may leave the port state unknown, so it is closed before the test
                 // open to avoid an already-open exception.
                 if (ArduinoSerialPort.IsOpen)

@@ -151,12 +151,10 @@ namespace Sunshine
                         Grid.SetColumn(menu_2_text, 3);
 
                         ImageBrush imgbrush = new ImageBrush();
-                        Image image = new Image();
                         // The solo background is read from the Images folder under the current
                         // working directory, not from the configured panel paths used in the
                         // constructor.
-                        image.Source = new BitmapImage(new Uri(System.IO.Path.Combine(Directory.GetCurrentDirectory(), "Images/solo_bg.jpg")));
-                        imgbrush.ImageSource = image.Source;
+                        imgbrush.ImageSource = new BitmapImage(new Uri(System.IO.Path.Combine(Directory.GetCurrentDirectory(), "Images/solo_bg.jpg")));
                         menu_2_fotograf.Background = imgbrush;
 
                         menu_2_fotograf.Visibility = Visibility.Visible;
