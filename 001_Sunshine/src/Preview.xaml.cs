@@ -22,12 +22,12 @@ namespace Sunshine
         }
 
         /// <summary>
-        /// Rebinds every preview slot for the current menu; only CAMERA and PHONE change anything,
+        /// Rebinds every preview slot for the current menu; only Funny and Phone change anything,
         /// so any other menu leaves the previous images and selection in place.
         /// </summary>
         public void Load()
         {
-            if (MainWindow._helper.SelectedMenu == (int)MENU.CAMERA)
+            if (MainWindow._helper.SelectedMenu == (int)SELECTED.Funny)
             {
                 BitmapImage image = new BitmapImage();
                 image.BeginInit();
@@ -69,7 +69,7 @@ namespace Sunshine
                 AcceptButton.Visibility = Visibility.Hidden;
             }
 
-            if (MainWindow._helper.SelectedMenu == (int)MENU.PHONE)
+            if (MainWindow._helper.SelectedMenu == (int)SELECTED.Phone)
             {
                 // The phone path presets layout 1 even though no border is highlighted and the
                 // accept button stays hidden until the user taps.
@@ -111,7 +111,7 @@ namespace Sunshine
             // mail flags are set, a tap on the button does nothing.
             if (MainWindow._helper.SelectedPreview > 0 && MainWindow._helper.SelectedPreview <= 3)
             {
-                if (MainWindow._helper.SelectedMenu == (int)MENU.CAMERA)
+                if (MainWindow._helper.SelectedMenu == (int)SELECTED.Funny)
                 {
                     // Print is checked before mail, so when both flags are set the user goes to
                     // printing.
@@ -128,7 +128,7 @@ namespace Sunshine
                     }
                 }
 
-                if (MainWindow._helper.SelectedMenu == (int)MENU.PHONE)
+                if (MainWindow._helper.SelectedMenu == (int)SELECTED.Phone)
                 {
                     if (MainWindow._fileControl.IsPhonePrint)
                     {

@@ -37,19 +37,19 @@ namespace Sunshine
         /// </summary>
         public void LoadPaper()
         {
-            if(MainWindow._helper.SelectedMenu == (int)MENU.BIOMETRIC)
+            if(MainWindow._helper.SelectedMenu == (int)SELECTED.Biometric)
             {
                 Paper1Image.Source = MainWindow._fileControl.Paper1Bio;
                 Paper2Image.Source = MainWindow._fileControl.Paper2Bio;
                 Paper3Image.Source = MainWindow._fileControl.Paper3Bio;
             }
-            else if(MainWindow._helper.SelectedMenu == (int)MENU.PHONE)
+            else if(MainWindow._helper.SelectedMenu == (int)SELECTED.Phone)
             {
                 Paper1Image.Source = MainWindow._fileControl.Paper1Phone;
                 Paper2Image.Source = MainWindow._fileControl.Paper2Phone;
                 Paper3Image.Source = MainWindow._fileControl.Paper3Phone;
             }
-            else if (MainWindow._helper.SelectedMenu == (int)MENU.FOTOROLL)
+            else if (MainWindow._helper.SelectedMenu == (int)SELECTED.Fotoroll)
             {
                 Paper1Image.Source = MainWindow._fileControl.Paper1Fotoroll;
                 Paper2Image.Source = MainWindow._fileControl.Paper2Fotoroll;
@@ -82,7 +82,7 @@ namespace Sunshine
             _paperCount = Convert.ToInt32((sender as FrameworkElement).Tag);
             // In the last-funny case the columns show free, 1 and 2, so the tag is shifted down by
             // one. Tag 1 becomes 0, the free option.
-            if (MainWindow._helper.SelectedMenu == (int)MENU.FUNNY && MainWindow._camera.FunnyList.SelectedIndex == 0)
+            if (MainWindow._helper.SelectedMenu == (int)SELECTED.Popcorn && MainWindow._camera.FunnyList.SelectedIndex == 0)
                 _paperCount--;
             Update();
         }
@@ -123,7 +123,7 @@ namespace Sunshine
         /// </summary>
         public void Accept(object sender, RoutedEventArgs e)
         {
-            if(MainWindow._helper.SelectedMenu == (int)MENU.FUNNY && MainWindow._camera.FunnyList.SelectedIndex == 0 && MainWindow._helper.SelectedPaper == 0)
+            if(MainWindow._helper.SelectedMenu == (int)SELECTED.Popcorn && MainWindow._camera.FunnyList.SelectedIndex == 0 && MainWindow._helper.SelectedPaper == 0)
             {
                 if (MainWindow._fileControl.IsPopcornMail)
                     MainWindow._helper.Open(MENU.MAIL, true, true, "", false);
@@ -141,8 +141,8 @@ namespace Sunshine
 
         /// <summary>
         /// Recomputes the visible layout, the option labels, the total text and Helper.Price for
-        /// the current menu and count. The branches are checked in order, so SELLECTPOPCORN wins
-        /// over the funny checks. Each branch writes Price, and the payment step depends on that
+        /// the current menu and count. The branches are checked in order, so Funny wins
+        /// over the Popcorn checks. Each branch writes Price, and the payment step depends on that
         /// value.
         /// </summary>
         public void Update()
@@ -168,7 +168,7 @@ namespace Sunshine
             }
             #region SIZES
             //если выбор количества бумаги
-            if (MainWindow._helper.SelectedMenu == (int)MENU.SELLECTPOPCORN)
+            if (MainWindow._helper.SelectedMenu == (int)SELECTED.Funny)
             {
                 // A count of 0 can come from a shifted funny selection. This menu has no free
                 // option, so it is raised to 1.
@@ -230,7 +230,7 @@ namespace Sunshine
 
             }
             //если фанни и не выбор количества бумаги
-            else if (MainWindow._helper.SelectedMenu == (int)MENU.FUNNY && MainWindow._camera.FunnyList.SelectedIndex != 0)
+            else if (MainWindow._helper.SelectedMenu == (int)SELECTED.Popcorn && MainWindow._camera.FunnyList.SelectedIndex != 0)
             {
                 // For funny pictures other than the first in FunnyList, only one fixed offer is
                 // shown. The count is forced to 2, but the 1-print price is charged and the label
@@ -256,7 +256,7 @@ namespace Sunshine
                 MainWindow._helper.Price = MainWindow._fileControl.Funny_1_Paper_Price;
             }
             //если последний фанни
-            else if (MainWindow._helper.SelectedMenu == (int)MENU.FUNNY && MainWindow._camera.FunnyList.SelectedIndex == 0)
+            else if (MainWindow._helper.SelectedMenu == (int)SELECTED.Popcorn && MainWindow._camera.FunnyList.SelectedIndex == 0)
             {
 
                 // The last-funny case reuses the image slots: the first slot shows the free mail
@@ -332,7 +332,7 @@ namespace Sunshine
                     PaperCount.Content = _paperCount.ToString() + " " + MainWindow._language.Count;
             }
             //если биометрия
-            else if (MainWindow._helper.SelectedMenu == (int)MENU.BIOMETRIC)
+            else if (MainWindow._helper.SelectedMenu == (int)SELECTED.Biometric)
             {
                 Paper1Image.Visibility = Visibility.Visible;
                 Paper2Image.Visibility = Visibility.Visible;
@@ -388,7 +388,7 @@ namespace Sunshine
                 PaperCount.Content = (_paperCount*4).ToString() + " " + MainWindow._language.Count;
             }
             //если наклейка телефона
-            else if (MainWindow._helper.SelectedMenu == (int)MENU.PHONE)
+            else if (MainWindow._helper.SelectedMenu == (int)SELECTED.Phone)
             {
                 Paper1Image.Visibility = Visibility.Visible;
                 Paper2Image.Visibility = Visibility.Visible;
@@ -442,7 +442,7 @@ namespace Sunshine
 
             }
             //если фотоприставка
-            else if (MainWindow._helper.SelectedMenu == (int)MENU.FOTOROLL)
+            else if (MainWindow._helper.SelectedMenu == (int)SELECTED.Fotoroll)
             {
                 Paper1Image.Visibility = Visibility.Visible;
                 Paper2Image.Visibility = Visibility.Visible;

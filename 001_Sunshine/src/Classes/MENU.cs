@@ -1,8 +1,7 @@
 namespace Sunshine.Classes
 {
     /// <summary>
-    /// The pages that Helper.Open switches on, and the products that the menu tiles carry as their
-    /// Tag (SelectedMenu). MENU is 0, the default.
+    /// The pages that Helper.Open switches on. MENU is 0, the default.
     /// </summary>
     public enum MENU
     {
@@ -27,15 +26,6 @@ namespace Sunshine.Classes
         MAIL = 18,
         QUIT = 19,
         QR = 20,
-        FREEPASS = 21,
-        /// <summary>
-        /// Products. SELLECTPOPCORN and CAMERA are the funny product; FUNNY is the popcorn
-        /// product's locked-theme flow.
-        /// </summary>
-        SELLECTPOPCORN = 1,
-        BIOMETRIC = 2,
-        PHONE = 3,
-        FUNNY = 4,
-        FOTOROLL = 5
+        FREEPASS = 21
     }
 }
