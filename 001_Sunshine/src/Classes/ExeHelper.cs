@@ -13,7 +13,7 @@ namespace Sunshine.Classes
         /// </summary>
         public static Process GetProcess(string name)
         {
-            return Process.GetProcesses().ToList().FirstOrDefault(p => p.ProcessName.Equals(name));
+            return Process.GetProcesses().FirstOrDefault(p => p.ProcessName.Equals(name));
         }
 
         /// <summary>

@@ -2054,7 +2054,7 @@ namespace Sunshine.Classes
                     }
 
 
-                    DataTable dtLanguage = new DataTable();
+                    DataTable dtLanguageAll = new DataTable();
                     using (SqlConnection con = new SqlConnection(Connection.sConnection))
                     {
                         using (SqlDataAdapter sda = new SqlDataAdapter())
@@ -2062,17 +2062,17 @@ namespace Sunshine.Classes
                             con.Open();
                             sda.SelectCommand = new SqlCommand("GET_LANGUAGES", con);
                             sda.SelectCommand.CommandType = CommandType.StoredProcedure;
-                            sda.Fill(dtLanguage);
+                            sda.Fill(dtLanguageAll);
                         }
                     }
                     // All codes returned by GET_LANGUAGES are set to "0". All codes returned by
                     // GET_SELECTED_LANGUAGES are then set to "1". The order is what disables
                     // languages the device no longer uses.
-                    foreach (DataRow dr in dtLanguage.Rows)
+                    foreach (DataRow dr in dtLanguageAll.Rows)
                     {
                         data["Dil"][dr["LanguageCode"].ToString()] = "0";
                     }
-                    DataTable dtLanguageAll = new DataTable();
+                    DataTable dtLanguage = new DataTable();
                     using (SqlConnection con = new SqlConnection(Connection.sConnection))
                     {
                         using (SqlDataAdapter sda = new SqlDataAdapter())
@@ -2081,11 +2081,11 @@ namespace Sunshine.Classes
                             sda.SelectCommand = new SqlCommand("GET_SELECTED_LANGUAGES", con);
                             sda.SelectCommand.Parameters.Add("@iDeviceID", SqlDbType.Int).Value = data["AYARLAR"]["iID"].ToString();
                             sda.SelectCommand.CommandType = CommandType.StoredProcedure;
-                            sda.Fill(dtLanguageAll);
+                            sda.Fill(dtLanguage);
                         }
                     }
 
-                    foreach (DataRow dr in dtLanguageAll.Rows)
+                    foreach (DataRow dr in dtLanguage.Rows)
                     {
                         data["Dil"][dr["LanguageCode"].ToString()] = "1";
                     }
@@ -2260,7 +2260,7 @@ namespace Sunshine.Classes
 
                 ValidatorCom = data["AYARLAR"]["ValidatorCom"].ToString();
                 // Always 0. No ini key is read for it.
-                Validatorssp = Convert.ToByte("0".ToString());
+                Validatorssp = 0;
 
                 // The light is on when either controller is enabled, unless NoneActive is 1, which
                 // the next line applies afterwards. Example: ArduinoActive=1 and NoneActive=1 give
