@@ -40,13 +40,11 @@ namespace Sunshine
         /// </summary>
         private void Update()
         {
-            bool find = false;
-            foreach (var itm in MainWindow._countries)
+            foreach (var country in MainWindow._countries)
             {
-                if (itm.Name == MainWindow._helper.SelectedCountry)
+                if (country.Name == MainWindow._helper.SelectedCountry)
                 {
-                    find = true;
-                    Flag.Source = itm.ImageData;
+                    Flag.Source = country.ImageData;
                 }
             }
         }
